@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker subclass only; all of its behaviour comes from BaoZhen.
+/// </summary>
+public class Candy : BaoZhen
+{
+    public Candy()
+        : base()
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker subclass only; all of its behaviour comes from BaoZhen.
+/// </summary>
+public class Panda : BaoZhen
+{
+    public Panda()
+        : base()
+    {
+    }
+
+}
