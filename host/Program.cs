@@ -1,0 +1,118 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// The start: plays Unity's part. Builds the scene, runs frames and reads commands from standard
+/// input: "frames N", "call Type.Method [args]", "show", "quit".
+/// </summary>
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        Scene.Build();
+        Engine.Frame();
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#"))
+                continue;
+            if (line == "quit")
+                break;
+            try
+            {
+                Run(line);
+            }
+            catch (Exception e)
+            {
+                Exception inner = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
+                Console.WriteLine("error: " + inner.GetType().Name + ": " + inner.Message);
+            }
+        }
+        return 0;
+    }
+
+    public static void Run(string line)
+    {
+        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        switch (words[0])
+        {
+            case "frames":
+                Engine.Frames(int.Parse(words[1]));
+                break;
+            case "show":
+                Show();
+                break;
+            case "call":
+                object result = Call(words[1], words.Skip(2).ToArray());
+                if (result != null)
+                    Console.WriteLine(result);
+                break;
+            default:
+                Console.WriteLine("unknown command: " + words[0]);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// What a wired button does: the named method on the live component of that type (or a static
+    /// method of the type), with the arguments converted to its parameters.
+    /// </summary>
+    public static object Call(string target, string[] args)
+    {
+        int dot = target.LastIndexOf('.');
+        string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
+        Type type = typeof(LocalInfoLogic).Assembly.GetType(typeName)
+            ?? throw new ArgumentException("no type " + typeName);
+        MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static)
+            .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length)
+            ?? throw new ArgumentException("no method " + methodName + " with " + args.Length + " arguments");
+        object instance = null;
+        if (!method.IsStatic)
+        {
+            instance = Engine.SceneObjects.Where(o => o.activeInHierarchy)
+                .Select(o => (object)o.GetComponent(type)).FirstOrDefault(c => c != null)
+                ?? throw new ArgumentException("no live " + typeName);
+        }
+        ParameterInfo[] ps = method.GetParameters();
+        object[] values = new object[ps.Length];
+        for (int i = 0; i < ps.Length; i++)
+            values[i] = Convert(args[i], ps[i].ParameterType);
+        return method.Invoke(instance, values);
+    }
+
+    static object Convert(string text, Type type)
+    {
+        if (type == typeof(string))
+            return text;
+        if (type.IsEnum)
+            return Enum.Parse(type, text);
+        return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// The screen as text: each active object with a label or sprite, and what it shows.
+    /// </summary>
+    public static void Show()
+    {
+        foreach (GameObject o in Engine.SceneObjects)
+        {
+            if (!o.activeInHierarchy)
+                continue;
+            UILabel label = o.GetComponent<UILabel>();
+            if (label != null)
+                Console.WriteLine(PathOf(o.transform) + " label: " + label.text);
+            UISprite sprite = o.GetComponent<UISprite>();
+            if (sprite != null)
+                Console.WriteLine(PathOf(o.transform) + " sprite: " + sprite.spriteName);
+        }
+    }
+
+    static string PathOf(Transform t)
+    {
+        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+    }
+}

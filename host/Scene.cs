@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// What the Unity scene holds: a root object for each scene script the code reaches through its
+/// static instance, and the scripts that untyped prefab paths carry.
+/// </summary>
+public static class Scene
+{
+    // Scene scripts, in the order the scene creates them.
+    public static readonly Type[] RootScripts =
+    {
+        typeof(LocalInfoLogic),
+        typeof(PGIOSManager),
+    };
+
+    public static void Build()
+    {
+        foreach (Type script in RootScripts)
+            new GameObject(script.Name).AddComponent(script);
+    }
+}

@@ -1,0 +1,5 @@
+public enum LANGUAGE_TYPE
+{
+    CHINESE = 0,
+    ENGLISH = 1,
+}

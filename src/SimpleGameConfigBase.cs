@@ -1,0 +1,35 @@
+/// <summary>
+/// Music, sound and tutorial switches, kept in storage; the constructor's values are the defaults
+/// used while nothing is stored.
+/// </summary>
+public class SimpleGameConfigBase
+{
+    public bool MusicState { get; private set; }
+    public bool SoundState { get; private set; }
+    public bool TutorialState { get; private set; }
+
+    public SimpleGameConfigBase(bool _musicState, bool _soundState, bool _tutorialState)
+    {
+        MusicState = LocalInfoLogic.m_pIns.GetBool("MusicState", _musicState);
+        SoundState = LocalInfoLogic.m_pIns.GetBool("SoundState", _soundState);
+        TutorialState = LocalInfoLogic.m_pIns.GetBool("TutorialState", _tutorialState);
+    }
+
+    public void SetMusicState(bool _state)
+    {
+        MusicState = _state;
+        LocalInfoLogic.m_pIns.SetBool("MusicState", _state);
+    }
+
+    public void SetSoundState(bool _state)
+    {
+        SoundState = _state;
+        LocalInfoLogic.m_pIns.SetBool("SoundState", _state);
+    }
+
+    public void SetTutorialState(bool _state)
+    {
+        TutorialState = _state;
+        LocalInfoLogic.m_pIns.SetBool("TutorialState", _state);
+    }
+}

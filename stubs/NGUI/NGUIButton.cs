@@ -1,0 +1,34 @@
+// Stands in for NGUI's button under this project's name NGUIButton (NGUI: UIButton): a click runs
+// its onClick list; its normal-state sprite is shown on the sprite of its object.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class NGUIButton : UIWidgetContainer
+{
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+
+    private string mNormalSprite;
+
+    private void Awake()
+    {
+        // An instantiated copy gets its own list instead of sharing the original's.
+        onClick = new List<EventDelegate>(onClick);
+    }
+
+    public string normalSprite
+    {
+        get { return mNormalSprite; }
+        set
+        {
+            mNormalSprite = value;
+            UISprite sprite = GetComponent<UISprite>();
+            if (sprite != null) sprite.spriteName = value;
+        }
+    }
+
+    /// Sent by a click on the object; a disabled button ignores it.
+    public void OnClick()
+    {
+        if (enabled) EventDelegate.Execute(onClick);
+    }
+}

@@ -1,0 +1,4 @@
+// Stands in for NGUI's progress bar under this project's name NGUIProgressBar (NGUI: UIProgressBar).
+public class NGUIProgressBar : UIProgressBar
+{
+}
