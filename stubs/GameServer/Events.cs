@@ -18,8 +18,8 @@ namespace GameServer
             new object[] { "Ag", 3, new object[] { "Coin", 1000, 50 }, new object[] { "Gem", 5, 30 }, new object[] { "Lantern", 2, 15 }, new object[] { "Au", 1, 5 } },
             new object[] { "Au", 1, new object[] { "Gem", 20, 50 }, new object[] { "Lantern", 10, 35 }, new object[] { "Gem", 100, 15 } },
         };
-        // Real prizes of an exchange season: ChipType number, stock, chips needed.
-        public int[][] EntityPrizes = { new[] { 60, 5, 50 }, new[] { 61, 20, 30 }, new[] { 62, 100, 10 } };
+        // Real prizes of an exchange season: ChipType number (Baymax, Scooter, Book), stock, chips needed.
+        public int[][] EntityPrizes = { new[] { 103, 5, 50 }, new[] { 105, 20, 30 }, new[] { 110, 100, 10 } };
 
         // Control switches (ServerInfo's keys); tests may change them.
         public Json Switches = new Json
@@ -50,7 +50,7 @@ namespace GameServer
                     {
                         ["pk_award"] = wheels.Select(w => new Json
                         {
-                            ["ticket_type"] = w[0], ["max_daily"] = w[1],
+                            ["ticket_type"] = w[0], ["daily_count"] = w[1],
                             ["slots"] = w.Skip(2).Cast<object[]>().Select(s => new Json { ["award_type"] = s[0], ["award_count"] = s[1], ["weight"] = s[2] }).ToList(),
                         }).ToList(),
                         // A PK season is a calendar month.
@@ -186,7 +186,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The switches with today's pop strategy: small packs until 18:00, big ones after.
+        /// The switches with today's pop strategy: small packs (BILLING_TYPE 2) until 18:00, big ones (1) after.
         /// </summary>
         public string AnswerControl(Request _req)
         {
@@ -195,18 +195,10 @@ namespace GameServer
             j["URL_DOWNLOAD"] = _req.BaseUrl + "download.php";
             j["PopStrategy"] = new[]
             {
-                new Json { ["StartTime"] = Server.Time(today), ["FinishTime"] = Server.Time(today.AddHours(18)), ["BillingType"] = 1 },
-                new Json { ["StartTime"] = Server.Time(today.AddHours(18)), ["FinishTime"] = Server.Time(today.AddDays(1)), ["BillingType"] = 2 },
+                new Json { ["StartTime"] = Server.Time(today), ["FinishTime"] = Server.Time(today.AddHours(18)), ["BillingType"] = 2 },
+                new Json { ["StartTime"] = Server.Time(today.AddHours(18)), ["FinishTime"] = Server.Time(today.AddDays(1)), ["BillingType"] = 1 },
             };
             return Server.Reply(j);
-        }
-
-        /// <summary>
-        /// The lantern activity page the activity center links to.
-        /// </summary>
-        public string AnswerLanternPage()
-        {
-            return "<html><body><h1>元宵灯笼活动</h1><p>跑酷收集灯笼，在灯笼商店兑换服装和礼包。</p><p>" + Server.Time(server.Now) + "</p></body></html>";
         }
     }
 }

@@ -30,6 +30,8 @@ namespace GameServer
     public class Request
     {
         public string Script;
+        // Scheme, host and folder of the script, e.g. "http://host/2.0/prd/".
+        public string BaseUrl;
         public List<KeyValuePair<string, string>> Fields = new List<KeyValuePair<string, string>>();
 
         public string Get(string _name, string _default = null)
@@ -148,7 +150,7 @@ namespace GameServer
             string[] lines = Encoding.ASCII.GetString(headBuf.ToArray()).Split("\r\n");
             string[] first = lines[0].Split(' ');
             if (first.Length < 2) throw new RequestError(400, "bad request line");
-            string contentType = "";
+            string contentType = "", host = "127.0.0.1";
             int length = 0;
             foreach (string line in lines.Skip(1))
             {
@@ -157,6 +159,7 @@ namespace GameServer
                 string name = line.Substring(0, colon).Trim().ToLowerInvariant(), value = line.Substring(colon + 1).Trim();
                 if (name == "content-length") length = int.Parse(value);
                 if (name == "content-type") contentType = value;
+                if (name == "host") host = value;
             }
             byte[] bodyBytes = new byte[length];
             int got = 0;
@@ -169,12 +172,12 @@ namespace GameServer
 
             // "GET http://host/2.0/prd/x.php?a=1 HTTP/1.1" through a proxy, "GET /2.0/prd/x.php?a=1" straight.
             string target = first[1];
-            if (target.StartsWith("http://") || target.StartsWith("https://"))
-                target = new Uri(target).PathAndQuery;
+            Uri uri = target.StartsWith("/") ? new Uri("http://" + host + target) : new Uri(target);
             Request req = new Request();
+            req.Script = uri.Segments.Last();
+            req.BaseUrl = uri.GetLeftPart(UriPartial.Path);
+            req.BaseUrl = req.BaseUrl.Substring(0, req.BaseUrl.Length - req.Script.Length);
             int q = target.IndexOf('?');
-            string path = q < 0 ? target : target.Substring(0, q);
-            req.Script = path.Substring(path.LastIndexOf('/') + 1);
             if (q >= 0) parseUrlEncoded(target.Substring(q + 1), req.Fields);
             string body = Encoding.UTF8.GetString(bodyBytes);
             if (contentType.StartsWith("multipart/form-data"))
@@ -199,9 +202,10 @@ namespace GameServer
             foreach (string part in _body.Split("--" + _boundary))
             {
                 int split = part.IndexOf("\r\n\r\n");
-                int nameAt = part.IndexOf("name=\"");
+                int nameAt = part.IndexOf("name=");
                 if (split < 0 || nameAt < 0 || nameAt > split) continue;
-                string name = part.Substring(nameAt + 6, part.IndexOf('"', nameAt + 6) - nameAt - 6);
+                // name="x" or name=x
+                string name = part.Substring(nameAt + 5).Split(';', '\r')[0].Trim('"');
                 string value = part.Substring(split + 4);
                 if (value.EndsWith("\r\n")) value = value.Substring(0, value.Length - 2);
                 _into.Add(new KeyValuePair<string, string>(name, value));
@@ -264,5 +268,9 @@ namespace GameServer
     /// <summary>
     /// JSON objects are built as dictionaries of plain values, lists and other dictionaries.
     /// </summary>
-    public class Json : Dictionary<string, object> { }
+    public class Json : Dictionary<string, object>
+    {
+        public Json() { }
+        public Json(IDictionary<string, object> _copy) : base(_copy) { }
+    }
 }

@@ -9,12 +9,6 @@ public class NGUIButton : UIWidgetContainer
 
     private string mNormalSprite;
 
-    private void Awake()
-    {
-        // An instantiated copy gets its own list instead of sharing the original's.
-        onClick = new List<EventDelegate>(onClick);
-    }
-
     public string normalSprite
     {
         get { return mNormalSprite; }

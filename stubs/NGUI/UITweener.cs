@@ -16,12 +16,6 @@ public abstract class UITweener : UIWidgetContainer
     private float mFactor;
     private int mDir = 1;
 
-    protected virtual void Awake()
-    {
-        // An instantiated copy gets its own list instead of sharing the original's.
-        onFinished = new List<EventDelegate>(onFinished);
-    }
-
     protected void Update()
     {
         float delta = ignoreTimeScale ? Engine.FixedStep : Time.deltaTime;

@@ -56,7 +56,7 @@ namespace UnityEngine
             RunCoroutines();
             foreach (var b in LiveBehaviours()) if (b.m_Started && IsRunning(b)) Call(b, "LateUpdate");
             foreach (var d in s_DestroyQueue.ToArray())
-                if (d.due <= Time.time) { s_DestroyQueue.Remove(d); DestroyNow(d.obj); }
+                if (d.due <= Time.time + 1e-5f) { s_DestroyQueue.Remove(d); DestroyNow(d.obj); }
         }
 
         public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
@@ -214,7 +214,7 @@ namespace UnityEngine
         {
             foreach (var i in s_Invokes.OrderBy(i => i.due).ToArray())
             {
-                if (!s_Invokes.Contains(i) || i.due > Time.time) continue;
+                if (!s_Invokes.Contains(i) || i.due > Time.time + 1e-5f) continue;
                 if (i.repeat >= 0) i.due += Math.Max(i.repeat, 1e-6f); else s_Invokes.Remove(i);
                 if (!i.owner.m_Destroyed) Call(i.owner, i.name);
             }
@@ -299,7 +299,7 @@ namespace UnityEngine
         }
 
         internal static bool IsSerialized(FieldInfo f) =>
-            !f.IsStatic && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
+            !f.IsStatic && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
 
         static GameObject BlankChild(GameObject parent, string name)
         {

@@ -63,7 +63,7 @@ namespace UnityEngine
                 bool all = Engine.IsEngineType(t);
                 foreach (var f in t.GetFields(Fields))
                 {
-                    if (f.IsStatic || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+                    if (f.IsStatic || f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                     if (!all && (!Engine.IsSerialized(f) || !Serializable(f.FieldType))) continue;
                     f.SetValue(to, Remap(f.GetValue(from), map));
                 }
@@ -76,7 +76,7 @@ namespace UnityEngine
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
             return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
                 || (t.IsValueType && t.Namespace == "UnityEngine") || t == typeof(AnimationCurve)
-                || (t.IsSerializable && !typeof(IEnumerable).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t));
+                || (t.IsDefined(typeof(SerializableAttribute), false) && !typeof(IEnumerable).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t));
         }
 
         static object Remap(object v, Dictionary<object, object> map)
@@ -100,13 +100,13 @@ namespace UnityEngine
                 foreach (var x in (IList)v) list.Add(Remap(x, map));
                 return list;
             }
-            if (type.IsSerializable && !(v is IEnumerable) && !(v is Delegate) && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+            if (type.IsDefined(typeof(SerializableAttribute), false) && !(v is IEnumerable) && !(v is Delegate) && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
             {
                 var copy = Activator.CreateInstance(type, true);
                 map[v] = copy;
                 for (var t = type; t != null && t != typeof(object); t = t.BaseType)
                     foreach (var f in t.GetFields(Fields))
-                        if (!f.IsStatic && !f.IsNotSerialized) f.SetValue(copy, Remap(f.GetValue(v), map));
+                        if (!f.IsStatic && !f.IsDefined(typeof(NonSerializedAttribute), false) && !typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(copy, Remap(f.GetValue(v), map));
                 return copy;
             }
             return v;

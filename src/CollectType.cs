@@ -1,0 +1,19 @@
+namespace MyNamespace
+{
+    /// <summary>
+    /// The analytics events CollectManager.CommonEvent reports.
+    /// </summary>
+    public enum CollectType
+    {
+        EndlessStart,
+        ChampionshipStart,
+        ItemUpgrade,
+        QuestionDone,
+        QuestionWrong,
+        QuestionTime,
+        ShareSuccess,
+        BuyNewClotheEvent,
+        SuitUnlockSuccess,
+        SuitIceUnlockSuccess,
+    }
+}

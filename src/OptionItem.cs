@@ -1,0 +1,10 @@
+/// <summary>
+/// The tabs of the powerups shop.
+/// </summary>
+public enum OptionItem
+{
+    Prop,
+    Gold,
+    Candy,
+    Package,
+}

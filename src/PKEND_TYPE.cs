@@ -1,0 +1,7 @@
+/// <summary>
+/// Why a PK run ended.
+/// </summary>
+public enum PKEND_TYPE
+{
+    PlayerDeath,
+}

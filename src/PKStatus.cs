@@ -1,0 +1,7 @@
+/// <summary>
+/// State shown for a PK contestant.
+/// </summary>
+public enum PKStatus
+{
+    Revive,
+}

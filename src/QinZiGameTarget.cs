@@ -1,0 +1,11 @@
+/// <summary>
+/// The goal of a parent-child match.
+/// </summary>
+public enum QinZiGameTarget
+{
+    HIGHERSCORE,
+    MORECOINS,
+    MOREFRUIT,
+    MOREMONSTER,
+    MORENUMBER,
+}

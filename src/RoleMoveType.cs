@@ -1,0 +1,7 @@
+/// <summary>
+/// How the hero moves along the track.
+/// </summary>
+public enum RoleMoveType
+{
+    Foward,
+}

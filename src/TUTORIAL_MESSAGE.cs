@@ -1,0 +1,7 @@
+/// <summary>
+/// Events the run sends to the tutorial.
+/// </summary>
+public enum TUTORIAL_MESSAGE
+{
+    HERO_DIE,
+}

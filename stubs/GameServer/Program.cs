@@ -1,0 +1,25 @@
+// Stand-in for the game's server, not the real one: serves the game's scripts on 127.0.0.1.
+using System;
+using System.Threading;
+
+namespace GameServer
+{
+    public static class Program
+    {
+        /// <summary>
+        /// Usage: GameServer PORT. Runs until stopped (Ctrl+C).
+        /// </summary>
+        public static int Main(string[] args)
+        {
+            int port = args.Length > 0 ? int.Parse(args[0]) : 8080;
+            Server server = new Server();
+            port = server.Start(port);
+            Console.WriteLine("game server stand-in on http://127.0.0.1:" + port + "/ (use http_proxy=http://127.0.0.1:" + port + ")");
+            ManualResetEvent stop = new ManualResetEvent(false);
+            Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
+            stop.WaitOne();
+            server.Stop();
+            return 0;
+        }
+    }
+}
