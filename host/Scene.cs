@@ -13,6 +13,15 @@ public static class Scene
     {
         typeof(LocalInfoLogic),
         typeof(PGIOSManager),
+        typeof(RolePropertyManager),
+        typeof(UILogic),
+        typeof(GameRunningData),
+        typeof(TimeLimitActivityColdDown),
+        typeof(TimeLimitView),
+        typeof(FunnyRankPanel),
+        typeof(ActivityView),
+        typeof(ActivityLogic),
+        typeof(ServerControl),
     };
 
     public static void Build()

@@ -16,4 +16,12 @@ public static class EnumTool
         DescriptionAttribute _desc = _field == null ? null : _field.GetCustomAttribute<DescriptionAttribute>();
         return _desc == null ? _value.ToString() : _desc.Description;
     }
+
+    /// <summary>
+    /// Whether the item is a hero's chip (collecting enough unlocks the hero).
+    /// </summary>
+    public static bool IsRoleChip(this StudyItemType _item)
+    {
+        return _item >= StudyItemType.PanadaChip && _item <= StudyItemType.MeiXianChip;
+    }
 }

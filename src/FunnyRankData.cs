@@ -268,7 +268,7 @@ public class FunnyRankLogic
         // the old and new rank.
         curLastRankinfo.Clone(OwnCurRankInfo);
         OwnCurRankInfo.CurScore = _score;
-        OwnCurRankInfo.RoleType = (GameLogicNew.RoleLogicNew.HeroType)_roleType;
+        OwnCurRankInfo.RoleType = _roleType;
         OwnCurRankInfo.RoleLevel = _roleLevel;
         OwnCurRankInfo.DecorateInfo = _decorateInfo;
         Singleton<ServerLogic>.Instance.UpdateFunnyRankInfo(OwnCurRankInfo,_successCallback,_failCallback);
@@ -427,5 +427,23 @@ public class FunnyRankLogic
             LocalInfoLogic.m_pIns.SetInt("LocalLastFunnyRankSeasonID", localLastRankSeasonID);
         }
         return canshow;
+    }
+}
+
+/// <summary>
+/// The player's count for the current funny-rank season.
+/// </summary>
+public class FunnyRankData
+{
+    private FunnyRankData() { }
+
+    /// <summary>
+    /// The season's total as the server last ranked it.
+    /// </summary>
+    public int SumCount { get; private set; }
+
+    public void UpdateSumCount(int _sumCount)
+    {
+        SumCount = _sumCount;
     }
 }

@@ -33,7 +33,7 @@ public class LevelStoryManager
     /// <summary>
     /// 是否允许同时记录多个关卡状态
     /// </summary>
-    private bool allowMultiLevelStoryState;
+    private bool allowMultiLevelStoryState = true;
     #endregion
 
     /// <summary>

@@ -243,7 +243,7 @@ public class MailAwardIconTools : MonoBehaviour
 		/// <summary>
 		/// Sets the sprite.
 		/// </summary>
-		public void SetSprite (ref UISprite _sprite, ChipType _type, ATTACHICON_TYPE _iconType)
+		public void SetSprite (ref UISprite _sprite, ChipType _type, ATTACHICON_TYPE _iconType = ATTACHICON_TYPE.PK_SLOT)
 		{
 				// Each lookup below uses the indexer, so a ChipType with no entry in the table
 				// throws KeyNotFoundException instead of drawing a fallback. Add a table entry

@@ -1,7 +1,7 @@
 /// <summary>
 /// The build's identity: version, channel and the key its server requests are signed with.
 /// </summary>
-public class ProjectDataManager
+public class ProjectDataManager : IProjectInfo
 {
     private ProjectDataManager() {}
 
@@ -11,5 +11,6 @@ public class ProjectDataManager
     public string IDG { get { return "runner"; } }
     public string KEY { get { return "runner-sign-key"; } }
     public DB_ENV DBEnv { get { return DB_ENV.PRD; } }
+    public string MobileType { get { return "android"; } }
     public PAY_CHANNEL PayChannel { get { return PAY_CHANNEL.PC_NONE; } }
 }

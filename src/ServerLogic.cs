@@ -6,7 +6,7 @@ using System.Security.Cryptography;
 /// <summary>
 /// Server endpoints plus the request opcodes. Script paths are relative to Url.
 /// </summary>
-public class ServerLogic
+public partial class ServerLogic
 {
     public enum OPC
     {

@@ -18,8 +18,8 @@ namespace GameServer
             new object[] { "Ag", 3, new object[] { "Coin", 1000, 50 }, new object[] { "Gem", 5, 30 }, new object[] { "Lantern", 2, 15 }, new object[] { "Au", 1, 5 } },
             new object[] { "Au", 1, new object[] { "Gem", 20, 50 }, new object[] { "Lantern", 10, 35 }, new object[] { "Gem", 100, 15 } },
         };
-        // Real prizes of an exchange season: ChipType number (Baymax, Scooter, Book), stock, chips needed.
-        public int[][] EntityPrizes = { new[] { 103, 5, 50 }, new[] { 105, 20, 30 }, new[] { 110, 100, 10 } };
+        // Real prizes of an exchange season: ChipType number (PS4, Baymax, Jimu), stock, chips needed.
+        public int[][] EntityPrizes = { new[] { 100, 5, 50 }, new[] { 103, 20, 30 }, new[] { 123, 100, 10 } };
 
         // Control switches (ServerInfo's keys); tests may change them.
         public Json Switches = new Json

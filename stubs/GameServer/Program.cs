@@ -13,6 +13,7 @@ namespace GameServer
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 8080;
             Server server = new Server();
+            server.Log = Console.WriteLine;
             port = server.Start(port);
             Console.WriteLine("game server stand-in on http://127.0.0.1:" + port + "/ (use http_proxy=http://127.0.0.1:" + port + ")");
             ManualResetEvent stop = new ManualResetEvent(false);

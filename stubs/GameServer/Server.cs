@@ -67,6 +67,8 @@ namespace GameServer
         // Shifts the server's clock (tests move it to a chosen moment).
         public TimeSpan ClockOffset = TimeSpan.Zero;
         public DateTime Now { get { return DateTime.Now + ClockOffset; } }
+        // Told each request's script, opcode and status (the program prints them).
+        public Action<string> Log;
 
         public readonly object Lock = new object();
         public readonly Accounts Accounts;
@@ -120,14 +122,17 @@ namespace GameServer
             {
                 int status = 200;
                 string body;
+                Request req = null;
                 try
                 {
-                    Request req = read(stream);
+                    req = read(stream);
                     lock (Lock)
                         body = Answer(req);
                 }
                 catch (RequestError e) { status = e.Status; body = e.Message; }
                 catch (Exception e) { status = 500; body = e.Message; }
+                if (Log != null && req != null)
+                    Log(req.Script + " opc=" + req.Get("opc", "-") + " -> " + status + " " + (body.Length > 120 ? body.Substring(0, 120) + "..." : body));
                 byte[] content = Encoding.UTF8.GetBytes(body);
                 string head = "HTTP/1.1 " + status + " " + (status == 200 ? "OK" : "Error") + "\r\n" +
                     "Content-Type: text/plain; charset=utf-8\r\nContent-Length: " + content.Length + "\r\nConnection: close\r\n\r\n";
@@ -229,7 +234,7 @@ namespace GameServer
                 case "entitycollect_system.php": return Events.AnswerEntity(_req);
                 case "activity_config.php": return Events.AnswerActivityConfig(_req);
                 case "server_control.php": return Events.AnswerControl(_req);
-                case "server_time.php": return Time(Now);
+                case "server_time.php": return Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
             }
             throw new RequestError(404, "no script " + _req.Script);
         }

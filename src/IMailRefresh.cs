@@ -1,0 +1,7 @@
+/// <summary>
+/// Fetches the player's mail.
+/// </summary>
+public interface IMailRefresh
+{
+    void RefreshMail();
+}

@@ -1,0 +1,208 @@
+using System;
+using System.IO;
+using GameLogicNew.RoleLogicNew;
+using LitJson;
+using MyTools;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The game's talk with its server, run against the server stand-in.
+/// </summary>
+public class ServerJobTests : ServerTest
+{
+    static JsonData json(string _reply)
+    {
+        return JsonMapper.ToObject(_reply.Split('|')[1]);
+    }
+
+    string register(string _name)
+    {
+        string error = null;
+        Singleton<ServerLogic>.Instance.Regist(_name, "2", null, e => error = e);
+        Engine.Frames(1);
+        return error;
+    }
+
+    /// <summary>
+    /// Another player's score, sent straight to the server.
+    /// </summary>
+    void rivalScore(string _name, int _score)
+    {
+        lock (Server.Lock)
+        {
+            JsonData reg = json(answer("account_system.php", "opc", "101", "name", _name, "icon", "1"));
+            answer("funnyrank_system.php", "opc", "601", "uid", reg["u_id"].ToString(), "key", reg["key"].ToString(),
+                "score", _score.ToString(), "role", "1", "lv", "1", "equip", "1");
+        }
+    }
+
+    string answer(string _script, params string[] _fields)
+    {
+        GameServer.Request req = new GameServer.Request { Script = _script };
+        string values = string.Empty;
+        for (int i = 0; i < _fields.Length; i += 2)
+        {
+            req.Fields.Add(new System.Collections.Generic.KeyValuePair<string, string>(_fields[i], _fields[i + 1]));
+            values += _fields[i + 1];
+        }
+        req.Fields.Add(new System.Collections.Generic.KeyValuePair<string, string>("sign", ServerCommon.Md5Sum(values + Server.HashKey)));
+        return Server.Answer(req);
+    }
+
+    [Fact]
+    public void StartupFetchFillsSeasonsPKAndActivitiesAndSurvivesTheServerDown()
+    {
+        Engine.Frames(2);
+        DateTime now = Server.Now;
+        Assert.Equal(Server.Rank.SeasonAt(now), Singleton<ClientRankLogic>.Instance.CurRankSeasonInfo.SeasonID);
+        Assert.True(Singleton<ClientRankLogic>.Instance.BInActivity);
+        Assert.Equal(Server.FunnyRank.SeasonAt(now), Singleton<FunnyRankLogic>.Instance.CurRankSeasonInfo.SeasonID);
+        Assert.Equal(1, (int)Singleton<PKLotteryManager>.Instance.WheelMap[TICKET_TYPE.Au].MaxLotteryCountDaily);
+        Assert.Equal(3, Singleton<PKLotteryManager>.Instance.GetPKLotteryRemainNumber(TICKET_TYPE.Ag));
+        Assert.True(Singleton<PKActivityManager>.Instance.IsActive());
+        Assert.NotEmpty(Singleton<ActivityItemManager>.Instance.ItemLst);
+        Assert.EndsWith("/prd/lantern_activity.php", Singleton<LanternLogic>.Instance.LanternActivityUrl);
+
+        ServerDown();
+        TextWriter stderr = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        try
+        {
+            new ServerLogicClient().Init();
+            Engine.Frames(1);
+        }
+        finally
+        {
+            Console.SetError(stderr);
+        }
+        Assert.Equal(string.Empty, Singleton<LanternLogic>.Instance.LanternActivityUrl);
+        Assert.Contains("initRankInfoFail", log.ToString());
+        Assert.Contains("getActivityInfoFail", log.ToString());
+        Assert.Equal(Server.Rank.SeasonAt(now), Singleton<ClientRankLogic>.Instance.CurRankSeasonInfo.SeasonID);
+    }
+
+    [Fact]
+    public void FunnyRankTakesTheScoreAndRollsOverWhenTheSeasonEnds()
+    {
+        Engine.Frames(2);
+        Assert.Null(register("小王"));
+        rivalScore("对手", 50);
+        FunnyRankLogic logic = Singleton<FunnyRankLogic>.Instance;
+        logic.UpdateServerRankInfo(12, HeroType.Sugar, 3, "1", r => logic.UpdateCurRankLst(json(r)));
+        Engine.Frames(1);
+        Assert.Equal(2, logic.OwnCurRankInfo.CurRank);
+        Assert.Equal(12, Singleton<FunnyRankData>.Instance.SumCount);
+        Assert.Equal(2, logic.CurRankManager.ItemLst.Count);
+
+        int season = logic.CurRankSeasonInfo.SeasonID;
+        Server.ClockOffset = Server.FunnyRank.End(season) - DateTime.Now + TimeSpan.FromMinutes(1);
+        ServerTime.GetServerTime();
+        Engine.Frames(3);
+        Assert.Equal(season + 1, logic.CurRankSeasonInfo.SeasonID);
+        Assert.Equal(season, logic.LastRankSeasonInfo.SeasonID);
+        Assert.Equal(2, logic.OwnLastRankInfo.CurRank);
+        Assert.Equal(-1, logic.OwnCurRankInfo.CurRank);
+        Assert.True(logic.BInActivity);
+    }
+
+    [Fact]
+    public void ServerClockTicksOnAndRaisesDateChangesAlsoWhileClosed()
+    {
+        Engine.Frames(2);
+        ServerTimeManager clock = Singleton<ServerTimeManager>.Instance;
+        Assert.True(clock.TickEnable);
+        Assert.InRange((Server.Now - clock.CurTime).TotalSeconds, 0, 2);
+
+        Server.ClockOffset = DateTime.Today.AddDays(1).AddMilliseconds(-500) - DateTime.Now;
+        ServerTime.GetServerTime();
+        Engine.Frames(1);
+        int changes = 0, refreshes = 0;
+        ServerTimeManager.OnDateChangeEvent += d => changes++;
+        ServerTimeManager.OnDateChange4RefreshEvent += d => refreshes++;
+        System.Threading.Thread.Sleep(700);
+        Engine.Frames(1);
+        Assert.Equal(DateTime.Today.AddDays(1), clock.CurTime.Date);
+        Assert.Equal(1, changes);
+        Assert.Equal(1, refreshes);
+
+        RestartGame();
+        ServerTimeManager.OnDateChangeEvent += d => changes++;
+        ServerTimeManager.OnDateChange4RefreshEvent += d => refreshes++;
+        Engine.Frames(1);
+        Assert.True(Singleton<ServerTimeManager>.Instance.TickEnable);
+        Assert.Equal(1, changes);
+        Assert.Equal(2, refreshes);
+    }
+
+    [Fact]
+    public void ControlReplyBecomesServerInfoWithTheServersFlags()
+    {
+        ServerInfo info = null;
+        bool failed = false;
+        ServerControl.OnGetServerControlInfoSuccess += i => info = i;
+        ServerControl.OnGetServerControlInfoFailed += () => failed = true;
+        Server.Events.Switches["ENABLE_IAP_TIP"] = 0;
+        Server.Events.Switches["VERSION_CODE"] = 21;
+        ServerControl.m_pIns.ReCheckVersion();
+        Engine.Frames(1);
+        Assert.False(info.allowPopGift);
+        Assert.True(info.allowShowActivityCenter);
+        Assert.Equal(21, info.versionCode);
+        Assert.Equal(BILLING_TYPE.SMALL_BILLING, info.PopStrategyLst[0].BillingType);
+
+        ServerDown();
+        ServerControl.m_pIns.ReCheckVersion();
+        Engine.Frames(1);
+        Assert.True(failed);
+    }
+
+    [Fact]
+    public void ActivityRatesFollowTheWeeklyEventOfTheServerTime()
+    {
+        // A Wednesday after the month's first days (whose flash event would win).
+        DateTime day = DateTime.Today;
+        while (day.DayOfWeek != DayOfWeek.Wednesday || day.Day <= 3)
+            day = day.AddDays(1);
+        Server.ClockOffset = day.AddHours(12.5) - DateTime.Now;
+        ActivityLogic activity = ActivityLogic.m_pIns;
+        activity.FetchInfo(Singleton<ProjectDataManager>.Instance, Singleton<ServerLogic>.Instance.Request, ActivityView.m_pIns);
+        Engine.Frames(2);
+        Assert.Equal(2f, activity.CoinRate);
+        Assert.Equal(1f, activity.GemRate);
+        Assert.Equal(12, activity.WeeklyInfoLst.Count);
+        Assert.True(GameRunningData.m_pIns.m_bIsActivityAwared);
+
+        Server.ClockOffset = day.AddHours(15) - DateTime.Now;
+        activity.FetchInfo(Singleton<ProjectDataManager>.Instance, Singleton<ServerLogic>.Instance.Request, ActivityView.m_pIns);
+        Engine.Frames(2);
+        Assert.Equal(1f, activity.CoinRate);
+        Assert.Equal(1f, activity.GemRate);
+    }
+
+    [Fact]
+    public void RegisteredAccountIsKeptAcrossARestartAndGetsItsMail()
+    {
+        string name = null;
+        Singleton<ServerLogic>.Instance.GetRandomName(r => name = json(r)["name"].ToString(), null);
+        Engine.Frames(1);
+        Assert.Null(register(name));
+        string uid = UserAccount.Instance.UID;
+        Assert.True(UserAccount.Instance.IsRegisted);
+
+        RestartGame();
+        Engine.Frames(1);
+        Assert.Equal(uid, UserAccount.Instance.UID);
+        Assert.Equal(name, UserAccount.Instance.UName);
+        Assert.Equal(1, Singleton<MailManager>.Instance.MailNewCount);
+    }
+
+    [Fact]
+    public void RegistrationOfATakenNameFailsAndLeavesTheAccountUnregistered()
+    {
+        rivalScore("对手", 1);
+        Assert.Contains("409", register("对手"));
+        Assert.False(UserAccount.Instance.IsRegisted);
+    }
+}
