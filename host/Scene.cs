@@ -22,6 +22,9 @@ public static class Scene
         typeof(ActivityView),
         typeof(ActivityLogic),
         typeof(ServerControl),
+        typeof(MailAwardIconTools),
+        typeof(RecordPanelLogic),
+        typeof(UIDialogShow),
     };
 
     public static void Build()
