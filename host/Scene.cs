@@ -25,6 +25,7 @@ public static class Scene
         typeof(MailAwardIconTools),
         typeof(RecordPanelLogic),
         typeof(UIDialogShow),
+        typeof(SettingPanelLogic),
     };
 
     public static void Build()

@@ -12,8 +12,14 @@ public class GameRunningData : MonoBehaviour
     /// </summary>
     public bool m_bIsActivityAwared;
 
+    /// <summary>
+    /// The settings: switches and the language as stored.
+    /// </summary>
+    public GameConfig GameConfigInfo { get; private set; }
+
     void Awake()
     {
         m_pIns = this;
+        GameConfigInfo = new GameConfig(LocalInfoLogic.m_pIns.GetString("LanguageType", LANGUAGE_TYPE.CHINESE.ToString()).Convert2EnumType<LANGUAGE_TYPE>());
     }
 }

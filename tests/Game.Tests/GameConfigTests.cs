@@ -4,22 +4,22 @@ using Xunit;
 public class GameConfigTests : GameTest
 {
     [Fact]
-    public void LanguageIsStoredAndToldAndSwitchesSurviveARestart()
+    public void LanguageIsStoredAndToldAndSettingsSurviveARestart()
     {
-        GameConfig config = new GameConfig();
+        GameConfig config = GameRunningData.m_pIns.GameConfigInfo;
         List<LANGUAGE_TYPE> told = new List<LANGUAGE_TYPE>();
         config.OnLanguageTypeChange += told.Add;
         config.SetLanguageType(LANGUAGE_TYPE.ENGLISH);
         config.SetLanguageType(LANGUAGE_TYPE.ENGLISH);
-        config.SetMusicState(true);
-        config.SetTutorialState(true);
+        SettingPanelLogic.m_pIns.Invoke_SetMusicState(true);
+        SettingPanelLogic.m_pIns.Invoke_SetTutorialState(true);
+        Assert.Equal(new[] { LANGUAGE_TYPE.ENGLISH }, told);
 
         Restart();
-        Assert.Equal(new[] { LANGUAGE_TYPE.ENGLISH }, told);
-        Assert.Equal("ENGLISH", LocalInfoLogic.m_pIns.GetString("LanguageType", ""));
-        GameConfig again = new GameConfig(_musicState: false, _soundState: true);
+        GameConfig again = GameRunningData.m_pIns.GameConfigInfo;
+        Assert.Equal(LANGUAGE_TYPE.ENGLISH, again.LanguageType);
         Assert.True(again.MusicState);
-        Assert.True(again.SoundState);
+        Assert.False(again.SoundState);
         Assert.True(again.TutorialState);
     }
 }
