@@ -4,23 +4,11 @@ using System;
 /// The player's lifetime figures, summed over all runs, and the number of runs. Each setter raises
 /// its change event with the new value.
 /// </summary>
-public class TotalStatistics
+public class TotalStatistics : SingleStatistics
 {
-    public event Action<int> OnGoldChangeEvent;
-    public event Action<int> OnGemChangeEvent;
-    public event Action<int> OnScoreChangeEvent;
-    public event Action<int> OnLengthChangeEvent;
-    public event Action<int> OnMonsterKillChangeEvent;
-    public event Action<int> OnReviveCountChangeEvent;
     public event Action<int> OnGamePlayCountChangeEvent;
 
-    private int gold, gem, score, length, monsterKill, reviveCount, gamePlayCount;
+    private int gamePlayCount;
 
-    public int Gold { get { return gold; } set { gold = value; if (OnGoldChangeEvent != null) OnGoldChangeEvent(value); } }
-    public int Gem { get { return gem; } set { gem = value; if (OnGemChangeEvent != null) OnGemChangeEvent(value); } }
-    public int Score { get { return score; } set { score = value; if (OnScoreChangeEvent != null) OnScoreChangeEvent(value); } }
-    public int Length { get { return length; } set { length = value; if (OnLengthChangeEvent != null) OnLengthChangeEvent(value); } }
-    public int MonsterKill { get { return monsterKill; } set { monsterKill = value; if (OnMonsterKillChangeEvent != null) OnMonsterKillChangeEvent(value); } }
-    public int ReviveCount { get { return reviveCount; } set { reviveCount = value; if (OnReviveCountChangeEvent != null) OnReviveCountChangeEvent(value); } }
     public int GamePlayCount { get { return gamePlayCount; } set { gamePlayCount = value; if (OnGamePlayCountChangeEvent != null) OnGamePlayCountChangeEvent(value); } }
 }
