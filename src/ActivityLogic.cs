@@ -321,14 +321,15 @@ public partial class ActivityLogic : MonoBehaviour
     {
         get { return _curActivityContent; }
         // When the content changes, the view is notified, then the rate fields are re-parsed. A
-        // type that is absent from the new content keeps its old rate, because rates are not reset
-        // to 1 here.
+        // type that is absent from the new content goes back to 1.
         set
         {
             if (!_curActivityContent.Equals(value))
             {
                 _curActivityContent = value;
                 activityView.OnActivityChangeEvent(_curActivityContent, this.activityStartTime, this.activityFinishTime);
+                this.CoinRate = 1.0f;
+                this.GemRate = 1.0f;
                 string[] pArray = _curActivityContent.Split(';');
                 for(int i = 0; i < pArray.Length; ++i)
                 {

@@ -115,13 +115,14 @@ public class ServerJobTests : ServerTest
         Assert.True(clock.TickEnable);
         Assert.InRange((Server.Now - clock.CurTime).TotalSeconds, 0, 2);
 
-        Server.ClockOffset = DateTime.Today.AddDays(1).AddMilliseconds(-500) - DateTime.Now;
-        ServerTime.GetServerTime();
-        Engine.Frames(1);
         int changes = 0, refreshes = 0;
         ServerTimeManager.OnDateChangeEvent += d => changes++;
         ServerTimeManager.OnDateChange4RefreshEvent += d => refreshes++;
-        System.Threading.Thread.Sleep(700);
+        Server.ClockOffset = DateTime.Today.AddDays(1).AddMilliseconds(-1500) - DateTime.Now;
+        ServerTime.GetServerTime();
+        Engine.Frames(1);
+        Assert.Equal(0, changes);
+        System.Threading.Thread.Sleep(1600);
         Engine.Frames(1);
         Assert.Equal(DateTime.Today.AddDays(1), clock.CurTime.Date);
         Assert.Equal(1, changes);
@@ -165,6 +166,7 @@ public class ServerJobTests : ServerTest
         DateTime day = DateTime.Today;
         while (day.DayOfWeek != DayOfWeek.Wednesday || day.Day <= 3)
             day = day.AddDays(1);
+        Engine.Frames(2);
         Server.ClockOffset = day.AddHours(12.5) - DateTime.Now;
         ActivityLogic activity = ActivityLogic.m_pIns;
         activity.FetchInfo(Singleton<ProjectDataManager>.Instance, Singleton<ServerLogic>.Instance.Request, ActivityView.m_pIns);
