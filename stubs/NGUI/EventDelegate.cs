@@ -47,7 +47,7 @@ public class EventDelegate
             return true;
         }
         if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
-        if (mMethod == null) mMethod = findMethod(mTarget.GetType(), mMethodName);
+        if (mMethod == null) mMethod = Engine.FindMethod(mTarget.GetType(), mMethodName, 0);
         if (mMethod == null)
         {
             Debug.LogError("EventDelegate: " + mTarget.GetType().Name + " has no method " + mMethodName + "()");
@@ -62,16 +62,6 @@ public class EventDelegate
             ExceptionDispatchInfo.Capture(e.InnerException).Throw();
         }
         return true;
-    }
-
-    private static MethodInfo findMethod(System.Type type, string name)
-    {
-        for (; type != null; type = type.BaseType)
-        {
-            MethodInfo m = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
-            if (m != null) return m;
-        }
-        return null;
     }
 
     /// Runs the delegates the list holds when called; callbacks may change the list meanwhile.

@@ -67,7 +67,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            var m = Engine.FindMethod(GetType(), methodName, value == null ? 0 : 1) ?? Engine.FindMethod(GetType(), methodName, -1);
+            var m = Engine.FindMethod(GetType(), methodName, value);
             if (m == null) { Debug.LogError($"Coroutine '{methodName}' couldn't be started!"); return null; }
             var args = m.GetParameters().Length == 0 ? null : new[] { value };
             return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);

@@ -186,6 +186,12 @@ namespace UnityEngine
             return s_Methods[key] = found;
         }
 
+        // The method a message or named start calls: one taking the value (none without one), else any.
+        internal static MethodInfo FindMethod(Type type, string name, object value)
+        {
+            return FindMethod(type, name, value == null ? 0 : 1) ?? FindMethod(type, name, -1);
+        }
+
         internal static object Call(Component c, string name)
         {
             var m = FindMethod(c.GetType(), name, 0);

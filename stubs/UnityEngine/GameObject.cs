@@ -93,7 +93,7 @@ namespace UnityEngine
             foreach (var c in m_Components.ToArray())
             {
                 if (c.m_Destroyed) continue;
-                var m = Engine.FindMethod(c.GetType(), methodName, value == null ? 0 : 1) ?? Engine.FindMethod(c.GetType(), methodName, -1);
+                var m = Engine.FindMethod(c.GetType(), methodName, value);
                 if (m == null || m.GetParameters().Length > 1) continue;
                 received = true;
                 Engine.Invoke(c, m, m.GetParameters().Length == 1 ? new[] { value } : null);
