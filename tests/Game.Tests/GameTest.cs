@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -21,15 +22,20 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
-    /// Quits and starts the game again: the scene and every singleton are made anew and stored
-    /// values are read back from the PlayerPrefs file.
+    /// Quits and starts the game again: the scene, every singleton, the account and the static events
+    /// are made anew and stored values are read back from the PlayerPrefs file.
     /// </summary>
     protected void Restart()
     {
         Engine.Reset();
         PlayerPrefs.FilePath = PrefsFile;
+        typeof(UserAccount).GetField("instace", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         foreach (Type t in typeof(LocalInfoLogic).Assembly.GetTypes().Where(t => t.IsClass && !t.ContainsGenericParameters))
-            typeof(Singleton<>).MakeGenericType(t).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        {
+            typeof(Singleton<>).MakeGenericType(t).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            foreach (EventInfo e in t.GetEvents(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static))
+                t.GetField(e.Name, BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, null);
+        }
         Scene.Build();
         Engine.Frame();
     }

@@ -128,7 +128,7 @@ public class ServerJobTests : ServerTest
         Assert.Equal(1, changes);
         Assert.Equal(1, refreshes);
 
-        RestartGame();
+        Restart();
         ServerTimeManager.OnDateChangeEvent += d => changes++;
         ServerTimeManager.OnDateChange4RefreshEvent += d => refreshes++;
         Engine.Frames(1);
@@ -193,7 +193,7 @@ public class ServerJobTests : ServerTest
         string uid = UserAccount.Instance.UID;
         Assert.True(UserAccount.Instance.IsRegisted);
 
-        RestartGame();
+        Restart();
         Engine.Frames(1);
         Assert.Equal(uid, UserAccount.Instance.UID);
         Assert.Equal(name, UserAccount.Instance.UName);

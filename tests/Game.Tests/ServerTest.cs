@@ -1,10 +1,7 @@
 using System;
-using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Reflection;
 using System.Runtime.CompilerServices;
-using UnityEngine;
 
 /// <summary>
 /// Every test's web requests go through a proxy on this machine (the http_proxy setting the game
@@ -32,33 +29,15 @@ public abstract class ServerTest : GameTest, IDisposable
 
     static GameServer.Server startServer()
     {
-        forgetLastRun();
         GameServer.Server server = new GameServer.Server();
         TestProxy.Proxy.Address = new Uri("http://127.0.0.1:" + server.Start(0));
         return server;
-    }
-
-    /// <summary>
-    /// A restart with nothing of the last run left in memory: static events and the account.
-    /// </summary>
-    protected void RestartGame()
-    {
-        forgetLastRun();
-        Restart();
     }
 
     protected void ServerDown()
     {
         Server.Stop();
         TestProxy.Proxy.Address = TestProxy.NoServer;
-    }
-
-    static void forgetLastRun()
-    {
-        typeof(UserAccount).GetField("instace", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        foreach (Type t in typeof(LocalInfoLogic).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
-            foreach (EventInfo e in t.GetEvents(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static))
-                t.GetField(e.Name, BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, null);
     }
 
     public new void Dispose()
