@@ -16,6 +16,9 @@ public static class TestProxy
     internal static void Init()
     {
         HttpClient.DefaultProxy = Proxy;
+        // xunit runs tests on pool threads, and a frame blocks its thread until the replies are in;
+        // with the pool's few threads busy, a reply could come up to a second late.
+        System.Threading.ThreadPool.SetMinThreads(32, 32);
     }
 }
 
