@@ -131,4 +131,87 @@ public static class ExMethod
     {
         return System.Numerics.BitOperations.Log2((uint)_suit) + 1;
     }
+    /// <summary>
+    /// The player holds at least the price. When not, the need-more-coin/candy dialog pops for the
+    /// currency that is short.
+    /// </summary>
+    public static bool IsCurrencyEnough(this IDictionary<CURRENCY_TYPE, CurrencyTypeValuePair> _currencyInfoMap, CurrencyTypeValuePair _need)
+    {
+        if (IsCurrencyEnoughNoPop(_currencyInfoMap, _need))
+            return true;
+        PopPackageLogic.m_pIns.ShowNeedMoreCoinCandy(_need.CurrencyType, _need.CurrencyValue);
+        return false;
+    }
+
+    /// <summary>
+    /// Every part of the price is held; the dialog pops for the first part that is short.
+    /// </summary>
+    public static bool IsCurrencyEnough(this IDictionary<CURRENCY_TYPE, CurrencyTypeValuePair> _currencyInfoMap, CurrencyTypeValuePair[] _needArr)
+    {
+        for (int i = 0; i < _needArr.Length; i++)
+        {
+            if (!IsCurrencyEnough(_currencyInfoMap, _needArr[i]))
+                return false;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// The player holds at least the price; nothing pops.
+    /// </summary>
+    public static bool IsCurrencyEnoughNoPop(this IDictionary<CURRENCY_TYPE, CurrencyTypeValuePair> _currencyInfoMap, CurrencyTypeValuePair _need)
+    {
+        return _currencyInfoMap[_need.CurrencyType].CurrencyValue >= _need.CurrencyValue;
+    }
+
+    public static bool IsCurrencyEnoughNoPop(this IDictionary<CURRENCY_TYPE, CurrencyTypeValuePair> _currencyInfoMap, CurrencyTypeValuePair[] _needArr)
+    {
+        for (int i = 0; i < _needArr.Length; i++)
+        {
+            if (!IsCurrencyEnoughNoPop(_currencyInfoMap, _needArr[i]))
+                return false;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// As IsCurrencyEnoughNoPop: where the caller offers its own purchase (direct billing) instead of
+    /// the dialog.
+    /// </summary>
+    public static bool IsCurrencyEnoughForDT(this IDictionary<CURRENCY_TYPE, CurrencyTypeValuePair> _currencyInfoMap, CurrencyTypeValuePair[] _needArr)
+    {
+        return IsCurrencyEnoughNoPop(_currencyInfoMap, _needArr);
+    }
+
+    /// <summary>
+    /// Pays the price from the player's currencies.
+    /// </summary>
+    public static void UseCurrency(this IDictionary<CURRENCY_TYPE, CurrencyTypeValuePair> _currencyInfoMap, CurrencyTypeValuePair _need)
+    {
+        _currencyInfoMap[_need.CurrencyType].UseCurrency(_need.CurrencyValue);
+    }
+
+    public static void UseCurrency(this IDictionary<CURRENCY_TYPE, CurrencyTypeValuePair> _currencyInfoMap, CurrencyTypeValuePair[] _needArr)
+    {
+        for (int i = 0; i < _needArr.Length; i++)
+            UseCurrency(_currencyInfoMap, _needArr[i]);
+    }
+
+    /// <summary>
+    /// The game now runs on another device than the one stored ("DeviceUniqueId"); the first run
+    /// stores its device.
+    /// </summary>
+    public static bool IsNewDeviceUniqueId
+    {
+        get
+        {
+            string _stored = LocalInfoLogic.m_pIns.GetString("DeviceUniqueId", string.Empty);
+            if (_stored.Length == 0)
+            {
+                LocalInfoLogic.m_pIns.SetString("DeviceUniqueId", SystemInfo.deviceUniqueIdentifier);
+                return false;
+            }
+            return _stored != SystemInfo.deviceUniqueIdentifier;
+        }
+    }
 }

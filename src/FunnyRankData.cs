@@ -446,4 +446,79 @@ public class FunnyRankData
     {
         SumCount = _sumCount;
     }
+
+    private static readonly IDictionary<FUNNY_RANK_THEME, FunnyRankThemeInfo> themeInfoMap = new Dictionary<FUNNY_RANK_THEME, FunnyRankThemeInfo>()
+    {
+        { FUNNY_RANK_THEME.KICK_MONSTER, new FunnyRankThemeInfo(FUNNY_RANK_THEME.KICK_MONSTER, ATLAS_TYPE.MAIN_ATLAS, "Icon_Hen", 68) },
+        { FUNNY_RANK_THEME.ANSWER_QUESTION, new FunnyRankThemeInfo(FUNNY_RANK_THEME.ANSWER_QUESTION, ATLAS_TYPE.OTHER_ATLAS, "Icon_Question", 68) },
+    };
+
+    public FunnyRankThemeInfo GetFunyRankInfo(FUNNY_RANK_THEME _theme)
+    {
+        return themeInfoMap[_theme];
+    }
+
+    /// <summary>
+    /// The theme's count of the current run (or of the answer just given), added to SumCount when
+    /// submitted.
+    /// </summary>
+    public int RunningSumCount4FinishPanel { get; private set; }
+
+    /// <summary>
+    /// A run starts from a count of 0.
+    /// </summary>
+    public void InitGame()
+    {
+        RunningSumCount4FinishPanel = 0;
+    }
+
+    /// <summary>
+    /// The season is running and counts the current mode; then the run's count is taken (monsters
+    /// kicked, for that theme). True when there is something to submit.
+    /// </summary>
+    public bool IsConditionMatch()
+    {
+        if (!inSeasonOf(Singleton<GameModeControl>.Instance.CurGameMode) || curTheme != FUNNY_RANK_THEME.KICK_MONSTER)
+            return false;
+        RunningSumCount4FinishPanel = RoleRunLogic.m_pIns.CurStatisticsInfo.MonsterKill;
+        return RunningSumCount4FinishPanel > 0;
+    }
+
+    /// <summary>
+    /// A right answer counts one in a question season.
+    /// </summary>
+    public void AnswerQuestion()
+    {
+        if (!Singleton<ServerTimeManager>.Instance.TickEnable || !Singleton<FunnyRankLogic>.Instance.BInActivity || curTheme != FUNNY_RANK_THEME.ANSWER_QUESTION)
+            return;
+        RunningSumCount4FinishPanel = 1;
+        UpdateFunnyRankInfo(false);
+    }
+
+    /// <summary>
+    /// Submits SumCount plus the running count with the current hero, its level and outfit; the reply
+    /// updates the list (with the rank-change animation when _needAnim).
+    /// </summary>
+    public void UpdateFunnyRankInfo(bool _needAnim)
+    {
+        int _role = GameRunningData.m_pIns.CurHeroType;
+        int _level = GameRunningData.m_pIns.LoadedHeroInfoMap[_role].RoleRunningInfoObj.GetPropertyLevel(GameLogicNew.RoleLogicNew.RolePropertyType.HP);
+        Singleton<FunnyRankLogic>.Instance.UpdateServerRankInfo(SumCount + RunningSumCount4FinishPanel, _role, _level,
+            Singleton<SuitManager>.Instance.NowDressSuitIndex(_role).ToString(),
+            (_param) => Singleton<FunnyRankLogic>.Instance.UpdateCurRankLst(JsonMapper.ToObject(_param.Split('|')[1]), _needAnim),
+            (_param) => UnityEngine.Debug.LogError("UpdateFunnyRankInfo fail:\t" + _param));
+    }
+
+    private FUNNY_RANK_THEME curTheme
+    {
+        get { return Singleton<FunnyRankLogic>.Instance.CurRankSeasonInfo.FunnyRankTheme; }
+    }
+
+    private bool inSeasonOf(GAME_MODE _mode)
+    {
+        if (!Singleton<ServerTimeManager>.Instance.TickEnable || !Singleton<FunnyRankLogic>.Instance.BInActivity || _mode == GAME_MODE.NONE)
+            return false;
+        GAME_MODE_TYPE _flag = _mode.ToString().Convert2EnumType<GAME_MODE_TYPE>();
+        return (Singleton<FunnyRankLogic>.Instance.CurRankSeasonInfo.DestGameMode & _flag) == _flag;
+    }
 }

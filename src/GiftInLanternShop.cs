@@ -31,7 +31,7 @@ public class GiftInLanternShop : MonoBehaviour
         string str = string.Empty;
 		// WHEEL_CONTI_NATION marks an empty gift slot. If slot 1 is empty the text starts with a
 		// comma, e.g. ",B*2".
-		if (lanternItem.GiftContent1 != StudyItemType.WHEEL_CONTI_NATION)
+		if (lanternItem.GiftContent1 != ChipType.None)
 		{
 			str += EnumTool.GetDesc(lanternItem.GiftContent1) + "*" + lanternItem.ContentNum1;
 		}
@@ -71,7 +71,7 @@ public class GiftInLanternShop : MonoBehaviour
 
 			// Same empty-slot rule as the description: only slots not marked WHEEL_CONTI_NATION
 			// are granted.
-			if (lanternItem.GiftContent1 != StudyItemType.WHEEL_CONTI_NATION)
+			if (lanternItem.GiftContent1 != ChipType.None)
 			{
 				GameRunningData.m_pIns.AcceptReward(lanternItem.GiftContent1, lanternItem.ContentNum1);
 			}

@@ -4,4 +4,5 @@
 public enum PKStatus
 {
     Revive,
+    Run,
 }

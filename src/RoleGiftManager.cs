@@ -2,11 +2,21 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// The server's offer settings: the pop strategy windows and the hero gifts' states.
+/// The server's offer settings: the control switches, the pop strategy windows and the hero gifts'
+/// states.
 /// </summary>
 public class RoleGiftManager
 {
     private RoleGiftManager() { }
+
+    // The control switches (server control info; all off without it).
+    public bool AllowEnterLevelWhenFull { get; set; }
+    public bool EnableGiftPop { get; set; }
+    public bool EnableFingerGuid { get; set; }
+    public bool AllowShowPayInPausePanel { get; set; }
+    public bool AllowShowActivityCenter { get; set; }
+    public bool EnableComplain { get; set; }
+    public bool AllowShowPKLottery { get; set; }
 
     /// <summary>
     /// The control switches' pop windows.
@@ -24,11 +34,17 @@ public class RoleGiftManager
     public IDictionary<ROLEGIFT_TYPE, GIFT_STATE_TYPE> GiftStateMap { get; private set; } = new Dictionary<ROLEGIFT_TYPE, GIFT_STATE_TYPE>();
 
     /// <summary>
+    /// Whether the guiding finger points at a gift, for the gifts of GiftStateMap.
+    /// </summary>
+    public IDictionary<ROLEGIFT_TYPE, bool> GiftFingerMap { get; private set; } = new Dictionary<ROLEGIFT_TYPE, bool>();
+
+    /// <summary>
     /// Without the server's data every gift is off.
     /// </summary>
     public void InitGiftStateFail()
     {
         GiftStateMap.Clear();
+        GiftFingerMap.Clear();
     }
 
     public void UpdatePopStrategy(DateTime _curTime)
@@ -48,6 +64,7 @@ public class RoleGiftManager
     public void UpdateGiftStateSuccess(IList<RoleGiftInfo> _giftInfoLst, IList<RoleGiftStateInfo> _giftStateLst, DateTime _curTime)
     {
         GiftStateMap.Clear();
+        GiftFingerMap.Clear();
         int minute = _curTime.Hour * 60 + _curTime.Minute;
         for (int i = 0; i < _giftStateLst.Count; i++)
         {
@@ -58,8 +75,65 @@ public class RoleGiftManager
                     && window.StartTime <= minute && minute < window.FinishTime)
                 {
                     GiftStateMap[_giftStateLst[i].CurGiftType] = _giftStateLst[i].CurGiftState;
+                    GiftFingerMap[_giftStateLst[i].CurGiftType] = _giftStateLst[i].CurFingerState;
                 }
             }
         }
+    }
+
+    private GIFT_STATE_TYPE getGiftState(ROLEGIFT_TYPE _gift)
+    {
+        return GiftStateMap.GetValueByKey(_gift, GIFT_STATE_TYPE.None);
+    }
+
+    /// <summary>
+    /// The offer strategy when gems run short.
+    /// </summary>
+    public GIFT_STATE_TYPE CurGemBuyGift
+    {
+        get { return getGiftState(ROLEGIFT_TYPE.GEM_BUY); }
+    }
+
+    public bool EnableGemBuyFingerGuid
+    {
+        get { return GiftFingerMap.GetValueByKey(ROLEGIFT_TYPE.GEM_BUY, false); }
+    }
+
+    /// <summary>
+    /// The offer strategy of the VIP purchase.
+    /// </summary>
+    public GIFT_STATE_TYPE CurVIPGiftType
+    {
+        get { return getGiftState(ROLEGIFT_TYPE.VIP); }
+    }
+
+    public bool EnableVIPFingerGuid
+    {
+        get { return GiftFingerMap.GetValueByKey(ROLEGIFT_TYPE.VIP, false); }
+    }
+
+    /// <summary>
+    /// How the Mr Right pack is offered: its gift state's number, 0 when off.
+    /// </summary>
+    public RoleGiftEnableGodGiftType EnableGodGift
+    {
+        get { return (RoleGiftEnableGodGiftType)(int)getGiftState(ROLEGIFT_TYPE.MR_RIGHT); }
+    }
+
+    /// <summary>
+    /// How the goddess pack is offered: its gift state's number, 0 when off.
+    /// </summary>
+    public RoleGiftEnableGodnessGiftType EnableGodnessGift
+    {
+        get { return (RoleGiftEnableGodnessGiftType)(int)getGiftState(ROLEGIFT_TYPE.GODDESS); }
+    }
+
+    /// <summary>
+    /// The billing of the iron-face pack: that of the pop window open now while the gift is on,
+    /// else UNKNOWN (off).
+    /// </summary>
+    public BILLING_TYPE EnableIronFaceGift
+    {
+        get { return getGiftState(ROLEGIFT_TYPE.IRON_FACE) == GIFT_STATE_TYPE.None ? BILLING_TYPE.UNKNOWN : CurPopBillingType; }
     }
 }

@@ -60,7 +60,7 @@ public class ServerLogicClient
         {
             if (_curMailLogic == null)
             {
-                _curMailLogic = new RefreshMailLogic();
+                _curMailLogic = new MailRefreshLogic();
             }
             return _curMailLogic;
         }

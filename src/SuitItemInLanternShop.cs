@@ -28,10 +28,10 @@ public class SuitItemInLanternShop : MonoBehaviour
         lanternItem = Singleton<LanternShopInfo>.Instance.GetLanternShopInfo(itemIndex);
 
         ExMethod.SetText(GiftNameTxt, lanternItem.GiftName);
-        lanternShopPanelLogic.SetAtlas(ref SuitIcon, (CLOTH_INDEX_TYPE)lanternItem.GiftContent1);
+        lanternShopPanelLogic.SetAtlas(ref SuitIcon, lanternItem.GiftContent1);
         SuitIcon.spriteName = lanternItem.IconName.Trim();
         ExMethod.SetText(ClothesPriceText, "X" + lanternItem.LanternNum);
-        ExMethod.SetText(SuitDescTxt, Singleton<ClothInfo>.Instance.GetClothInfo((CLOTH_INDEX_TYPE)lanternItem.GiftContent1).ClothDesc);
+        ExMethod.SetText(SuitDescTxt, Singleton<ClothInfo>.Instance.GetClothInfo(lanternItem.GiftContent1).ClothDesc);
     }
 
     public void Invoke_ClothesExchange()
@@ -44,10 +44,10 @@ public class SuitItemInLanternShop : MonoBehaviour
             // Lanterns are deducted and the label refreshed before the suit unlocks and the
             // panel's exchange state resets.
             lanternShopPanelLogic.RefreshLanternNum();
-            Singleton<SuitManager>.Instance.UnlockRoleOneSuit((CLOTH_INDEX_TYPE)lanternItem.GiftContent1, false);
+            Singleton<SuitManager>.Instance.UnlockRoleOneSuit(lanternItem.GiftContent1, false);
             lanternShopPanelLogic.ClothesExchangeStateInit();
-            int _role = (int)Singleton<SuitManager>.Instance.GetRoleTypeBySuitType((CLOTH_INDEX_TYPE)lanternItem.GiftContent1);
-            string _suitName = (SuitCharacterPanel.m_pInstance.RoleNameMap[_role] + "的" + Singleton<ClothInfo>.Instance.GetClothInfo((CLOTH_INDEX_TYPE)lanternItem.GiftContent1).ClothName);
+            int _role = (int)Singleton<SuitManager>.Instance.GetRoleTypeBySuitType(lanternItem.GiftContent1);
+            string _suitName = (SuitCharacterPanel.m_pInstance.RoleNameMap[_role] + "的" + Singleton<ClothInfo>.Instance.GetClothInfo(lanternItem.GiftContent1).ClothName);
             Singleton<CollectManager>.Instance.CommonEvent(CollectType.BuyNewClotheEvent, new[] { _suitName, "LanternExchange" });
             Singleton<CollectManager>.Instance.OnSelfItem("15", _suitName);
 			Singleton<CollectManager>.Instance.CommonEvent(CollectType.SuitIceUnlockSuccess, new[] { _suitName });

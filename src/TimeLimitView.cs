@@ -14,6 +14,18 @@ public class TimeLimitView : MonoBehaviour
     /// Shown while the activity's rates apply.
     /// </summary>
     public GameObject activityAwardedObj;
+    /// <summary>
+    /// The button of the limited iron-face package offer.
+    /// </summary>
+    public GameObject IconFacePackageBtn_Obj;
+
+    /// <summary>
+    /// The activity's intro may be opened: true while its countdown shows.
+    /// </summary>
+    public bool AllowEnter
+    {
+        get { return activityCountDownRoot.activeSelf; }
+    }
 
     void Awake()
     {

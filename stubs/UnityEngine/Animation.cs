@@ -74,6 +74,10 @@ namespace UnityEngine
             return true;
         }
 
+        // Fading is not modelled: the clip plays at once.
+        public void CrossFade(string animation) => Play(animation, PlayMode.StopSameLayer);
+        public void CrossFade(string animation, float fadeLength) => Play(animation, PlayMode.StopSameLayer);
+
         public void Stop() { foreach (var s in m_States) { s.enabled = false; s.time = 0; } }
         public void Stop(string name) { foreach (var s in m_States) if (s.name == name) { s.enabled = false; s.time = 0; } }
 

@@ -15,6 +15,8 @@ namespace UnityEngine
         public static int FrameCount { get; private set; }
         public static string ResourcesRoot { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
         public static bool QuitRequested { get; internal set; }
+        // The last address Application.OpenURL was asked to open (there is no browser).
+        public static string OpenedURL { get; internal set; }
         // Messages of Debug.LogError / LogException and of exceptions thrown by engine-called script methods.
         public static readonly List<string> Errors = new List<string>();
 
@@ -70,6 +72,7 @@ namespace UnityEngine
             FrameCount = 0; Time.time = Time.unscaledTime = 0; Time.deltaTime = Time.unscaledDeltaTime = 0; Time.timeScale = 1;
             Random.InitState(0);
             QuitRequested = false;
+            OpenedURL = null;
             Errors.Clear();
         }
 

@@ -30,6 +30,8 @@ namespace UnityEngine
         public static bool isPlaying => true;
         // No player to close: the request is recorded in Engine.QuitRequested.
         public static void Quit() => Engine.QuitRequested = true;
+        // No browser: the address is recorded in Engine.OpenedURL.
+        public static void OpenURL(string url) => Engine.OpenedURL = url;
     }
 
     public static class Screen

@@ -1,5 +1,10 @@
-// Stand-in for the Unity engine: colliders, rigidbodies and ray casts. No physics world is simulated beyond
-// moving non-kinematic rigidbodies by their velocity and casting rays against box colliders.
+// Stand-in for the Unity engine: colliders, rigidbodies, ray casts and collision messages. No physics world is
+// simulated beyond moving non-kinematic rigidbodies by their velocity and casting rays against box colliders.
+// Collision messages: each frame, after the rigidbodies move, enabled box colliders of live objects that come to
+// overlap (plain overlap of their boxes in world space, rotation not taken into account, no physics solver), at
+// least one of them with a Rigidbody (kinematic or not) and the pair not ignored, get OnTriggerEnter(Collider) if
+// either is a trigger, else OnCollisionEnter(Collision). The message goes to the collider's object and to its
+// rigidbody's object; a pair that stops overlapping may enter again later.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,7 +27,8 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled { get; set; } = true;
-        public Material material { get; set; }
+        // Each renderer has its own material, as Unity's renderer.material gives.
+        public Material material { get; set; } = new Material();
     }
 
     public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
@@ -55,7 +61,7 @@ namespace UnityEngine
         public Vector3 normal { get; set; }
     }
 
-    // Filled by whoever reports a collision (there is no collision detection).
+    // What OnCollisionEnter receives: the other collider and one contact point (the middle of the overlap).
     public class Collision
     {
         public Collider collider { get; set; }
@@ -146,6 +152,74 @@ namespace UnityEngine
                 if (rb.useGravity) rb.velocity += gravity * dt;
                 g.transform.position += rb.velocity * dt;
             }
+            SendOverlapMessages();
+        }
+
+        // Pairs of colliders that overlapped at the last step.
+        static readonly HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
+
+        static void Bounds(BoxCollider box, out Vector3 lo, out Vector3 hi)
+        {
+            Vector3 c = box.transform.TransformPoint(box.center), s = Vector3.Scale(box.size, box.transform.lossyScale) * 0.5f;
+            s = new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z));
+            lo = c - s; hi = c + s;
+        }
+
+        // Sends OnTriggerEnter / OnCollisionEnter to pairs of box colliders that came to overlap since the last step.
+        static void SendOverlapMessages()
+        {
+            var boxes = new List<(BoxCollider box, Vector3 lo, Vector3 hi, bool body)>();
+            foreach (var g in Engine.SceneObjects)
+            {
+                if (!g.activeInHierarchy) continue;
+                foreach (var box in g.GetComponents<BoxCollider>())
+                {
+                    if (!box.enabled) continue;
+                    Bounds(box, out var lo, out var hi);
+                    boxes.Add((box, lo, hi, box.attachedRigidbody != null));
+                }
+            }
+            var now = new HashSet<(Collider, Collider)>();
+            var entered = new List<(BoxCollider, BoxCollider, Vector3)>();
+            for (int i = 0; i < boxes.Count; i++)
+                for (int j = i + 1; j < boxes.Count; j++)
+                {
+                    var a = boxes[i]; var b = boxes[j];
+                    if (!a.body && !b.body) continue;
+                    if (a.lo.x > b.hi.x || b.lo.x > a.hi.x || a.lo.y > b.hi.y || b.lo.y > a.hi.y || a.lo.z > b.hi.z || b.lo.z > a.hi.z) continue;
+                    if (s_Ignored.Contains((a.box, b.box))) continue;
+                    var key = a.box.GetInstanceID() < b.box.GetInstanceID() ? ((Collider)a.box, (Collider)b.box) : ((Collider)b.box, (Collider)a.box);
+                    now.Add(key);
+                    if (!s_Touching.Contains(key))
+                        entered.Add((a.box, b.box, new Vector3(Math.Max(a.lo.x, b.lo.x) + Math.Min(a.hi.x, b.hi.x),
+                            Math.Max(a.lo.y, b.lo.y) + Math.Min(a.hi.y, b.hi.y), Math.Max(a.lo.z, b.lo.z) + Math.Min(a.hi.z, b.hi.z)) * 0.5f));
+                }
+            s_Touching.Clear();
+            foreach (var k in now) s_Touching.Add(k);
+            foreach (var (a, b, point) in entered)
+            {
+                if (!a.enabled || !b.enabled || a.gameObject == null || b.gameObject == null) continue;
+                if (a.isTrigger || b.isTrigger)
+                {
+                    Send(a, "OnTriggerEnter", b);
+                    Send(b, "OnTriggerEnter", a);
+                }
+                else
+                {
+                    var contact = new[] { new ContactPoint { point = point } };
+                    Send(a, "OnCollisionEnter", new Collision { collider = b, contacts = contact });
+                    Send(b, "OnCollisionEnter", new Collision { collider = a, contacts = contact });
+                }
+            }
+        }
+
+        static void Send(Collider to, string message, object value)
+        {
+            if (to.gameObject == null) return;
+            to.gameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+            var rb = to.attachedRigidbody;
+            if (rb != null && rb.gameObject != to.gameObject && rb.gameObject != null)
+                rb.gameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
         }
     }
 }

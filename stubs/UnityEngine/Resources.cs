@@ -86,6 +86,7 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, Vector2> m_Offsets = new Dictionary<string, Vector2>();
+        public Texture mainTexture { get; set; }
         public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
         public void SetTextureOffset(string propertyName, Vector2 offset) => m_Offsets[propertyName] = offset;
         public Vector2 GetTextureOffset(string propertyName) => m_Offsets.TryGetValue(propertyName, out var v) ? v : Vector2.zero;

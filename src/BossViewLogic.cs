@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// The boss's part of the run panel: the boss icons (children of BossIconRoot) and its HP bar.
+/// </summary>
+public class BossViewLogic : MonoBehaviour
+{
+    public static BossViewLogic m_pIns = null;
+
+    public GameObject BossIconRoot;
+    public NGUISlider HPSlider;
+
+    void Awake()
+    {
+        m_pIns = this;
+    }
+
+    public void HideAllBossIcon()
+    {
+        foreach (Transform icon in BossIconRoot.transform)
+        {
+            icon.gameObject.SetActive(false);
+        }
+    }
+
+    /// <summary>
+    /// The bar shows _hp of _maxHp.
+    /// </summary>
+    public void ShowHP(int _hp, int _maxHp)
+    {
+        HPSlider.gameObject.SetActive(true);
+        HPSlider.value = _maxHp > 0 ? (float)_hp / _maxHp : 0f;
+    }
+
+    public void HideHP()
+    {
+        HPSlider.gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Opens the funny-rank list.
+/// </summary>
+public interface IFunnyRank
+{
+    void EnterFunnyRankLstPanel(PANEL_NAME _lastPanel, bool _resetHistory);
+}

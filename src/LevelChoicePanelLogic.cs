@@ -1,0 +1,83 @@
+using UnityEngine;
+
+/// <summary>
+/// The level choice panel and the box of the chosen level: a box is unlocked (a VIP reward) and
+/// then opened; both are kept per level ("LevelBoxUnlocked"/"LevelBoxOpened" + level id). After a
+/// purchase that was made for it, the box is unlocked or opened by itself.
+/// </summary>
+public class LevelChoicePanelLogic : BaseWin
+{
+    private static LevelChoicePanelLogic _pIns = null;
+    public static LevelChoicePanelLogic m_pIns
+    {
+        get
+        {
+            // Registering the panel makes it and runs Awake, which sets _pIns.
+            if (_pIns == null)
+            {
+                UILogic.m_pIns.RegistPanel(PANEL_NAME.CHOICELEVEL_PANEL);
+            }
+            return _pIns;
+        }
+        private set
+        {
+            _pIns = value;
+        }
+    }
+
+    [SerializeField]
+    private GameObject boxLockObj;
+    [SerializeField]
+    private GameObject boxClosedObj;
+    [SerializeField]
+    private GameObject boxOpenedObj;
+
+    void Awake()
+    {
+        m_pIns = this;
+    }
+
+    void OnEnable()
+    {
+        refreshBox();
+    }
+
+    private int curLevelId
+    {
+        get { return Singleton<LevelRoadConfigManager>.Instance.CurLevelId; }
+    }
+
+    /// <summary>
+    /// The box of the chosen level is opened.
+    /// </summary>
+    public void AutoOpenBox()
+    {
+        LocalInfoLogic.m_pIns.SetInt("LevelBoxOpened" + curLevelId, 1);
+        refreshBox();
+        SoundController.m_pIns.PlaySoundByName("OpenBox");
+    }
+
+    /// <summary>
+    /// The box of the chosen level is unlocked.
+    /// </summary>
+    public void AutoUnlockBox()
+    {
+        LocalInfoLogic.m_pIns.SetInt("LevelBoxUnlocked" + curLevelId, 1);
+        refreshBox();
+        SoundController.m_pIns.PlaySoundByName("GetProp");
+    }
+
+    private void refreshBox()
+    {
+        bool _opened = LocalInfoLogic.m_pIns.GetInt("LevelBoxOpened" + curLevelId, 0) == 1;
+        boxLockObj.SetActive(!_opened && LocalInfoLogic.m_pIns.GetInt("LevelBoxUnlocked" + curLevelId, 0) == 0);
+        boxClosedObj.SetActive(!_opened);
+        boxOpenedObj.SetActive(_opened);
+    }
+
+    public void Invoke_BringLastPanelIn()
+    {
+        UILogic.m_pIns.BringLastPanelIn();
+        SoundController.m_pIns.PlaySoundByName("Button");
+    }
+}

@@ -1,0 +1,117 @@
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+
+/// <summary>
+/// A row of CSV/RoadInfo: one road piece, laid along +z from its start. ID is the RoadID number
+/// (the Track ids of XML/RankSystem and the RoadIds of CSV/LevelRoadConfig). Obstacles holds
+/// "Type:Tag:x:z:sx:sy:sz:life" entries separated by ';' (Type names the prefab
+/// Prefabs/Obstacle/Type, the box stands on the road, x is the lane, z from the piece start).
+/// Coins holds "x:z:count" entries: count coins 2 units apart from z on. BendRoad names a bend
+/// piece (Prefabs/BendRoad/BendRoad) laid after this one; empty for none.
+/// </summary>
+public class RoadInfo
+{
+    public int ID;
+    public RoadShapeType ShapeType;
+    public float Length;
+    public string BendRoad = string.Empty;
+    public string Obstacles = string.Empty;
+    public string Coins = string.Empty;
+
+    // Gap between the coins of one coin row.
+    public const float COIN_SPACE = 2f;
+
+    public struct Obstacle
+    {
+        public string Type;
+        public string Tag;
+        public Vector3 Pos;
+        public Vector3 Size;
+        public int Life;
+    }
+
+    public RoadID RoadId
+    {
+        get { return (RoadID)ID; }
+    }
+
+    public bool HaveBendRoad
+    {
+        get { return BendRoad.Trim().Length > 0; }
+    }
+
+    private IList<Obstacle> _obstacleLst;
+    /// <summary>
+    /// The obstacles of Obstacles, parsed on first use.
+    /// </summary>
+    public IList<Obstacle> ObstacleLst
+    {
+        get
+        {
+            if (null == _obstacleLst)
+            {
+                _obstacleLst = new List<Obstacle>();
+                foreach (string entry in split(Obstacles))
+                {
+                    string[] v = entry.Split(':');
+                    Obstacle o = new Obstacle();
+                    o.Type = v[0].Trim();
+                    o.Tag = v[1].Trim();
+                    o.Pos = new Vector3(toFloat(v[2]), 0, toFloat(v[3]));
+                    o.Size = new Vector3(toFloat(v[4]), toFloat(v[5]), toFloat(v[6]));
+                    o.Life = int.Parse(v[7].Trim());
+                    _obstacleLst.Add(o);
+                }
+            }
+            return _obstacleLst;
+        }
+    }
+
+    private IList<Vector3> _coinPosLst;
+    /// <summary>
+    /// Every coin of Coins, at 1 unit above the road, parsed on first use.
+    /// </summary>
+    public IList<Vector3> CoinPosLst
+    {
+        get
+        {
+            if (null == _coinPosLst)
+            {
+                _coinPosLst = new List<Vector3>();
+                foreach (string entry in split(Coins))
+                {
+                    string[] v = entry.Split(':');
+                    float x = toFloat(v[0]);
+                    float z = toFloat(v[1]);
+                    int count = int.Parse(v[2].Trim());
+                    for (int i = 0; i < count; i++)
+                    {
+                        _coinPosLst.Add(new Vector3(x, 1f, z + i * COIN_SPACE));
+                    }
+                }
+            }
+            return _coinPosLst;
+        }
+    }
+
+    // Empty pieces of a trailing ';' (or a cell that is only "\r") are skipped.
+    private static IList<string> split(string _cell)
+    {
+        IList<string> lst = new List<string>();
+        string[] s = _cell.Split(';');
+        for (int i = 0; i < s.Length; i++)
+        {
+            if (s[i].Trim().Length > 0)
+            {
+                lst.Add(s[i].Trim());
+            }
+        }
+        return lst;
+    }
+
+    private static float toFloat(string _s)
+    {
+        return float.Parse(_s.Trim(), CultureInfo.InvariantCulture);
+    }
+}
