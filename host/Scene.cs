@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -15,6 +14,10 @@ public static class Scene
         typeof(LocalInfoLogic),
         typeof(PGIOSManager),
         typeof(RolePropertyManager),
+        typeof(ItemClassManager),
+        typeof(BoxManager),
+        typeof(MagicBoxManager),
+        typeof(GameLogicNew.ItemLogic.LotteryManager),
         typeof(UILogic),
         typeof(GameRunningData),
         typeof(TimeLimitActivityColdDown),
@@ -31,78 +34,106 @@ public static class Scene
         typeof(SoundPlayerController),
         typeof(MusicController),
         typeof(AudioManager),
+        typeof(UnLockCharacterWin),
+        typeof(PreWarAnswerPanelLogic),
+        typeof(QuestionManager),
+        typeof(RankLogic),
+        typeof(SummerTimeLimit),
+        typeof(RoleModel),
+        typeof(CharacterManager),
+        typeof(SuitPreviewLogic),
+        typeof(LevelTutorialManager),
+        typeof(TutorialManager),
+        typeof(QinZiLogic),
+        typeof(PoolManager),
+        typeof(SceneManager),
+        typeof(SpeedManager),
+        typeof(EffectFactory),
+        typeof(PrefabInterface),
+        typeof(SceneBuilder),
+        typeof(MudTrpLogic),
+        typeof(FlyControl),
+        typeof(RoadSideMonsterManager),
+        typeof(LevelStatistic),
+        typeof(BossViewLogic),
+        typeof(BossLogicManager),
+        typeof(ChestMonsterLogicManager),
+        typeof(NPCViewLogic),
+        typeof(CameraController),
+        typeof(CameraFocus),
+        typeof(MainCameraAnimController),
+        typeof(RoleControl),
+        typeof(RoleRunLogic),
+        typeof(RoleLogic),
+        typeof(DeathControl),
+        typeof(CountDownLogic),
+        typeof(TouchScreenInput),
+        typeof(SwitchRoleTextureLogic),
+        typeof(PKTutorialDialogManager),
+        typeof(DialogManager),
+        typeof(SuitCharacterPanel),
+        typeof(PopPackageLogic),
+        typeof(PayManager),
+        typeof(GameUIController),
     };
 
-    // Scene scripts named here whose files are not in the build yet are left out.
-    public static readonly string[] NamedRootScripts =
-    {
-        "UnLockCharacterWin",
-        "PreWarAnswerPanelLogic",
-    };
-
-    // The scripts each panel prefab (UILogic.GetPanelPath) carries, by name: a script whose file is
-    // not in the build yet is left out, so its panel stays blank. Every panel slides in with a
+    // The scripts each panel prefab (UILogic.GetPanelPath) carries. Every panel slides in with a
     // TweenPosition.
-    public static readonly (PANEL_NAME panel, string[] scripts)[] PanelScripts =
+    public static readonly (PANEL_NAME panel, Type[] scripts)[] PanelScripts =
     {
-        (PANEL_NAME.INIT_PANEL, new[] { "InitPanelLogic" }),
-        (PANEL_NAME.MAIN_PANEL, new[] { "MainPanelLogic" }),
-        (PANEL_NAME.CHARACTER_PANEL, new[] { "CharacterPanelLogic", "CharacterBase" }),
-        (PANEL_NAME.POWERUPS_PANEL, new[] { "PowerupsPanelLogic" }),
-        (PANEL_NAME.UPGRADE_PANEL, new[] { "UpgradePanelLogic" }),
-        (PANEL_NAME.ITEMBEGIN_PANEL, new[] { "ItemBeginPanelLogic" }),
-        (PANEL_NAME.PAUSE_PANEL, new[] { "PausePanelLogic", "TweenScale" }),
-        (PANEL_NAME.LEVELPAUSE_PANEL, new[] { "PausePanelLogic", "TweenScale" }),
-        (PANEL_NAME.FINISH_PANEL, new[] { "FinishPanelLogic" }),
-        (PANEL_NAME.OPTIONS_PANEL, new[] { "SettingPanelLogic" }),
-        (PANEL_NAME.REGIST_PANEL, new[] { "RegistPanel" }),
-        (PANEL_NAME.MAIL_PANEL, new string[0]),
-        (PANEL_NAME.QUESTION_PANEL, new[] { "QuestionPanelLogic" }),
-        (PANEL_NAME.RANK_PANEL, new[] { "RankPanelLogic" }),
-        (PANEL_NAME.RANKLST_PANEL, new[] { "RankPanel", "RankViewManager" }),
-        (PANEL_NAME.RANKDETAIL_PANEL, new[] { "RankDetailPanel" }),
-        (PANEL_NAME.RANKUP_PANEL, new[] { "RankUpPanel" }),
-        (PANEL_NAME.CURRANKRULE_PANEL, new[] { "CurRankRulePanelLogic", "RankRuleViewManager" }),
-        (PANEL_NAME.FUNNYRANKLST_PANEL, new[] { "FunnyRankPanel" }),
-        (PANEL_NAME.FUNNYRANKDETAIL_PANEL, new[] { "FunnyRankDetailPanel" }),
-        (PANEL_NAME.CHOICELEVEL_PANEL, new[] { "LevelChoicePanelLogic" }),
-        (PANEL_NAME.LEVELINFO_PANEL, new string[0]),
-        (PANEL_NAME.OPENBOX_PANEL, new string[0]),
-        (PANEL_NAME.PKENTERANCEPANEL, new[] { "PKEntrancePanelLogic" }),
-        (PANEL_NAME.PKTREEVIEWPANEL, new[] { "PKTreeViewPanelLogic" }),
-        (PANEL_NAME.PKCHAMPIONPANEL, new[] { "PKChampingPanel" }),
-        (PANEL_NAME.QINZI_PANEL, new[] { "QinZiPanelLogic" }),
-        (PANEL_NAME.QINZIRESULT_PANEL, new[] { "QinZiResultPanelLogic", "FireworkEffectBase" }),
-        (PANEL_NAME.VIPSYSTEM_PANEL, new[] { "VipSystemPanelLogic", "VipStrategyView" }),
-        (PANEL_NAME.LANTERNSHOPPANEL, new[] { "LanternShopPanelLogic" }),
-        (PANEL_NAME.ACTIVITYCENTER_PANEL, new[] { "ActivityViewManager" }),
+        (PANEL_NAME.INIT_PANEL, new[] { typeof(InitPanelLogic) }),
+        (PANEL_NAME.MAIN_PANEL, new[] { typeof(MainPanelLogic) }),
+        (PANEL_NAME.CHARACTER_PANEL, new[] { typeof(CharacterPanelLogic), typeof(CharacterBase) }),
+        (PANEL_NAME.POWERUPS_PANEL, new[] { typeof(PowerupsPanelLogic) }),
+        (PANEL_NAME.UPGRADE_PANEL, new[] { typeof(UpgradePanelLogic) }),
+        (PANEL_NAME.ITEMBEGIN_PANEL, new[] { typeof(ItemBeginPanelLogic) }),
+        (PANEL_NAME.PAUSE_PANEL, new[] { typeof(PausePanelLogic), typeof(TweenScale) }),
+        (PANEL_NAME.LEVELPAUSE_PANEL, new[] { typeof(PausePanelLogic), typeof(TweenScale) }),
+        (PANEL_NAME.FINISH_PANEL, new[] { typeof(FinishPanelLogic) }),
+        (PANEL_NAME.OPTIONS_PANEL, new[] { typeof(SettingPanelLogic) }),
+        (PANEL_NAME.REGIST_PANEL, new[] { typeof(RegistPanel) }),
+        (PANEL_NAME.MAIL_PANEL, new Type[0]),
+        (PANEL_NAME.QUESTION_PANEL, new[] { typeof(QuestionPanelLogic) }),
+        (PANEL_NAME.RANK_PANEL, new[] { typeof(RankPanelLogic) }),
+        (PANEL_NAME.RANKLST_PANEL, new[] { typeof(RankPanel), typeof(RankViewManager) }),
+        (PANEL_NAME.RANKDETAIL_PANEL, new[] { typeof(RankDetailPanel) }),
+        (PANEL_NAME.RANKUP_PANEL, new[] { typeof(RankUpPanel) }),
+        (PANEL_NAME.CURRANKRULE_PANEL, new[] { typeof(CurRankRulePanelLogic), typeof(RankRuleViewManager) }),
+        (PANEL_NAME.FUNNYRANKLST_PANEL, new[] { typeof(FunnyRankPanel) }),
+        (PANEL_NAME.FUNNYRANKDETAIL_PANEL, new[] { typeof(FunnyRankDetailPanel) }),
+        (PANEL_NAME.CHOICELEVEL_PANEL, new[] { typeof(LevelChoicePanelLogic) }),
+        (PANEL_NAME.LEVELINFO_PANEL, new Type[0]),
+        (PANEL_NAME.OPENBOX_PANEL, new Type[0]),
+        (PANEL_NAME.PKENTERANCEPANEL, new[] { typeof(PKEntrancePanelLogic) }),
+        (PANEL_NAME.PKTREEVIEWPANEL, new[] { typeof(PKTreeViewPanelLogic) }),
+        (PANEL_NAME.PKCHAMPIONPANEL, new[] { typeof(PKChampingPanel) }),
+        (PANEL_NAME.QINZI_PANEL, new[] { typeof(QinZiPanelLogic) }),
+        (PANEL_NAME.QINZIRESULT_PANEL, new[] { typeof(QinZiResultPanelLogic), typeof(FireworkEffectBase) }),
+        (PANEL_NAME.VIPSYSTEM_PANEL, new[] { typeof(VipSystemPanelLogic), typeof(VipStrategyView) }),
+        (PANEL_NAME.LANTERNSHOPPANEL, new[] { typeof(LanternShopPanelLogic) }),
+        (PANEL_NAME.ACTIVITYCENTER_PANEL, new[] { typeof(ActivityViewManager) }),
     };
 
     // The parent-child lottery over the result panel (UILogic.GetQZLotteryPanel).
-    public static readonly string[] QZLotteryScripts = { "QZSlotManager" };
+    public static readonly Type[] QZLotteryScripts = { typeof(QZSlotManager) };
 
     // Tips (loaded from Tip/<name> as their script) that also carry the view of their offers.
-    public static readonly (string path, string[] scripts)[] TipScripts =
+    public static readonly (string path, Type[] scripts)[] TipScripts =
     {
-        ("Tip/BuyNewHeroTip", new[] { "UnlockNewRoleTip", "RoleStrategyView" }),
-        ("Tip/BuyNewSuitTip", new[] { "BuyNewSuitTip", "SuitStrategyView" }),
-        ("Tip/VipTip", new[] { "VipTip", "VipStrategyView" }),
+        ("Tip/BuyNewHeroTip", new[] { typeof(UnlockNewRoleTip), typeof(RoleStrategyView) }),
+        ("Tip/BuyNewSuitTip", new[] { typeof(BuyNewSuitTip), typeof(SuitStrategyView) }),
+        ("Tip/VipTip", new[] { typeof(VipTip), typeof(VipStrategyView) }),
+        ("Tip/RedeemGiftSuccessTip", new[] { typeof(RedeemGiftSuccessTip), typeof(GiftAwardLogic) }),
     };
 
     public static void Build()
     {
-        foreach ((PANEL_NAME panel, string[] scripts) in PanelScripts)
-            Engine.RegisterPrefab(UILogic.GetPanelPath(panel), Scripts(scripts).Append(typeof(TweenPosition)).ToArray());
-        Engine.RegisterPrefab(UILogic.QZLotteryPanelPath, Scripts(QZLotteryScripts).ToArray());
-        foreach ((string path, string[] scripts) in TipScripts)
-            Engine.RegisterPrefab(path, Scripts(scripts).ToArray());
+        foreach ((PANEL_NAME panel, Type[] scripts) in PanelScripts)
+            Engine.RegisterPrefab(UILogic.GetPanelPath(panel), scripts.Append(typeof(TweenPosition)).ToArray());
+        Engine.RegisterPrefab(UILogic.QZLotteryPanelPath, QZLotteryScripts);
+        foreach ((string path, Type[] scripts) in TipScripts)
+            Engine.RegisterPrefab(path, scripts);
         foreach (Type script in RootScripts)
             new GameObject(script.Name).AddComponent(script);
-        foreach (Type script in Scripts(NamedRootScripts))
-            new GameObject(script.Name).AddComponent(script);
     }
-
-    // The game's and NGUI's scripts of these names that are in the build.
-    static IEnumerable<Type> Scripts(string[] names) =>
-        names.Select(n => typeof(UILogic).Assembly.GetType(n) ?? typeof(TweenPosition).Assembly.GetType(n)).Where(t => t != null);
 }

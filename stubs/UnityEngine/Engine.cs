@@ -289,15 +289,20 @@ namespace UnityEngine
         }
 
         // ---- scene wiring ----
-        // Fills null serialized fields of engine/NGUI types in a game script with a blank child carrying that type.
+        // Fills null serialized fields of engine/NGUI types in a game script with a blank child carrying that type,
+        // and null serialized arrays and lists with empty ones.
         internal static void Wire(Component c)
         {
             for (var t = c.GetType(); t != null && !IsEngineType(t); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || !IsSerialized(f) || f.IsDefined(typeof(HideInInspector), true) || f.GetValue(c) != null) continue;
+                    if (f.IsInitOnly || !IsSerialized(f) || f.GetValue(c) != null) continue;
                     Type ft = f.FieldType;
                     object value = null;
+                    // Unity's serializer gives every serialized array and list an empty one.
+                    if (ft.IsArray) value = Array.CreateInstance(ft.GetElementType(), 0);
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(ft);
+                    else if (f.IsDefined(typeof(HideInInspector), true)) continue;
                     if (ft == typeof(GameObject)) value = BlankChild(c.m_GO, f.Name);
                     else if (ft == typeof(Transform)) value = BlankChild(c.m_GO, f.Name).transform;
                     else if (typeof(Component).IsAssignableFrom(ft) && IsEngineType(ft) && !ft.IsAbstract) value = BlankChild(c.m_GO, f.Name).AddComponent(ft);
