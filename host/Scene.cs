@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Reflection;
 using System.Linq;
+using GameLogicNew.RoleLogicNew;
 using UnityEngine;
 
 /// <summary>
@@ -126,8 +129,31 @@ public static class Scene
         ("Tip/RedeemGiftSuccessTip", new[] { typeof(RedeemGiftSuccessTip), typeof(GiftAwardLogic) }),
     };
 
+    // Arrays and lists of a scene script that the scene fills, with their length (elements are blank
+    // children carrying the element's type).
+    public static readonly (Type type, string field, int count)[] Arrays =
+    {
+        (typeof(CharacterPanelLogic), "vipTipArr", 4),
+        (typeof(ItemInShopBase), "CurrencyIconLst", 2),
+        (typeof(ItemInShopBase), "CurrencyValueLst", 2),
+    };
+
+    // A hero's model (Prefabs/Hero/<hero name>, as the run and the menus load it).
+    public static readonly Type[] HeroScripts = { typeof(RoleAnimEvent), typeof(HeroSuitManager), typeof(Hero), typeof(ExpressionLogic) };
+
     public static void Build()
     {
+        Engine.SceneData = Lay;
+        Engine.RegisterPrefab("Prefabs/Dialog/Dialog", g =>
+        {
+            g.AddComponent<TweenPosition>();
+            g.AddComponent<UISprite>();
+            Child(g.transform, "Content", typeof(UILabel));
+            Child(g.transform, "Mask", typeof(NGUIButton));
+            Child(g.transform, "RoleIcon", typeof(UISprite));
+        });
+        for (int hero = HeroType.BHSon; hero <= HeroType.Panada; hero++)
+            Engine.RegisterPrefab("Prefabs/Hero/" + HeroType.GetNameByType(hero), HeroScripts);
         foreach ((PANEL_NAME panel, Type[] scripts) in PanelScripts)
             Engine.RegisterPrefab(UILogic.GetPanelPath(panel), scripts.Append(typeof(TweenPosition)).ToArray());
         Engine.RegisterPrefab(UILogic.QZLotteryPanelPath, QZLotteryScripts);
@@ -135,5 +161,57 @@ public static class Scene
             Engine.RegisterPrefab(path, scripts);
         foreach (Type script in RootScripts)
             new GameObject(script.Name).AddComponent(script);
+    }
+
+    // What the scene holds for a new game script: each reference to a game script that is not a scene
+    // root is a child carrying it (a shop row named after its item, e.g. IBDashInShop, sells that
+    // item), and the arrays of the table above get their elements.
+    static void Lay(Component c)
+    {
+        for (Type t = c.GetType(); t != null && t.Assembly == typeof(UILogic).Assembly; t = t.BaseType)
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!IsSerialized(f)) continue;
+                Type ft = f.FieldType;
+                foreach ((Type type, string field, int count) in Arrays)
+                    if (type == t && field == f.Name)
+                    {
+                        Type et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+                        IList items = ft.IsArray ? Array.CreateInstance(et, count) : (IList)Activator.CreateInstance(ft);
+                        for (int i = 0; i < count; i++)
+                        {
+                            object e = Child(c, f.Name + i, et);
+                            if (ft.IsArray) items[i] = e; else items.Add(e);
+                        }
+                        f.SetValue(c, items);
+                    }
+                if (f.GetValue(c) != null || !typeof(MonoBehaviour).IsAssignableFrom(ft) || ft.IsAbstract || ft.Assembly != t.Assembly
+                    || RootScripts.Contains(ft) || InParents(c.transform, ft))
+                    continue;
+                Component script = (Component)Child(c, f.Name, ft);
+                f.SetValue(c, script);
+                if (script is ItemInShopBase shop && Enum.TryParse(f.Name.Replace("InShop", ""), out ChipType item))
+                    shop.CurItemType = (int)item;
+            }
+        if (c is HeroSuitManager suits)
+            suits.RoleType = Enumerable.Range(HeroType.BHSon, HeroType.Panada)
+                .First(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));
+    }
+
+    static bool InParents(Transform t, Type type) =>
+        t != null && (t.GetComponent(type) != null || InParents(t.parent, type));
+
+    static bool IsSerialized(FieldInfo f) =>
+        !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
+
+    static object Child(Component parent, string name, Type type) => Child(parent.transform, name, type);
+
+    static object Child(Transform parent, string name, Type type)
+    {
+        GameObject g = new GameObject(name);
+        g.transform.SetParent(parent, false);
+        if (type == typeof(GameObject)) return g;
+        if (type == typeof(Transform)) return g.transform;
+        return g.AddComponent(type);
     }
 }

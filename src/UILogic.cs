@@ -90,6 +90,8 @@ public class UILogic : MonoBehaviour
 
     void Start()
     {
+        // The in-run panel is there from the start, hidden.
+        RegistPanel(PANEL_NAME.MAIN_PANEL);
         BringIn(CurPanelName);
     }
 

@@ -24,15 +24,23 @@ namespace UnityEngine
         static readonly List<Invocation> s_Invokes = new List<Invocation>();
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static readonly List<(Object obj, float due)> s_DestroyQueue = new List<(Object, float)>();
-        internal static readonly Dictionary<string, Type[]> s_PrefabScripts = new Dictionary<string, Type[]>();
+        internal static readonly Dictionary<string, Action<GameObject>> s_PrefabScripts = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase);
 
         class Invocation { public MonoBehaviour owner; public string name; public float due, repeat; }
 
+        // What the scene or prefab holds for a new game script beyond the engine's blanks (set by the start):
+        // called after the fields are wired and before Awake.
+        public static Action<Component> SceneData;
+
         public static IEnumerable<GameObject> SceneObjects => s_Objects.Where(g => !g.m_Destroyed && !Root(g).m_IsPrefab).ToArray();
 
-        public static void RegisterPrefab(string path, params Type[] scripts)
+        public static void RegisterPrefab(string path, params Type[] scripts) =>
+            RegisterPrefab(path, g => { foreach (var t in scripts) g.AddComponent(t); });
+
+        // A prefab whose content (scripts, named children) the start builds.
+        public static void RegisterPrefab(string path, Action<GameObject> build)
         {
-            s_PrefabScripts[path] = scripts;
+            s_PrefabScripts[path] = build;
             Resources.s_Cache.Remove(path);
         }
 

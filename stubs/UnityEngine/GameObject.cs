@@ -49,7 +49,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c.m_GO = this;
             m_Components.Add(c);
-            if (!Engine.IsEngineType(type)) Engine.Wire(c);
+            if (!Engine.IsEngineType(type)) { Engine.Wire(c); Engine.SceneData?.Invoke(c); }
             if (Engine.IsLive(this)) Engine.Wake(c);
             return c;
         }

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        internal static readonly Dictionary<string, GameObject> s_Cache = new Dictionary<string, GameObject>();
+        internal static readonly Dictionary<string, GameObject> s_Cache = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
         internal static readonly Dictionary<(string, Type), Object> s_Assets = new Dictionary<(string, Type), Object>();
 
         public static Object Load(string path) => Load(path, typeof(Object));
@@ -44,8 +44,7 @@ namespace UnityEngine
         {
             if (s_Cache.TryGetValue(path, out var g) && g != null) return g;
             g = new GameObject(Path.GetFileName(path)) { m_IsPrefab = true };
-            if (Engine.s_PrefabScripts.TryGetValue(path, out var scripts))
-                foreach (var t in scripts) g.AddComponent(t);
+            if (Engine.s_PrefabScripts.TryGetValue(path, out var build)) build(g);
             return s_Cache[path] = g;
         }
 

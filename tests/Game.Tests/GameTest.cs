@@ -40,6 +40,45 @@ public abstract class GameTest : IDisposable
         Engine.Frame();
     }
 
+    /// <summary>
+    /// The start's commands ("frames N", "call Type.Method args", "show"), one a line; returns what
+    /// they printed.
+    /// </summary>
+    protected static string Play(string commands)
+    {
+        TextWriter oldOut = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            foreach (string line in commands.Split('\n', StringSplitOptions.RemoveEmptyEntries))
+                Program.Run(line.Trim());
+        }
+        finally
+        {
+            Console.SetOut(oldOut);
+        }
+        return output.ToString();
+    }
+
+    /// <summary>
+    /// A player who has been through the tutorial, as the game stores it.
+    /// </summary>
+    protected void FinishTutorial()
+    {
+        LocalInfoLogic.m_pIns.SetBool("TutorialEnable", false);
+        LocalInfoLogic.m_pIns.SetInt("TutorialProgress", (int)TUTORIAL_STAGE.FINISH);
+    }
+
+    /// <summary>
+    /// Main menu, endless mode, hero panel, items panel, then the run's first two seconds.
+    /// </summary>
+    protected static void StartEndlessRun()
+    {
+        Play("call InitPanelLogic.Invoke_EnterEndlessMode\nframes 5\ncall CharacterPanelLogic.Invoke_StartGame\nframes 5\n"
+            + "call ItemBeginPanelLogic.Invoke_StartGame\nframes 60");
+    }
+
     public void Dispose()
     {
         Engine.Reset();
