@@ -136,10 +136,11 @@ public static class Scene
         (typeof(CharacterPanelLogic), "vipTipArr", 4),
         (typeof(ItemInShopBase), "CurrencyIconLst", 2),
         (typeof(ItemInShopBase), "CurrencyValueLst", 2),
+        (typeof(HeroSuitManager), "motherRunWeaponPos", 2),
     };
 
     // A hero's model (Prefabs/Hero/<hero name>, as the run and the menus load it).
-    public static readonly Type[] HeroScripts = { typeof(RoleAnimEvent), typeof(HeroSuitManager), typeof(Hero), typeof(ExpressionLogic) };
+    public static readonly Type[] HeroScripts = { typeof(RoleAnimEvent), typeof(RoleTexture), typeof(HeroSuitManager), typeof(Hero), typeof(ExpressionLogic) };
 
     public static void Build()
     {

@@ -68,6 +68,44 @@ public class ClientRankLogic
     }
 
     /// <summary>
+    /// Submits a championship run's score with the current hero, its level and outfit. The reply
+    /// is the new list; when the player's place changed since the last list, OnRankChangeEvent
+    /// tells of the rise (with the player passed) or the drop.
+    /// </summary>
+    public void UpdateServerRankInfo(int _score)
+    {
+        RankItem _before = new RankItem();
+        _before.Clone(OwnCurRankInfo);
+        int _role = GameRunningData.m_pIns.CurHeroType;
+        OwnCurRankInfo.CurScore = _score;
+        OwnCurRankInfo.RoleType = _role;
+        OwnCurRankInfo.RoleLevel = GameRunningData.m_pIns.LoadedHeroInfoMap[_role].RoleRunningInfoObj.GetPropertyLevel(GameLogicNew.RoleLogicNew.RolePropertyType.HP);
+        OwnCurRankInfo.DecorateInfo = Singleton<SuitManager>.Instance.NowDressSuitIndex(_role).ToString();
+        Singleton<ServerLogic>.Instance.UpdateRankInfo(OwnCurRankInfo,
+            _reply => updateCurRankLst(_before, JsonMapper.ToObject(_reply.Split('|')[1])),
+            _error => UnityEngine.Debug.LogError("UpdateRankInfo fail:\t" + _error));
+    }
+
+    void updateCurRankLst(RankItem _before, JsonData _json)
+    {
+        OwnCurRankInfo.Init(_json["u_rank"]);
+        OwnCurRankInfo.CurSeasonID = CurRankSeasonInfo.SeasonID;
+        RankItem _other = new RankItem();
+        _other.Init(_json["next_player"]);
+        CurRankManager.Init(_json["rank_list"]);
+        CurRankManager.FillSeasonID(CurRankSeasonInfo.SeasonID);
+        if (UILogic.m_pIns.CurPanelName == PANEL_NAME.RANKLST_PANEL)
+        {
+            RankPanel.m_pIns.Invoke_ShowCurRankLst();
+        }
+        // No change to tell before a first place (rank 0 or less) or when the place is kept.
+        if (_before.CurRank > 0 && _before.CurRank != OwnCurRankInfo.CurRank && OnRankChangeEvent != null)
+        {
+            OnRankChangeEvent(_before, OwnCurRankInfo, _other, OwnCurRankInfo.CurRank < _before.CurRank);
+        }
+    }
+
+    /// <summary>
     /// True while the server clock runs inside the current season.
     /// </summary>
     public bool BInActivity

@@ -20,5 +20,13 @@ public class EnterRankLogic : IRank
         // keeps its empty view.
         RankPanel.m_pIns.PreSet();
         RankPanel.m_pIns.Invoke_ShowCurRankLst();
+
+        // Back from a championship run (the finish panel's only way on): the run is over and its
+        // score goes to the list now shown, which tells of the rank change.
+        if (_resetHistory && Singleton<GameModeControl>.Instance.IsInRankMode())
+        {
+            Singleton<PrixLogic>.Instance.GameFinish_Rank();
+            Singleton<ClientRankLogic>.Instance.UpdateServerRankInfo(RoleRunLogic.m_pIns.CurStatisticsInfo.Score);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using LitJson;
 using UnityEngine;
 
 /// <summary>
@@ -13,16 +14,34 @@ public class RankViewItem : MonoBehaviour
     public UISprite RoleIcon;
     public GameObject SelfMarkObj;
 
+    private RankItem item;
+
     /// <summary>
     /// A row without a place (0 or less) reads "暂无".
     /// </summary>
     public void Init(RankItem _item)
     {
+        item = _item;
         RankTxt.SetText(_item.CurRank > 0 ? _item.CurRank.ToString() : "暂无");
         UserIcon.spriteName = _item.IconName;
         UserNameTxt.SetText(_item.UName);
         ScoreTxt.SetText(_item.CurScore);
         RoleIcon.spriteName = IconTool.GetRoleIconName(_item.RoleType, string.Empty);
         SelfMarkObj.SetActive(_item.UID != null && _item.IsSelf);
+    }
+
+    /// <summary>
+    /// A tap on the row: the entry's hero, outfit and last season come from the server, then the
+    /// detail panel shows it over the list.
+    /// </summary>
+    public void Invoke_ShowDetail()
+    {
+        Singleton<ServerLogic>.Instance.GetRankDetailInfo(item, _reply =>
+        {
+            item.FillValue(JsonMapper.ToObject(_reply.Split('|')[1]));
+            UILogic.m_pIns.BringIn(PANEL_NAME.RANKDETAIL_PANEL);
+            UILogic.m_pIns.PushPanel(PANEL_NAME.RANKLST_PANEL);
+            RankDetailPanel.m_pIns.Init(item);
+        }, _error => Debug.LogError("GetRankDetailInfo fail:\t" + _error));
     }
 }

@@ -76,6 +76,12 @@ public class RegistPanel : BaseWin
         Singleton<ServerLogic>.Instance.Regist(UserNameTxt.text, DEFAULT_ICON_ID, _reply =>
         {
             UILogic.m_pIns.BringIn(NextPanel);
+            // The championship list shows the season as the menu's entry shows it.
+            if (NextPanel == PANEL_NAME.RANKLST_PANEL)
+            {
+                RankPanel.m_pIns.PreSet();
+                RankPanel.m_pIns.Invoke_ShowCurRankLst();
+            }
         }, _error =>
         {
             ErrorTxt.SetText(_error);

@@ -39,9 +39,30 @@ public partial class ServerLogic
     /// </summary>
     public void UpdateFunnyRankInfo(FunnyRankItem _item, Action<string> _success, Action<string> _fail)
     {
-        Post(FunnyRankPath, _success, _fail, "opc", (int)OPC.UPDATE_FUNNY_RANKINFO, "uid", UserAccount.Instance.UID,
+        updateRankInfo(FunnyRankPath, OPC.UPDATE_FUNNY_RANKINFO, _item, _success, _fail);
+    }
+
+    /// <summary>
+    /// Submits the player's entry for the current championship season; the reply is the new list.
+    /// </summary>
+    public void UpdateRankInfo(RankItem _item, Action<string> _success, Action<string> _fail)
+    {
+        updateRankInfo(RankPath, OPC.UPDATE_RANKINFO, _item, _success, _fail);
+    }
+
+    void updateRankInfo(string _path, OPC _opc, RankItem _item, Action<string> _success, Action<string> _fail)
+    {
+        Post(_path, _success, _fail, "opc", (int)_opc, "uid", UserAccount.Instance.UID,
             "key", UserAccount.Instance.IDCode, "score", _item.CurScore, "role", _item.RoleType, "lv", _item.RoleLevel,
             "equip", _item.DecorateInfo, "channel", ChannelID);
+    }
+
+    /// <summary>
+    /// A championship entry's hero, level, outfit and last season (role, lv, equip, pre_score, pre_rank).
+    /// </summary>
+    public void GetRankDetailInfo(RankItem _item, Action<string> _success, Action<string> _fail)
+    {
+        Post(RankPath, _success, _fail, "opc", (int)OPC.GET_DETAILINFO, "uid", _item.UID, "season_id", _item.CurSeasonID);
     }
 
     public void GetPKInfo(Action<string> _success, Action<string> _fail)

@@ -1,0 +1,75 @@
+using LitJson;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Ranks: the championship seasons from the menu and after a run, the local ladder after a run.
+/// </summary>
+public class RankTests : ServerTest
+{
+    /// <summary>
+    /// From the championship list: attend, start from the hero and items panels, run a little, die
+    /// without a revive, and go on from the results to the list; returns the run's score and the list.
+    /// </summary>
+    static (int, string) rankRun()
+    {
+        Play("call RankPanel.Invoke_AttendRank\nframes 2\ncall CharacterPanelLogic.Invoke_StartGame\nframes 2\n"
+            + "call ItemBeginPanelLogic.Invoke_StartGame\nframes 20\ncall DeathControl.EnterDeath OBSTACLE\nframes 30\n"
+            + "call MainPanelLogic.Invoke_ResurrectNo\nframes 5");
+        int score = RoleRunLogic.m_pIns.CurStatisticsInfo.Score;
+        return (score, Play("call FinishPanelLogic.Invoke_EnterRankLstPanel\nframes 3\nshow"));
+    }
+
+    /// <summary>
+    /// Another player's championship score, sent straight to the server (which then takes unsigned
+    /// requests).
+    /// </summary>
+    void rivalScore(string _name, int _score)
+    {
+        Server.HashKey = null;
+        lock (Server.Lock)
+        {
+            JsonData a = JsonMapper.ToObject(Server.Answer(new GameServer.Request { Script = "account_system.php",
+                Fields = { new("opc", "101"), new("name", _name), new("icon", "2") } }).Split('|')[1]);
+            Server.Answer(new GameServer.Request { Script = "rank_system2.1.php", Fields = { new("opc", "401"), new("uid", a["u_id"].ToString()),
+                new("key", a["key"].ToString()), new("score", _score.ToString()), new("role", "3"), new("lv", "2"), new("equip", "1") } });
+        }
+    }
+
+    [Fact]
+    public void ChampionshipListsARunsScoreTheRankDownTipAPlayersDetailAndTheRules()
+    {
+        FinishTutorial();
+        Engine.Frames(2);
+        string season = "大奖赛第" + Server.Rank.SeasonAt(Server.Now) + "季";
+        string list = Play("call InitPanelLogic.Invoke_EnterRankModel\nframes 2\ncall RegistPanel.Invoke_Regist\nframes 2\nshow");
+        Assert.Contains("RankLstPanel/themeName label: " + season, list);
+        Assert.Contains("ownRankInfoObj/RankTxt label: 暂无", list);
+
+        (int score, string shown) = rankRun();
+        Assert.True(score > 0);
+        Assert.Contains("ownRankInfoObj/RankTxt label: 1", shown);
+        Assert.Contains("ownRankInfoObj/ScoreTxt label: " + score, shown);
+        Assert.Equal(5, SceneBuilder.RoadNumberToChange);
+
+        // A rival passes; the next run's lower place shows the rank-down tip.
+        rivalScore("对手", score + 1000);
+        shown = rankRun().Item2;
+        Assert.Contains("RankLstPanel/lastRankTipTxt label: 1", shown);
+        Assert.Contains("RankLstPanel/curRankTipTxt label: 2", shown);
+        Assert.Contains("uiGridObj/RankViewItem(Clone)/UserNameTxt label: 对手", shown);
+        Play("call RankPanel.Invoke_CloseRankDownwardTip");
+
+        System.Linq.Enumerable.First(RankViewManager.m_pIns.GetComponentsInChildren<RankViewItem>(), r => r.UserNameTxt.text == "对手").Invoke_ShowDetail();
+        shown = Play("frames 2\nshow");
+        Assert.Equal(PANEL_NAME.RANKDETAIL_PANEL, UILogic.m_pIns.CurPanelName);
+        Assert.Contains("RankDetailPanel/userNameTxt label: 对手", shown);
+        Assert.Contains("RankDetailPanel/highestScoreTxt label: " + (score + 1000), shown);
+        Assert.Contains("RankDetailPanel/roleLevelTxt label: LV.2", shown);
+
+        shown = Play("call RankDetailPanel.Invoke_Return\ncall RankPanel.Invoke_RankRule\nframes 2\nshow");
+        Assert.Contains("CurRankRulePanel/SeasonNameTxt label: " + season, shown);
+        shown = Play("call CurRankRulePanelLogic.Invoke_BringLastPanelIn\ncall RankPanel.Invoke_ShowLastRankLst\nframes 2\nshow");
+        Assert.NotNull(GameObject.Find("lastRankNoneObj"));
+    }
+}
