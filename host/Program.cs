@@ -76,6 +76,10 @@ public static class Program
             instance = Engine.SceneObjects.Where(o => o.activeInHierarchy)
                 .Select(o => (object)o.GetComponent(type)).FirstOrDefault(c => c != null)
                 ?? throw new ArgumentException("no live " + typeName);
+            // A tip that covers the screen takes every tap outside it, as its full-screen collider does.
+            GameObject cover = Engine.SceneObjects.FirstOrDefault(o => o.activeInHierarchy && Scene.ScreenCovers.Any(t => o.GetComponent(t) != null));
+            if (cover != null && !((Component)instance).transform.IsChildOf(cover.transform))
+                return "refused: " + cover.name + " covers the screen";
         }
         ParameterInfo[] ps = method.GetParameters();
         object[] values = new object[ps.Length];

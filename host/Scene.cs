@@ -129,6 +129,10 @@ public static class Scene
         ("Tip/RedeemGiftSuccessTip", new[] { typeof(RedeemGiftSuccessTip), typeof(GiftAwardLogic) }),
     };
 
+    // Tips whose full-screen collider takes every tap on what lies under them (the update notice has no
+    // close).
+    public static readonly Type[] ScreenCovers = { typeof(NewVersionTip) };
+
     // Arrays and lists of a scene script that the scene fills, with their length (elements are blank
     // children carrying the element's type).
     public static readonly (Type type, string field, int count)[] Arrays =

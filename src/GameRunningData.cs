@@ -404,11 +404,11 @@ public class GameRunningData : MonoBehaviour
     }
 
     /// <summary>
-    /// The build is the China Telecom one, whose PK keeps the player's own hero.
+    /// The build is the China Telecom (egame) one, whose PK keeps the player's own hero.
     /// </summary>
     public bool Is4EgameDT
     {
-        get { return Singleton<ProjectDataManager>.Instance.PayChannel == PAY_CHANNEL.PC_THREENET; }
+        get { return m_bIsAloneEgame; }
     }
 
     public void ResetBounceTrick()

@@ -12,5 +12,6 @@ public class ProjectDataManager : IProjectInfo
     public string KEY { get { return "runner-sign-key"; } }
     public DB_ENV DBEnv { get { return DB_ENV.PRD; } }
     public string MobileType { get { return "android"; } }
-    public PAY_CHANNEL PayChannel { get { return PAY_CHANNEL.PC_NONE; } }
+    // Sold through the carriers' SDK (PGIAPManager.payInfo is a PayThreeNet).
+    public PAY_CHANNEL PayChannel { get { return PAY_CHANNEL.PC_THREENET; } }
 }

@@ -7,13 +7,16 @@ namespace GameServer
     public static class Program
     {
         /// <summary>
-        /// Usage: GameServer PORT. Runs until stopped (Ctrl+C).
+        /// Usage: GameServer PORT [VERSION_CODE]. Runs until stopped (Ctrl+C). A VERSION_CODE above the
+        /// game's own (20) makes its control reply ask for an update.
         /// </summary>
         public static int Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 8080;
             Server server = new Server();
             server.Log = Console.WriteLine;
+            if (args.Length > 1)
+                server.Events.Switches["VERSION_CODE"] = int.Parse(args[1]);
             port = server.Start(port);
             Console.WriteLine("game server stand-in on http://127.0.0.1:" + port + "/ (use http_proxy=http://127.0.0.1:" + port + ")");
             ManualResetEvent stop = new ManualResetEvent(false);
