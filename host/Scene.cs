@@ -142,12 +142,34 @@ public static class Scene
         (typeof(ItemInShopBase), "CurrencyValueLst", 2),
     };
 
+    // Clips of the game's art that scripts wait on or whose events call them: name, length, looping,
+    // and the messages its events send to the object playing it.
+    public static readonly (string name, float length, bool loops, (float time, string message)[] events)[] Clips =
+    {
+        // The menu's logo intro: the tiger and the tomatoes jump in (IniAnimLogic on the logo), then
+        // the logo rolls and they idle.
+        ("LogoInitAnim", 2f, false, new[] { (0.5f, "Invoke_Tiger"), (1f, "Invoke_Tomatoes") }),
+        ("LogoInitAnim_ROLL", 2f, true, new (float, string)[0]),
+        ("InitTigerAnim", 1f, false, new (float, string)[0]),
+        ("InitTigerAnim1", 1f, true, new (float, string)[0]),
+        ("InitTomatoesAnim", 1f, false, new (float, string)[0]),
+        ("InitTomatoesAnim1", 1f, true, new (float, string)[0]),
+        // A finger hint taps once a loop (FingerAnimEvent on the finger).
+        ("FingerAnim", 1f, true, new[] { (0.4f, "_event_fingerhit_start") }),
+    };
+
     // A hero's model (Prefabs/Hero/<hero name>, as the run and the menus load it).
     public static readonly Type[] HeroScripts = { typeof(RoleAnimEvent), typeof(HeroSuitManager), typeof(Hero), typeof(ExpressionLogic) };
 
     public static void Build()
     {
         Engine.SceneData = Lay;
+        foreach (var c in Clips)
+            Engine.RegisterClip(clips[c.name] = new AnimationClip
+            {
+                name = c.name, length = c.length, wrapMode = c.loops ? WrapMode.Loop : WrapMode.Once,
+                events = c.events.Select(e => new AnimationEvent { time = e.time, functionName = e.message }).ToArray(),
+            });
         Engine.RegisterPrefab("Prefabs/Dialog/Dialog", g =>
         {
             g.AddComponent<TweenPosition>();
@@ -160,6 +182,17 @@ public static class Scene
             Engine.RegisterPrefab("Prefabs/Hero/" + HeroType.GetNameByType(hero), HeroScripts);
         foreach ((PANEL_NAME panel, Type[] scripts) in PanelScripts)
             Engine.RegisterPrefab(UILogic.GetPanelPath(panel), scripts.Append(typeof(TweenPosition)).ToArray());
+        // The menu: once it has slid in, its tween calls PlayIconAnim, whose logo carries IniAnimLogic; the
+        // tutorial's finger and the finger root over the boxes (FingerRootManager, hidden until shown) tap.
+        Engine.RegisterPrefab(UILogic.GetPanelPath(PANEL_NAME.INIT_PANEL), g =>
+        {
+            InitPanelLogic menu = g.AddComponent<InitPanelLogic>();
+            g.AddComponent<TweenPosition>().onFinished.Add(new EventDelegate(menu, "PlayIconAnim"));
+            menu.startAnim.gameObject.AddComponent<IniAnimLogic>();
+            Finger(menu.Finger);
+            g.AddComponent<FingerRootManager>();
+            Finger(g.transform.Find("fingerRootAnim").gameObject).SetActive(false);
+        });
         Engine.RegisterPrefab(UILogic.QZLotteryPanelPath, QZLotteryScripts);
         foreach ((string path, Type[] scripts) in TipScripts)
             Engine.RegisterPrefab(path, scripts);
@@ -197,9 +230,24 @@ public static class Scene
                 if (script is ItemInShopBase shop && Enum.TryParse(f.Name.Replace("InShop", ""), out ChipType item))
                     shop.CurItemType = (int)item;
             }
+        if (c is DialogManager)
+            Finger(c.transform.Find("forceClickAnim").gameObject, false);
         if (c is HeroSuitManager suits)
             suits.RoleType = Enumerable.Range(HeroType.BHSon, HeroType.Panada)
                 .First(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));
+    }
+
+    static readonly System.Collections.Generic.Dictionary<string, AnimationClip> clips = new System.Collections.Generic.Dictionary<string, AnimationClip>();
+
+    // A finger hint: its tapping clip plays when it shows (the tutorial's force-click finger is played
+    // by DialogManager instead).
+    static GameObject Finger(GameObject g, bool playsWhenShown = true)
+    {
+        Animation anim = g.GetComponent<Animation>() ?? g.AddComponent<Animation>();
+        if (playsWhenShown)
+            anim.clip = clips["FingerAnim"];
+        g.AddComponent<FingerAnimEvent>();
+        return g;
     }
 
     static bool InParents(Transform t, Type type) =>

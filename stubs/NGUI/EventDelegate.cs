@@ -5,9 +5,14 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using UnityEngine;
 
+[System.Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
+
+    // A copied prefab's entry (Instantiate) calls the same method on the copy of its target; a
+    // callback set by code is not copied.
+    private EventDelegate() { }
 
     private MonoBehaviour mTarget;
     private string mMethodName;

@@ -1,8 +1,10 @@
 // Stand-in for the Unity engine: Animation with its states and clips (time advances with the frames; no pose is
-// computed), and AnimationCurve. A clip nobody gave is a blank placeholder of length 0, like missing art.
+// computed), their events, and AnimationCurve. A clip is the one the start registered under its name
+// (Engine.RegisterClip), else a blank placeholder of length 0, like missing art.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -15,6 +17,16 @@ namespace UnityEngine
     {
         public float length { get; set; }
         public WrapMode wrapMode { get; set; }
+        public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
+        public void AddEvent(AnimationEvent evt) { events = events.Append(evt).ToArray(); }
+        internal static readonly Dictionary<string, AnimationClip> s_Registered = new Dictionary<string, AnimationClip>();
+    }
+
+    // A clip's event: at its time the object playing the clip gets the message functionName.
+    public class AnimationEvent
+    {
+        public float time { get; set; }
+        public string functionName { get; set; }
     }
 
     [Serializable]
@@ -43,10 +55,15 @@ namespace UnityEngine
 
         public AnimationState this[string name] => State(name);
 
+        // A default clip that the scene gave plays when the object goes live.
+        public bool playAutomatically { get; set; } = true;
+        void OnEnable() { if (playAutomatically && m_Clip != null) Play(m_Clip.name); }
+
         AnimationState State(string name)
         {
             foreach (var s in m_States) if (s.name == name) return s;
-            var c = m_Clip != null && m_Clip.name == name ? m_Clip : new AnimationClip { name = name };
+            var c = m_Clip != null && m_Clip.name == name ? m_Clip
+                : AnimationClip.s_Registered.TryGetValue(name, out var r) ? r : new AnimationClip { name = name };
             var st = new AnimationState { name = name, clip = c, wrapMode = c.wrapMode };
             m_States.Add(st);
             return st;
@@ -81,14 +98,23 @@ namespace UnityEngine
         public void Stop() { foreach (var s in m_States) { s.enabled = false; s.time = 0; } }
         public void Stop(string name) { foreach (var s in m_States) if (s.name == name) { s.enabled = false; s.time = 0; } }
 
-        // Playing states advance with game time; a clip that does not loop stops at its end.
+        // Playing states advance with game time, sending the events they pass; a clip that does not loop
+        // stops at its end.
         void Update()
         {
-            foreach (var s in m_States)
+            foreach (var s in m_States.ToArray())
             {
                 if (!s.enabled) continue;
+                float from = s.time;
                 s.time += Time.deltaTime * s.speed;
                 bool loops = s.wrapMode == WrapMode.Loop || s.wrapMode == WrapMode.PingPong || s.wrapMode == WrapMode.ClampForever;
+                if (s.clip != null && s.length > 0)
+                    foreach (var e in s.clip.events)
+                        for (float t = e.time + (float)Math.Floor(from / s.length) * s.length; t <= s.time; t += s.length)
+                        {
+                            if (t > from) m_GO.SendMessage(e.functionName);
+                            if (!loops) break;
+                        }
                 if (!loops && (s.time >= s.length && s.speed > 0 || s.time <= 0 && s.speed < 0)) { s.enabled = false; s.time = 0; }
             }
         }

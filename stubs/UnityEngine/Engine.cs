@@ -44,6 +44,9 @@ namespace UnityEngine
             Resources.s_Cache.Remove(path);
         }
 
+        // A clip of the game's art, with its length, wrap mode and events, played by the name it has.
+        public static void RegisterClip(AnimationClip clip) => AnimationClip.s_Registered[clip.name] = clip;
+
         // One frame of the player loop.
         public static void Frame()
         {
@@ -77,6 +80,7 @@ namespace UnityEngine
             foreach (var g in s_Objects.ToArray()) if (!g.m_Destroyed && g.transform.m_Parent == null) DestroyNow(g);
             s_Objects.Clear(); s_Invokes.Clear(); s_Coroutines.Clear(); s_DestroyQueue.Clear();
             s_PrefabScripts.Clear(); Resources.s_Cache.Clear(); Resources.s_Assets.Clear(); Physics.s_Ignored.Clear();
+            AnimationClip.s_Registered.Clear();
             FrameCount = 0; Time.time = Time.unscaledTime = 0; Time.deltaTime = Time.unscaledDeltaTime = 0; Time.timeScale = 1;
             Random.InitState(0);
             QuitRequested = false;
