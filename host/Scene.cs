@@ -193,6 +193,14 @@ public static class Scene
                 if (script is ItemInShopBase shop && Enum.TryParse(f.Name.Replace("InShop", ""), out ChipType item))
                     shop.CurItemType = (int)item;
             }
+        // The lantern shop's rows, one a table entry in the table's order: gifts on one page, outfits on the other.
+        if (c is LanternShopPanelLogic lantern)
+            foreach (LanternShop item in Singleton<LanternShopInfo>.Instance.GetLanternShopLst())
+            {
+                Type row = item.IsCloth ? typeof(SuitItemInLanternShop) : typeof(GiftInLanternShop);
+                object r = Child((item.IsCloth ? lantern.ClothesPageRoot : lantern.GiftsPageRoot).transform, row.Name + item.Index, row);
+                row.GetField("itemIndex", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(r, item.Index);
+            }
         if (c is HeroSuitManager suits)
             suits.RoleType = Enumerable.Range(HeroType.BHSon, HeroType.Panada)
                 .First(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));

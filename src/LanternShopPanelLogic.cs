@@ -25,8 +25,10 @@ public class LanternShopPanelLogic : BaseWin
 
     void OnEnable()
     {
+        AwardRoot.SetActive(false);
+        ExPanelRoot.SetActive(false);
         RefreshLanternNum();
-        GiftsExchangeStateInit();
+        Invoke_SpringFestivalGift();
         ClothesExchangeStateInit();
     }
 
@@ -36,27 +38,43 @@ public class LanternShopPanelLogic : BaseWin
     }
 
     /// <summary>
-    /// Every gift shows its entry again.
+    /// Every gift shows its entry again; a one-time gift already exchanged ("Gifts" + Index) leaves
+    /// the page. Rows are laid in the table's order of gifts.
     /// </summary>
     public void GiftsExchangeStateInit()
     {
         GiftInLanternShop[] _gifts = GetComponentsInChildren<GiftInLanternShop>(true);
+        IList<LanternShop> _items = entries(false);
         for (int i = 0; i < _gifts.Length; i++)
         {
             _gifts[i].InitGiftShow(this, i);
+            _gifts[i].gameObject.SetActive(!_items[i].BuyOnce || LocalInfoLogic.m_pIns.GetInt("Gifts" + _items[i].Index) != 1);
         }
     }
 
     /// <summary>
-    /// Every outfit shows its entry again.
+    /// Every outfit shows its entry again; an outfit already owned leaves the page. Rows are laid in
+    /// the table's order of outfits.
     /// </summary>
     public void ClothesExchangeStateInit()
     {
         SuitItemInLanternShop[] _suits = GetComponentsInChildren<SuitItemInLanternShop>(true);
+        IList<LanternShop> _items = entries(true);
         for (int i = 0; i < _suits.Length; i++)
         {
             _suits[i].InitSuitShow(this, Singleton<LanternLogic>.Instance, i);
+            _suits[i].gameObject.SetActive(!Singleton<SuitManager>.Instance.SuitIsUnlock(_items[i].GiftContent1));
         }
+    }
+
+    static IList<LanternShop> entries(bool _isCloth)
+    {
+        List<LanternShop> _lst = new List<LanternShop>();
+        foreach (LanternShop _item in Singleton<LanternShopInfo>.Instance.GetLanternShopLst())
+        {
+            if (_item.IsCloth == _isCloth) _lst.Add(_item);
+        }
+        return _lst;
     }
 
     /// <summary>
