@@ -65,7 +65,7 @@ public static class Program
     {
         int dot = target.LastIndexOf('.');
         string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
-        Type type = typeof(LocalInfoLogic).Assembly.GetType(typeName)
+        Type type = typeof(LocalInfoLogic).Assembly.GetType(typeName) ?? typeof(UIInput).Assembly.GetType(typeName)
             ?? throw new ArgumentException("no type " + typeName);
         MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static)
             .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length)

@@ -136,6 +136,8 @@ public static class Scene
         (typeof(CharacterPanelLogic), "vipTipArr", 4),
         (typeof(ItemInShopBase), "CurrencyIconLst", 2),
         (typeof(ItemInShopBase), "CurrencyValueLst", 2),
+        (typeof(GiftAwardLogic), "AwardIcons", 3),
+        (typeof(GiftAwardLogic), "AwardNums", 3),
     };
 
     // A hero's model (Prefabs/Hero/<hero name>, as the run and the menus load it).

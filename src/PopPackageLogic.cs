@@ -909,6 +909,20 @@ public class PopPackageLogic : MonoBehaviour
         SoundController.m_pIns.PlaySoundByName("Button");
         redeemGiftTipObj.CDK.value = string.Empty;
     }
+    /// <summary>
+    /// The redeem panel's confirm: sends the typed code, one request at a time; an empty code is not sent.
+    /// </summary>
+    public void Invoke_ConfirmRedeemPanel()
+    {
+        cdKey = redeemGiftTipObj.CDK.value.Trim();
+        if (bInGiftRedeem || cdKey.Equals(string.Empty))
+        {
+            return;
+        }
+        bInGiftRedeem = true;
+        SoundController.m_pIns.PlaySoundByName("Button");
+        Singleton<ServerLogic>.Instance.RedeemGift(cdKey, OnRedeemGiftSuccess, OnRedeemGiftFailed);
+    }
     public void Invoke_CloseRedeemPanel()
     {
         redeemGiftTipObj.Show(false);

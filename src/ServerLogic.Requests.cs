@@ -77,6 +77,18 @@ public partial class ServerLogic
         Post(MailPath, _success, _fail, "opc", (int)OPC.GET_MAIL, "uid", UserAccount.Instance.UID, "key", UserAccount.Instance.IDCode);
     }
 
+    public string GiftCodePath = "giftcode_system.php";
+
+    /// <summary>
+    /// Redeems a gift code for the account (or, before one exists, the device). The reply is the
+    /// awards ("type:count;..."); a reply starting "Error" (unknown or used code) goes to _fail.
+    /// </summary>
+    public void RedeemGift(string _cdKey, Action<string> _success, Action<string> _fail)
+    {
+        Post(GiftCodePath, _reply => (_reply.StartsWith("Error") ? _fail : _success)(_reply), _fail, "uid", UserAccount.Instance.UID,
+            "key", UserAccount.Instance.IDCode, "device", SystemInfo.deviceUniqueIdentifier, "cdkey", _cdKey);
+    }
+
     /// <summary>
     /// Fields are name, value pairs; the signature goes last.
     /// </summary>

@@ -119,6 +119,27 @@ namespace GameServer
             throw new RequestError(400, "bad opc");
         }
 
+        // The gift codes the server knows, with their awards ("type:count;..." by ChipType number).
+        public readonly Dictionary<string, string> GiftCodes = new Dictionary<string, string>
+        {
+            ["RUNNER2026"] = "1:5000;2:50",
+            ["CHIPS"] = "20:10;21:10",
+        };
+        // "account|code" of every code redeemed; an account is its uid, or its device before it has one.
+        readonly HashSet<string> redeemed = new HashSet<string>();
+
+        /// <summary>
+        /// Grants a known code's awards once per account; other codes and a second use answer "Error".
+        /// </summary>
+        public string AnswerGiftCode(Request _req)
+        {
+            string who = string.IsNullOrEmpty(_req.Get("uid")) ? "device:" + _req.Need("device") : Auth(_req).UID;
+            string code = _req.Need("cdkey").Trim().ToUpperInvariant(), award;
+            if (!GiftCodes.TryGetValue(code, out award)) return "Error: unknown code";
+            if (!redeemed.Add(who + "|" + code)) return "Error: code already used";
+            return award;
+        }
+
         public void SendMail(Account _to, string _title, string _content, string _awardType, int _awardCount)
         {
             _to.Mails.Add(new Mail

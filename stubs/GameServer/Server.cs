@@ -227,6 +227,7 @@ namespace GameServer
             {
                 case "account_system.php": return Accounts.AnswerAccount(_req);
                 case "mail_system.php": return Accounts.AnswerMail(_req);
+                case "giftcode_system.php": return Accounts.AnswerGiftCode(_req);
                 case "rank_system2.1.php": return Rank.Answer(_req);
                 case "funnyrank_system.php": return FunnyRank.Answer(_req);
                 case "pk_system.php": return Events.AnswerPK(_req);
