@@ -140,6 +140,8 @@ public static class Scene
         (typeof(CharacterPanelLogic), "vipTipArr", 4),
         (typeof(ItemInShopBase), "CurrencyIconLst", 2),
         (typeof(ItemInShopBase), "CurrencyValueLst", 2),
+        (typeof(GiftAwardLogic), "AwardIcons", 3),
+        (typeof(GiftAwardLogic), "AwardNums", 3),
     };
 
     // Clips of the game's art that scripts wait on or whose events call them: name, length, looping,
@@ -232,6 +234,14 @@ public static class Scene
             }
         if (c is DialogManager)
             Finger(c.transform.Find("forceClickAnim").gameObject, false);
+        // The lantern shop's rows, one a table entry in the table's order: gifts on one page, outfits on the other.
+        if (c is LanternShopPanelLogic lantern)
+            foreach (LanternShop item in Singleton<LanternShopInfo>.Instance.GetLanternShopLst())
+            {
+                Type row = item.IsCloth ? typeof(SuitItemInLanternShop) : typeof(GiftInLanternShop);
+                object r = Child((item.IsCloth ? lantern.ClothesPageRoot : lantern.GiftsPageRoot).transform, row.Name + item.Index, row);
+                row.GetField("itemIndex", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(r, item.Index);
+            }
         if (c is HeroSuitManager suits)
             suits.RoleType = Enumerable.Range(HeroType.BHSon, HeroType.Panada)
                 .First(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));
