@@ -206,6 +206,7 @@ public class GamePlayerPrefsData
         ReviveAnswerChance = 1;
         TodayFirstEntryPKRoom1 = 1;
         HaveGetTodayMonthPackage = 0;
+        LocalInfoLogic.m_pIns.SetInt("TodayShareAwardGet", 0);
     }
 
     /// <summary>

@@ -16,6 +16,8 @@ public class ServerTimeManager
     {
         // Day changes reset the lottery allowances.
         OnDateChange4RefreshEvent += refreshAllowedLotteryCount;
+        // And the day's counters.
+        OnDateChange4RefreshEvent += _newDate => GamePlayerPrefsData.Instance.RefreshGameData();
         ServerTime.OnGetServerTimeSuccess += onGetServerTimeSuccessHandler;
         ServerTime.OnGetServerTimeFailed += onGetServerTimeFailedHandler;
     }
