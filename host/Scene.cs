@@ -193,6 +193,17 @@ public static class Scene
                 if (script is ItemInShopBase shop && Enum.TryParse(f.Name.Replace("InShop", ""), out ChipType item))
                     shop.CurItemType = (int)item;
             }
+        // The result panel's badges pop in with a scale and a fade.
+        if (c is FinishPanelLogic finish)
+            foreach (GameObject badge in new[] { finish.CoinBuffObj, finish.ScoreBuffObj, finish.VipAwardBuffObj })
+            {
+                badge.AddComponent<TweenScale>();
+                badge.AddComponent<TweenAlpha>();
+            }
+        // The revive offer's texts and buttons are inside it.
+        if (c is MainPanelLogic main)
+            foreach (Component part in new Component[] { main.ResurrectDescTxt, main.ResurrectCountDownTxt, main.ResurrectNoBtn.transform, main.SuperResurrectBtn.transform })
+                part.transform.SetParent(main.ResurrectTipObj.transform, false);
         if (c is HeroSuitManager suits)
             suits.RoleType = Enumerable.Range(HeroType.BHSon, HeroType.Panada)
                 .First(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));

@@ -226,7 +226,7 @@ public class FinishPanelLogic : BaseWin {
     }
 
     /// <summary>
-    /// The order matters: buff totals, exit unlock timer, statistics, settlement, then currency.
+    /// The order matters: buff totals, exit unlock timer, score, settlement, then totals and currency.
     /// The records in laterSettlement must be final before currency is written.
     /// </summary>
     public void UpdateData() {
@@ -265,7 +265,6 @@ public class FinishPanelLogic : BaseWin {
                 RankLogic.m_pIns.WhetherRankingRise();
             }
 
-            GameRunningData.m_pIns.UpdateTotalStatisticsInfo(RoleRunLogic.m_pIns.CurStatisticsInfo);
         }
         laterSettlement();
 
@@ -274,6 +273,7 @@ public class FinishPanelLogic : BaseWin {
         if (GameRunningData.m_pIns.RoleLevelMax(GameRunningData.m_pIns.CurHeroType) || GameRunningData.m_pIns.m_bIsActivityAwared || Singleton<VipRunningData>.Instance.CurVipLevel > 0) {
             StartCoroutine("RoleMaxReward");
         } else {
+            GameRunningData.m_pIns.UpdateTotalStatisticsInfo(RoleRunLogic.m_pIns.CurStatisticsInfo);
             GameRunningData.m_pIns.UpdateCurrencyInfo(RoleRunLogic.m_pIns.CurStatisticsInfo);
             refresh();
         }

@@ -227,8 +227,9 @@ public class UILogic : MonoBehaviour
     }
 
     /// <summary>
-    /// After the last death the finish panel comes in; the pause panel kept for the run is dropped,
-    /// so going back from the finish panel leads to the panel the run was started from.
+    /// After the last death the finish panel comes in with the run's score and settles the run; the
+    /// pause panel kept for the run is dropped, so going back from the finish panel leads to the
+    /// panel the run was started from.
     /// </summary>
     public void EndGameOpenPanel()
     {
@@ -237,6 +238,8 @@ public class UILogic : MonoBehaviour
             ExitLastPanelName();
         }
         BringIn(PANEL_NAME.FINISH_PANEL);
+        FinishPanelLogic.m_pIns.SetTotalScore(RoleRunLogic.m_pIns.CurStatisticsInfo.Score);
+        FinishPanelLogic.m_pIns.ShowNewRecord();
     }
 
     public void HideItemProgress()
