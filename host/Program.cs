@@ -65,7 +65,7 @@ public static class Program
     {
         int dot = target.LastIndexOf('.');
         string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
-        Type type = typeof(LocalInfoLogic).Assembly.GetType(typeName)
+        Type type = typeof(LocalInfoLogic).Assembly.GetType(typeName) ?? typeof(UIInput).Assembly.GetType(typeName)
             ?? throw new ArgumentException("no type " + typeName);
         MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static)
             .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length)
@@ -76,6 +76,10 @@ public static class Program
             instance = Engine.SceneObjects.Where(o => o.activeInHierarchy)
                 .Select(o => (object)o.GetComponent(type)).FirstOrDefault(c => c != null)
                 ?? throw new ArgumentException("no live " + typeName);
+            // A tip that covers the screen takes every tap outside it, as its full-screen collider does.
+            GameObject cover = Engine.SceneObjects.FirstOrDefault(o => o.activeInHierarchy && Scene.ScreenCovers.Any(t => o.GetComponent(t) != null));
+            if (cover != null && !((Component)instance).transform.IsChildOf(cover.transform))
+                return "refused: " + cover.name + " covers the screen";
         }
         ParameterInfo[] ps = method.GetParameters();
         object[] values = new object[ps.Length];
