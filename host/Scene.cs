@@ -233,6 +233,17 @@ public static class Scene
                 if (script is ItemInShopBase shop && Enum.TryParse(f.Name.Replace("InShop", ""), out ChipType item))
                     shop.CurItemType = (int)item;
             }
+        // The result panel's badges pop in with a scale and a fade.
+        if (c is FinishPanelLogic finish)
+            foreach (GameObject badge in new[] { finish.CoinBuffObj, finish.ScoreBuffObj, finish.VipAwardBuffObj })
+            {
+                badge.AddComponent<TweenScale>();
+                badge.AddComponent<TweenAlpha>();
+            }
+        // The revive offer's texts and buttons are inside it.
+        if (c is MainPanelLogic main)
+            foreach (Component part in new Component[] { main.ResurrectDescTxt, main.ResurrectCountDownTxt, main.ResurrectNoBtn.transform, main.SuperResurrectBtn.transform })
+                part.transform.SetParent(main.ResurrectTipObj.transform, false);
         if (c is DialogManager)
             Finger(c.transform.Find("forceClickAnim").gameObject, false);
         // The lantern shop's rows, one a table entry in the table's order: gifts on one page, outfits on the other.
