@@ -254,6 +254,12 @@ public static class Scene
                 object r = Child((item.IsCloth ? lantern.ClothesPageRoot : lantern.GiftsPageRoot).transform, row.Name + item.Index, row);
                 row.GetField("itemIndex", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(r, item.Index);
             }
+        // The ladder's rising row is a rank row with its own animation.
+        if (c is RankPanelLogic ladder)
+        {
+            ladder.BoostAnimObj.AddComponent<RankItemInfo>();
+            ladder.BoostAnimObj.AddComponent<Animation>();
+        }
         if (c is HeroSuitManager suits)
             suits.RoleType = Enumerable.Range(HeroType.BHSon, HeroType.Panada)
                 .First(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));

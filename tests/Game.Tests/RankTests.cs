@@ -72,4 +72,36 @@ public class RankTests : ServerTest
         shown = Play("call CurRankRulePanelLogic.Invoke_BringLastPanelIn\ncall RankPanel.Invoke_ShowLastRankLst\nframes 2\nshow");
         Assert.NotNull(GameObject.Find("lastRankNoneObj"));
     }
+
+    [Fact]
+    public void LadderAfterARunShowsTheRiseAndPaysItsAwardsOnce()
+    {
+        // A best score that passes the last two rivals (10000 and 20000) and was never shown.
+        FinishTutorial();
+        LocalInfoLogic.m_pIns.SetInt("SingleScore", 25000);
+        Restart();
+        StartEndlessRun();
+        string results = Play("call DeathControl.EnterDeath OBSTACLE\nframes 30\ncall MainPanelLogic.Invoke_ResurrectNo\nframes 70\nshow");
+        Assert.Contains("FinishPanel/restartGameTxt label: 继续", results);
+        CurrencyTypeValuePair coins = GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD];
+        CurrencyTypeValuePair gems = GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM];
+        int coinsBefore = coins.CurrencyValue, gemsBefore = gems.CurrencyValue;
+        string ladder = Play("call FinishPanelLogic.Invoke_RestartGame\nframes 100\nshow");
+        Assert.Equal(PANEL_NAME.RANK_PANEL, UILogic.m_pIns.CurPanelName);
+        Assert.Contains("RankItem(Clone)/RankIcon sprite: Icon_Num7\nUILogic/PanelRootTrans/RankPanel/ItemRoot/RankItem(Clone)/RoleIcon sprite: Head_BHSon\n"
+            + "UILogic/PanelRootTrans/RankPanel/ItemRoot/RankItem(Clone)/NameTxt label: 你", ladder);
+        Assert.Contains("RankAwardTip(Clone)/coinTxt label: x800", ladder);
+        Assert.Equal(coinsBefore + 500 + 300, coins.CurrencyValue);
+        Assert.Equal(gemsBefore + 3 + 2, gems.CurrencyValue);
+
+        // The next run's results lead on as usual; the rank button shows the ladder with no award.
+        Play("call RankPanelLogic.Invoke_Return\ncall CharacterPanelLogic.Invoke_StartGame\nframes 2\ncall ItemBeginPanelLogic.Invoke_StartGame\nframes 20\n"
+            + "call DeathControl.EnterDeath OBSTACLE\nframes 30\ncall MainPanelLogic.Invoke_ResurrectNo\nframes 70");
+        coinsBefore = coins.CurrencyValue;
+        Play("call FinishPanelLogic.Invoke_EnterRank\nframes 5");
+        Assert.Equal(PANEL_NAME.RANK_PANEL, UILogic.m_pIns.CurPanelName);
+        Assert.Equal(coinsBefore, coins.CurrencyValue);
+        Assert.Equal(gemsBefore + 5, gems.CurrencyValue);
+        Assert.Empty(Engine.Errors.FindAll(e => e.Contains("Exception")));
+    }
 }
