@@ -70,6 +70,7 @@ namespace UnityEngine
             foreach (var b in LiveBehaviours()) if (b.m_Started && IsRunning(b)) Call(b, "LateUpdate");
             foreach (var d in s_DestroyQueue.ToArray())
                 if (d.due <= Time.time + 1e-5f) { s_DestroyQueue.Remove(d); DestroyNow(d.obj); }
+            PlayerPrefs.Flush();
         }
 
         public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
@@ -77,6 +78,7 @@ namespace UnityEngine
         // Destroys every object, clears timers, coroutines, prefabs; time and random seed start over.
         public static void Reset()
         {
+            PlayerPrefs.Flush();
             foreach (var g in s_Objects.ToArray()) if (!g.m_Destroyed && g.transform.m_Parent == null) DestroyNow(g);
             s_Objects.Clear(); s_Invokes.Clear(); s_Coroutines.Clear(); s_DestroyQueue.Clear();
             s_PrefabScripts.Clear(); Resources.s_Cache.Clear(); Resources.s_Assets.Clear(); Physics.s_Ignored.Clear();

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: PlayerPrefs, kept in a JSON file so stored values survive a restart.
+// Stand-in for the Unity engine: PlayerPrefs, kept in a JSON file so stored values survive a restart. Changes are
+// written at the end of the frame, on Save, on a reset of the engine and when the process ends.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,13 +19,16 @@ namespace UnityEngine
 
         static Store s_Store;
         static string s_FilePath;
+        static bool s_Dirty;
+
+        static PlayerPrefs() => AppDomain.CurrentDomain.ProcessExit += (sender, e) => Flush();
 
         // Default: env UNITY_PLAYERPREFS, else PlayerPrefs.json in the current directory. Setting it reloads.
         public static string FilePath
         {
             get => s_FilePath ??= Environment.GetEnvironmentVariable("UNITY_PLAYERPREFS") is string e && e.Length > 0
                 ? e : Path.Combine(Directory.GetCurrentDirectory(), "PlayerPrefs.json");
-            set { s_FilePath = value; s_Store = null; }
+            set { Flush(); s_FilePath = value; s_Store = null; }
         }
 
         static Store Data
@@ -41,7 +45,7 @@ namespace UnityEngine
         {
             DeleteKeyNoSave(key);
             into[key] = value;
-            Save();
+            s_Dirty = true;
         }
 
         public static void SetInt(string key, int value) => Set(Data.ints, key, value);
@@ -54,8 +58,8 @@ namespace UnityEngine
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Data.strings.TryGetValue(key, out var v) ? v : defaultValue;
         public static bool HasKey(string key) => Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key);
-        public static void DeleteKey(string key) { DeleteKeyNoSave(key); Save(); }
-        public static void DeleteAll() { s_Store = new Store(); Save(); }
+        public static void DeleteKey(string key) { DeleteKeyNoSave(key); s_Dirty = true; }
+        public static void DeleteAll() { s_Store = new Store(); s_Dirty = true; }
 
         static void DeleteKeyNoSave(string key) { Data.ints.Remove(key); Data.floats.Remove(key); Data.strings.Remove(key); }
 
@@ -64,6 +68,12 @@ namespace UnityEngine
             var dir = Path.GetDirectoryName(Path.GetFullPath(FilePath));
             if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
             File.WriteAllText(FilePath, JsonSerializer.Serialize(Data));
+            s_Dirty = false;
+        }
+
+        internal static void Flush()
+        {
+            if (s_Dirty) Save();
         }
     }
 }
