@@ -30,4 +30,29 @@ public class DailyAndShareTests : ServerTest
         Assert.Equal(3, GamePlayerPrefsData.Instance.PreWarAnswerChance);
         Assert.Equal(0, LocalInfoLogic.m_pIns.GetInt("TodayShareAwardGet", 1));
     }
+
+    [Fact]
+    public void ShareAfterARunAsksTheSdkAndItsSuccessGivesTwoGemsOnceADay()
+    {
+        FinishTutorial();
+        StartEndlessRun();
+        Play("call DeathControl.EnterDeath OBSTACLE\nframes 30\ncall MainPanelLogic.Invoke_ResurrectNo\nframes 70");
+        int score = RoleRunLogic.m_pIns.CurStatisticsInfo.Score;
+        Assert.Contains("HighScoreShareTip(Clone)/scoreTxt label: " + score + "\n", Play("call FinishPanelLogic.Invoke_Share\nshow"));
+        Play("call HighScoreShareTip.Invoke_ShareWeixin");
+        Assert.Equal("ShareWeixin", ((PayThreeNet)PGIAPManager.sharedInstance.payInfo).RequestedCalls[^1]);
+
+        CurrencyTypeValuePair gems = GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM];
+        int before = gems.CurrencyValue;
+        Play("call FinishPanelLogic.OnSharedCallback SUCCESS");
+        Assert.Equal(before + 2, gems.CurrencyValue);
+        Assert.NotNull(GameObject.Find("ShareSuccessAwardTip(Clone)"));
+        Assert.Null(GameObject.Find("HighScoreShareTip(Clone)"));
+
+        // Shared again the same day: nothing more.
+        Play("call FinishPanelLogic.Invoke_CloseShareAwardPanel\ncall FinishPanelLogic.Invoke_Share\ncall HighScoreShareTip.Invoke_ShareQZone\n"
+            + "call FinishPanelLogic.OnSharedCallback SUCCESS");
+        Assert.Equal(before + 2, gems.CurrencyValue);
+        Assert.Null(GameObject.Find("ShareSuccessAwardTip(Clone)"));
+    }
 }
