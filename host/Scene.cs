@@ -136,7 +136,53 @@ public static class Scene
         (typeof(CharacterPanelLogic), "vipTipArr", 4),
         (typeof(ItemInShopBase), "CurrencyIconLst", 2),
         (typeof(ItemInShopBase), "CurrencyValueLst", 2),
+        (typeof(PowerupsPanelLogic), "itemInShopLst", 9),
+        (typeof(PowerupsPanelLogic), "OptionItems", 4),
+        (typeof(PowerupsPanelLogic), "OptionCards", 4),
+        (typeof(PowerupsPanelLogic), "OptionNamesLabel", 4),
+        (typeof(PowerupsPanelLogic), "OptionNamesPic", 4),
+        (typeof(PowerupsPanelLogic), "ShowFirstDoubleObj", 4),
+        (typeof(PowerupsPanelLogic), "HaveBuyFirstDoubleObj", 4),
+        (typeof(PowerupsPanelLogic), "FirstBuyGemDoubleAd", 1),
+        (typeof(PowerupsPanelLogic), "ExchangeBtns", 4),
+        (typeof(PowerupsPanelLogic), "CandyRMBNumber", 4),
     };
+
+    // What a panel prefab holds beyond its scripts and their blanks.
+    static readonly (PANEL_NAME panel, Action<GameObject> build)[] PanelContent =
+    {
+        (PANEL_NAME.POWERUPS_PANEL, PowerupsPanel),
+        (PANEL_NAME.ITEMBEGIN_PANEL, ItemBeginPanel),
+    };
+
+    // A begin item's frame is a button and its count sits on a badge, hidden while none are left.
+    static void ItemBeginPanel(GameObject g)
+    {
+        foreach (BeginItemInShop row in g.GetComponentsInChildren<BeginItemInShop>(true))
+        {
+            ((UISprite)Field(row, "bgSprite")).gameObject.AddComponent<NGUIButton>();
+            row.SurplusNumber.transform.SetParent(((GameObject)Child(row, "Badge", typeof(GameObject))).transform, false);
+        }
+    }
+
+    // The shop: each tab scrolls and each tab card is a button; the power-up rows sell the items of
+    // PowerupLogic in its order; the second pay box sells gems.
+    static void PowerupsPanel(GameObject g)
+    {
+        PowerupsPanelLogic shop = g.GetComponent<PowerupsPanelLogic>();
+        foreach (GameObject tab in shop.OptionItems)
+            tab.AddComponent<UIScrollView>().verticalScrollBar = (UIProgressBar)Child(tab.transform, "ScrollBar", typeof(UIProgressBar));
+        foreach (UISprite card in shop.OptionCards)
+            card.gameObject.AddComponent<NGUIButton>();
+        var rows = (System.Collections.Generic.List<UpgradeItemInShop>)Field(shop, "itemInShopLst");
+        int row = 0;
+        foreach (int item in Singleton<PowerupLogic>.Instance.ItemInfoMap.Keys)
+            rows[row++].CurItemType = item;
+        typeof(PayBoxView).GetField("currencyType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Field(shop, "gemPayBoxView"), ChipType.Gem);
+    }
+
+    static object Field(object o, string name) =>
+        o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
 
     // A hero's model (Prefabs/Hero/<hero name>, as the run and the menus load it).
     public static readonly Type[] HeroScripts = { typeof(RoleAnimEvent), typeof(HeroSuitManager), typeof(Hero), typeof(ExpressionLogic) };
@@ -155,7 +201,13 @@ public static class Scene
         for (int hero = HeroType.BHSon; hero <= HeroType.Panada; hero++)
             Engine.RegisterPrefab("Prefabs/Hero/" + HeroType.GetNameByType(hero), HeroScripts);
         foreach ((PANEL_NAME panel, Type[] scripts) in PanelScripts)
-            Engine.RegisterPrefab(UILogic.GetPanelPath(panel), scripts.Append(typeof(TweenPosition)).ToArray());
+            Engine.RegisterPrefab(UILogic.GetPanelPath(panel), g =>
+            {
+                foreach (Type script in scripts.Append(typeof(TweenPosition)))
+                    g.AddComponent(script);
+                foreach ((PANEL_NAME p, Action<GameObject> build) in PanelContent)
+                    if (p == panel) build(g);
+            });
         Engine.RegisterPrefab(UILogic.QZLotteryPanelPath, QZLotteryScripts);
         foreach ((string path, Type[] scripts) in TipScripts)
             Engine.RegisterPrefab(path, scripts);

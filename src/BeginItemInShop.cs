@@ -90,13 +90,14 @@ public class BeginItemInShop : ItemInShopBase
 	// 购买
 	public virtual void Invoke_BuyBeginItem()
 	{
-		if(couldBuyIPItem(CurItemType))
+		// buy: the stock takes it before it is paid for, so a full stock costs nothing
+		if(!ItemClassManager.m_pIns.GetItem(CurItemType, 1, false))
 		{
-			// buy
-			if(!ItemClassManager.m_pIns.GetItem(CurItemType, 1, false))
-			{
-				MyDebug.LogError("Item count has been Max!!");
-			}
+			MyDebug.LogError("Item count has been Max!!");
+		}
+		else if(!couldBuyIPItem(CurItemType))
+		{
+			ItemClassManager.m_pIns.GetItem(CurItemType, -1, false);
 		}
 	}
 	

@@ -624,6 +624,7 @@ public class PayManager : MonoBehaviour {
         (PayItem payItem) =>
         {
             Debug.LogError("pay faield");
+            PopPackageLogic.m_pIns.ShowFailureBuy();
             UnLockCharacterWin.m_pInstance.buyRoleIAP = false;
             SuitCharacterPanel.m_pInstance.m_bIsBuying = false;
             SuitCharacterPanel.m_pInstance.BuySuitIAP = false;
