@@ -59,7 +59,8 @@ public static class Program
 
     /// <summary>
     /// What a wired button does: the named method on the live component of that type (or a static
-    /// method of the type), with the arguments converted to its parameters.
+    /// method of the type), with the arguments converted to its parameters (optional ones left out take
+    /// their defaults).
     /// </summary>
     public static object Call(string target, string[] args)
     {
@@ -68,7 +69,8 @@ public static class Program
         Type type = typeof(LocalInfoLogic).Assembly.GetType(typeName) ?? typeof(UIInput).Assembly.GetType(typeName)
             ?? throw new ArgumentException("no type " + typeName);
         MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static)
-            .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length)
+            .Where(m => m.Name == methodName && m.GetParameters().Length >= args.Length && m.GetParameters().Skip(args.Length).All(p => p.IsOptional))
+            .OrderBy(m => m.GetParameters().Length).FirstOrDefault()
             ?? throw new ArgumentException("no method " + methodName + " with " + args.Length + " arguments");
         object instance = null;
         if (!method.IsStatic)
@@ -84,7 +86,7 @@ public static class Program
         ParameterInfo[] ps = method.GetParameters();
         object[] values = new object[ps.Length];
         for (int i = 0; i < ps.Length; i++)
-            values[i] = Convert(args[i], ps[i].ParameterType);
+            values[i] = i < args.Length ? Convert(args[i], ps[i].ParameterType) : ps[i].DefaultValue;
         return method.Invoke(instance, values);
     }
 
