@@ -127,6 +127,9 @@ public static class Scene
         ("Tip/BuyNewSuitTip", new[] { typeof(BuyNewSuitTip), typeof(SuitStrategyView) }),
         ("Tip/VipTip", new[] { typeof(VipTip), typeof(VipStrategyView) }),
         ("Tip/RedeemGiftSuccessTip", new[] { typeof(RedeemGiftSuccessTip), typeof(GiftAwardLogic) }),
+        ("Tip/NeedMoreCoinCandyTip", new[] { typeof(NeedMoreCoinCandyTip), typeof(NeedMoreCoinItemStrategy) }),
+        ("Tip/SummerPackageTip", new[] { typeof(SummerPackageTip), typeof(SummerItemStrategy) }),
+        ("Tip/CheckPayBoxTip", new[] { typeof(CheckPayBoxTip), typeof(CheckPayBoxItemStrategy) }),
     };
 
     // Tips whose full-screen collider takes every tap on what lies under them (the update notice has no
@@ -183,7 +186,7 @@ public static class Scene
     }
 
     // The shop: each tab scrolls and each tab card is a button; the power-up rows sell the items of
-    // PowerupLogic in its order; the second pay box sells gems.
+    // PowerupLogic in its order; the second pay box sells gems; the packs lay out their prices.
     static void PowerupsPanel(GameObject g)
     {
         PowerupsPanelLogic shop = g.AddComponent<PowerupsPanelLogic>();
@@ -197,6 +200,11 @@ public static class Scene
         foreach (int item in Singleton<PowerupLogic>.Instance.ItemInfoMap.Keys)
             rows[row++].CurItemType = item;
         typeof(PayBoxView).GetField("currencyType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Field(shop, "gemPayBoxView"), ChipType.Gem);
+        // The price layouts of the gem packs and the hero packs.
+        for (int i = 0; i < shop.CandyRMBNumber.Length; i++)
+            Child(g.transform, "CandyItem" + i, typeof(PowerupsItemStrategy));
+        foreach (string pack in new[] { "IronFacePackageObj", "GoddesPackageObj", "MrRightPackageObj" })
+            ((GameObject)Field(shop, pack)).AddComponent<PackageItemStrategy>();
     }
 
     static object Field(object o, string name) =>

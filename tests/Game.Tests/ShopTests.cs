@@ -49,6 +49,10 @@ public class ShopTests : GameTest
         Assert.Contains("tipTxt label: 金币不足500，是否用棒棒糖兑换金币", shown);
         Assert.Contains("needGemsTxt label: 30", shown);
         Assert.Contains("exchangeCoinTxt label: 10000", shown);
+        // This build is not on the MM carrier (ENABLE_MM counts only for version 1.6): the plain price layout.
+        Transform tip = UILogic.m_pIns.PopPackageRootTrans.Find("NeedMoreCoinCandyTip(Clone)");
+        Assert.Equal((24, 40), (tip.Find("textDescRmbNumber").GetComponent<UILabel>().fontSize, tip.Find("yesBtnWord").GetComponent<UILabel>().fontSize));
+        Assert.Equal(20, PowerupsPanelLogic.m_pIns.transform.Find("CandyItem0/candyItemRmb").GetComponent<UILabel>().fontSize);
 
         shown = Play("call NeedMoreCoinCandyTip.Invoke_GemExCoin\nframes 1\nshow");
         Assert.Equal((10, 10000), (Gems, Coins));
