@@ -14,8 +14,11 @@ public class RankTests : ServerTest
     static (int, string) rankRun()
     {
         Play("call RankPanel.Invoke_AttendRank\nframes 2\ncall CharacterPanelLogic.Invoke_StartGame\nframes 2\n"
-            + "call ItemBeginPanelLogic.Invoke_StartGame\nframes 20\ncall DeathControl.EnterDeath OBSTACLE\nframes 30\n"
-            + "call MainPanelLogic.Invoke_ResurrectNo\nframes 5");
+            + "call ItemBeginPanelLogic.Invoke_StartGame\nframes 20");
+        // A championship run, on the championship's roads.
+        Assert.True(Singleton<GameModeControl>.Instance.IsInRankMode());
+        Assert.Equal(Singleton<RankConfigManager>.Instance.RoadNumberToChange, SceneBuilder.RoadNumberToChange);
+        Play("call DeathControl.EnterDeath OBSTACLE\nframes 30\ncall MainPanelLogic.Invoke_ResurrectNo\nframes 5");
         int score = RoleRunLogic.m_pIns.CurStatisticsInfo.Score;
         return (score, Play("call FinishPanelLogic.Invoke_EnterRankLstPanel\nframes 3\nshow"));
     }
@@ -46,11 +49,13 @@ public class RankTests : ServerTest
         Assert.Contains("RankLstPanel/themeName label: " + season, list);
         Assert.Contains("ownRankInfoObj/RankTxt label: 暂无", list);
 
+        int roads = SceneBuilder.RoadNumberToChange;
         (int score, string shown) = rankRun();
         Assert.True(score > 0);
         Assert.Contains("ownRankInfoObj/RankTxt label: 1", shown);
         Assert.Contains("ownRankInfoObj/ScoreTxt label: " + score, shown);
-        Assert.Equal(5, SceneBuilder.RoadNumberToChange);
+        // The game's own roads again.
+        Assert.Equal(roads, SceneBuilder.RoadNumberToChange);
 
         // A rival passes; the next run's lower place shows the rank-down tip.
         rivalScore("对手", score + 1000);
