@@ -29,6 +29,7 @@ public class DailyAndShareTests : ServerTest
         Assert.Equal(10, GamePlayerPrefsData.Instance.TodayAnswerChance);
         Assert.Equal(3, GamePlayerPrefsData.Instance.PreWarAnswerChance);
         Assert.Equal(0, LocalInfoLogic.m_pIns.GetInt("TodayShareAwardGet", 1));
+        Assert.DoesNotContain(Engine.Errors, e => e.Contains("Exception"));
     }
 
     [Fact]
@@ -54,5 +55,6 @@ public class DailyAndShareTests : ServerTest
             + "call FinishPanelLogic.OnSharedCallback SUCCESS");
         Assert.Equal(before + 2, gems.CurrencyValue);
         Assert.Null(GameObject.Find("ShareSuccessAwardTip(Clone)"));
+        Assert.DoesNotContain(Engine.Errors, e => e.Contains("Exception"));
     }
 }

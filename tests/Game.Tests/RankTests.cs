@@ -76,6 +76,7 @@ public class RankTests : ServerTest
         Assert.Contains("CurRankRulePanel/SeasonNameTxt label: " + season, shown);
         shown = Play("call CurRankRulePanelLogic.Invoke_BringLastPanelIn\ncall RankPanel.Invoke_ShowLastRankLst\nframes 2\nshow");
         Assert.NotNull(GameObject.Find("lastRankNoneObj"));
+        Assert.DoesNotContain(Engine.Errors, e => e.Contains("Exception"));
     }
 
     [Fact]
@@ -107,6 +108,6 @@ public class RankTests : ServerTest
         Assert.Equal(PANEL_NAME.RANK_PANEL, UILogic.m_pIns.CurPanelName);
         Assert.Equal(coinsBefore, coins.CurrencyValue);
         Assert.Equal(gemsBefore + 5, gems.CurrencyValue);
-        Assert.Empty(Engine.Errors.FindAll(e => e.Contains("Exception")));
+        Assert.DoesNotContain(Engine.Errors, e => e.Contains("Exception"));
     }
 }
