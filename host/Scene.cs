@@ -136,6 +136,10 @@ public static class Scene
         (typeof(CharacterPanelLogic), "vipTipArr", 4),
         (typeof(ItemInShopBase), "CurrencyIconLst", 2),
         (typeof(ItemInShopBase), "CurrencyValueLst", 2),
+        (typeof(VipSystemPanelLogic), "VipEverydayGetNums", 3),
+        (typeof(VipSystemPanelLogic), "VIpEffect_Objs", 4),
+        (typeof(VipSystemPanelLogic), "VIpAward_Objs", 4),
+        (typeof(VipDailyGetAwardTip), "DailyGetAwardNums_Text", 3),
         (typeof(GiftAwardLogic), "AwardIcons", 3),
         (typeof(GiftAwardLogic), "AwardNums", 3),
     };

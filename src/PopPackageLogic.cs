@@ -1443,15 +1443,15 @@ public class PopPackageLogic : MonoBehaviour
     }
     private void onDateChangeGetDailyAwardEventHandler(DateTime _newDate)
     {
+        hasAcceptThisDayVipAward = false;
         acceptVipAward();
     }
 
     bool hasAcceptThisDayVipAward = false;
     /// <summary>
     /// Level 0 gets nothing. At level 1, the Panada fourth suit is unlocked once if still locked.
-    /// The daily award is granted only once per hasAcceptThisDayVipAward cycle.
-    /// ShowVipUpgradeSuccess clears the flag, but a date change does not clear it, so with no
-    /// upgrade in between, a later call takes the else branch instead.
+    /// The daily award is granted only once per hasAcceptThisDayVipAward cycle, which
+    /// ShowVipUpgradeSuccess and a date change start anew.
     /// </summary>
     private void acceptVipAward()
     {

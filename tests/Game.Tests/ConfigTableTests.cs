@@ -15,7 +15,7 @@ public class ConfigTableTests : GameTest
         Assert.Equal(0.2f, tier.UPCoinRate4Show);
         Assert.Equal(2, tier.ReviveFreeCount);
         Assert.Equal(3, vip.GetMaxVipLevel());
-        Assert.Equal(new Dictionary<ChipType, int> { { ChipType.Coin, 2000 }, { ChipType.Gem, 10 }, { ChipType.IPShield, 1 } }, vip.GetVipAward(tier));
+        Assert.Equal(new Dictionary<ChipType, int> { { ChipType.IBPlane, 2 }, { ChipType.IBMoreHP, 2 }, { ChipType.IBDash, 2 } }, vip.GetVipAward(tier));
         Assert.Empty(vip.GetVipAward(vip.GetVipByLevel(9)));
     }
 
