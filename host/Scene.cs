@@ -144,6 +144,13 @@ public static class Scene
         (typeof(VipSystemPanelLogic), "VIpEffect_Objs", 4),
         (typeof(VipSystemPanelLogic), "VIpAward_Objs", 4),
         (typeof(VipDailyGetAwardTip), "DailyGetAwardNums_Text", 3),
+        (typeof(QuestionPanelLogic), "QuestionThreeState", 3),
+        (typeof(QuestionPanelLogic), "AnswerTwoState", 2),
+        (typeof(QuestionPanelLogic), "OptionsObj", 4),
+        (typeof(QuestionPanelLogic), "FourRight", 4),
+        (typeof(QuestionPanelLogic), "FourWrong", 4),
+        (typeof(QuestionPanelLogic), "RightNumberObj", 5),
+        (typeof(QuestionPanelLogic), "GetAwardTxt", 1),
         (typeof(GiftAwardLogic), "AwardIcons", 3),
         (typeof(GiftAwardLogic), "AwardNums", 3),
     };
@@ -238,6 +245,14 @@ public static class Scene
             }
         if (c is DialogManager)
             Finger(c.transform.Find("forceClickAnim").gameObject, false);
+        // Each quiz option button carries its sprite, button and answer script.
+        if (c is QuestionPanelLogic quiz)
+            quiz.QuestionOption = quiz.OptionsObj.Select(o =>
+            {
+                o.AddComponent<UISprite>();
+                o.AddComponent<NGUIButton>();
+                return o.AddComponent<QuesOptionsLogic>();
+            }).ToArray();
         // The lantern shop's rows, one a table entry in the table's order: gifts on one page, outfits on the other.
         if (c is LanternShopPanelLogic lantern)
             foreach (LanternShop item in Singleton<LanternShopInfo>.Instance.GetLanternShopLst())

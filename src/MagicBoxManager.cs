@@ -1,10 +1,9 @@
-using System;
 using UnityEngine;
 using GameLogicNew.ItemLogic;
 
 /// <summary>
-/// Scene script for the magic box of the begin-of-run panel: a few draws a day, each giving one
-/// random begin-of-run item.
+/// Scene script for the magic box of the begin-of-run panel: each of the day's pre-run answer
+/// chances asks a question, and the right answer draws random begin-of-run items.
 /// </summary>
 public class MagicBoxManager : MonoBehaviour
 {
@@ -31,41 +30,36 @@ public class MagicBoxManager : MonoBehaviour
         magicBoxEffect = _effect;
     }
 
-    /// <summary>
-    /// The draws left today; the count starts again each day.
-    /// </summary>
-    public int LeftDrawCount
-    {
-        get
-        {
-            if (LocalInfoLogic.m_pIns.GetString("MagicBoxDrawDate", string.Empty) != DateTime.Now.ToString("yyyyMMdd"))
-                return MBRunningData.DrawCountPerDay;
-            return MBRunningData.DrawCountPerDay - LocalInfoLogic.m_pIns.GetInt("MagicBoxDrawCount", 0);
-        }
-    }
-
     public void ShowSetting()
     {
         if (magicBoxEffect != null)
-            magicBoxEffect.SetActive(LeftDrawCount > 0);
+            magicBoxEffect.SetActive(GamePlayerPrefsData.Instance.PreWarAnswerChance > 0);
     }
 
     /// <summary>
-    /// Uses one of today's draws: one random item goes to the stock.
+    /// Spends one of today's pre-run answer chances on a question; the right answer draws the items.
     /// </summary>
     public void Invoke_RandomMB()
     {
-        if (LeftDrawCount <= 0)
+        int _chance = GamePlayerPrefsData.Instance.PreWarAnswerChance;
+        if (_chance > 0)
         {
-            ShowSetting();
-            return;
+            GamePlayerPrefsData.Instance.SetPreWarAnswerChanceValue(_chance - 1);
+            PreWarAnswerPanelLogic.m_pInstance.Ask(draw);
         }
-        int used = MBRunningData.DrawCountPerDay - LeftDrawCount + 1;
-        LocalInfoLogic.m_pIns.SetString("MagicBoxDrawDate", DateTime.Now.ToString("yyyyMMdd"));
-        LocalInfoLogic.m_pIns.SetInt("MagicBoxDrawCount", used);
-        int itemType = drawItemArr[UnityEngine.Random.Range(0, drawItemArr.Length)];
-        ItemClassManager.m_pIns.GetItem(itemType, 1, true);
-        Debug.Log("MagicBox draw:\t" + ItemType.GetNameByType(itemType));
         ShowSetting();
+    }
+
+    /// <summary>
+    /// One random begin-of-run item a box level, to the stock.
+    /// </summary>
+    void draw()
+    {
+        for (int i = 0; i < MBRunningData.DrawCount; i++)
+        {
+            int itemType = drawItemArr[UnityEngine.Random.Range(0, drawItemArr.Length)];
+            ItemClassManager.m_pIns.GetItem(itemType, 1, true);
+            Debug.Log("MagicBox draw:\t" + ItemType.GetNameByType(itemType));
+        }
     }
 }

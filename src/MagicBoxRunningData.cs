@@ -1,6 +1,6 @@
 /// <summary>
-/// The magic box's (百宝箱, the ICPBoxFever item) level, kept in storage; each level adds a draw a
-/// day before the run.
+/// The magic box's (百宝箱, the ICPBoxFever item) level, kept in storage; each level adds an item
+/// to the draw of a right pre-run answer.
 /// </summary>
 public class MagicBoxRunningData
 {
@@ -11,7 +11,7 @@ public class MagicBoxRunningData
         Level = LocalInfoLogic.m_pIns.GetInt("MagicBoxLevel", 0);
     }
 
-    public int DrawCountPerDay
+    public int DrawCount
     {
         get { return Level + 1; }
     }

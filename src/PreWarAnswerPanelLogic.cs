@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Scene script: the quiz that revives the hero. With a revive answer chance, the dead hero gets
-/// one question; the right answer revives, a wrong one closes the quiz. The chance is spent on
-/// entering.
+/// Scene script: the one-question quiz. With a revive answer chance, the dead hero gets one
+/// question and the right answer revives (the chance is spent on entering); before a run the magic
+/// box asks one, and the right answer draws its items. A wrong answer closes the quiz.
 /// </summary>
 public class PreWarAnswerPanelLogic : MonoBehaviour
 {
@@ -21,6 +21,8 @@ public class PreWarAnswerPanelLogic : MonoBehaviour
     private UILabel optionsTxt;
 
     private Question curQuestion;
+    // What the right answer does.
+    private System.Action onRight;
 
     void Awake()
     {
@@ -31,6 +33,15 @@ public class PreWarAnswerPanelLogic : MonoBehaviour
     public void ReviveOnEnter()
     {
         GamePlayerPrefsData.Instance.SetReviveAnswerChanceValue(0);
+        Ask(MainPanelLogic.m_pIns.Invoke_ResurrectYesGoOn);
+    }
+
+    /// <summary>
+    /// Shows one random question; _onRight runs on the right answer.
+    /// </summary>
+    public void Ask(System.Action _onRight)
+    {
+        onRight = _onRight;
         curQuestion = QuestionManager.m_pIns.Config.RandomQuestions(1, 1)[0][0];
         questionTxt.SetText(curQuestion.QContent);
         string _options = string.Empty;
@@ -51,7 +62,7 @@ public class PreWarAnswerPanelLogic : MonoBehaviour
         if (_option == curQuestion.QAnswerIndex)
         {
             SoundController.m_pIns.PlaySoundByName("Crecct");
-            MainPanelLogic.m_pIns.Invoke_ResurrectYesGoOn();
+            onRight();
         }
         else
         {

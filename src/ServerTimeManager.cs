@@ -14,8 +14,9 @@ public class ServerTimeManager
 
     private ServerTimeManager()
     {
-        // Day changes reset the lottery allowances.
+        // Day changes reset the lottery allowances and the daily chances.
         OnDateChange4RefreshEvent += refreshAllowedLotteryCount;
+        OnDateChange4RefreshEvent += _newDate => GamePlayerPrefsData.Instance.RefreshGameData();
         ServerTime.OnGetServerTimeSuccess += onGetServerTimeSuccessHandler;
         ServerTime.OnGetServerTimeFailed += onGetServerTimeFailedHandler;
     }

@@ -30,6 +30,7 @@ public abstract class GameTest : IDisposable
         Engine.Reset();
         PlayerPrefs.FilePath = PrefsFile;
         typeof(UserAccount).GetField("instace", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(GamePlayerPrefsData).GetField("instace", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         foreach (Type t in typeof(LocalInfoLogic).Assembly.GetTypes().Where(t => t.IsClass && !t.ContainsGenericParameters))
         {
             typeof(Singleton<>).MakeGenericType(t).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
