@@ -95,7 +95,7 @@ public static class Scene
         (PANEL_NAME.FINISH_PANEL, new[] { typeof(FinishPanelLogic) }),
         (PANEL_NAME.OPTIONS_PANEL, new[] { typeof(SettingPanelLogic) }),
         (PANEL_NAME.REGIST_PANEL, new[] { typeof(RegistPanel) }),
-        (PANEL_NAME.MAIL_PANEL, new Type[0]),
+        (PANEL_NAME.MAIL_PANEL, new[] { typeof(MailPanelLogic) }),
         (PANEL_NAME.QUESTION_PANEL, new[] { typeof(QuestionPanelLogic) }),
         (PANEL_NAME.RANK_PANEL, new[] { typeof(RankPanelLogic) }),
         (PANEL_NAME.RANKLST_PANEL, new[] { typeof(RankPanel), typeof(RankViewManager) }),

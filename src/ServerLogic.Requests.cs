@@ -77,6 +77,11 @@ public partial class ServerLogic
         Post(MailPath, _success, _fail, "opc", (int)OPC.GET_MAIL, "uid", UserAccount.Instance.UID, "key", UserAccount.Instance.IDCode);
     }
 
+    public void AcceptMailAward(int _mailID, Action<string> _success, Action<string> _fail)
+    {
+        Post(MailPath, _success, _fail, "opc", (int)OPC.ACCEPT_MAILAWARD, "uid", UserAccount.Instance.UID, "key", UserAccount.Instance.IDCode, "mail_id", _mailID);
+    }
+
     public string GiftCodePath = "giftcode_system.php";
 
     /// <summary>
