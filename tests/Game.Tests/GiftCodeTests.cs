@@ -20,7 +20,7 @@ public class GiftCodeTests : ServerTest
     }
 
     [Fact]
-    public void AnEmptyCodeIsNotSentAndAUsedOrUnknownCodeIsRefused()
+    public void AnEmptyCodeIsNotSentAndAUsedOrUnknownCodeOrNoServerIsRefused()
     {
         List<string> requests = new List<string>();
         Server.Log = line => { lock (requests) requests.Add(line); };
@@ -40,5 +40,8 @@ public class GiftCodeTests : ServerTest
         }
         Assert.Equal(coins, Coins);
         Assert.Equal(3, requests.FindAll(r => r.StartsWith("giftcode")).Count);
+        ServerDown();
+        Redeem("RUNNER2026");
+        Assert.True(pop.redeemGiftNetFailedTipObj.gameObject.activeSelf);
     }
 }
