@@ -136,10 +136,15 @@ public static class Scene
         (typeof(CharacterPanelLogic), "vipTipArr", 4),
         (typeof(ItemInShopBase), "CurrencyIconLst", 2),
         (typeof(ItemInShopBase), "CurrencyValueLst", 2),
+        (typeof(UnlockSuccessTip), "unlockRoleIconArr", 8),
+        (typeof(HeroSuitManager), "motherRunWeaponPos", 2),
+        (typeof(HeroSuitManager), "motherAttackWeaponPos", 2),
     };
 
     // A hero's model (Prefabs/Hero/<hero name>, as the run and the menus load it).
-    public static readonly Type[] HeroScripts = { typeof(RoleAnimEvent), typeof(HeroSuitManager), typeof(Hero), typeof(ExpressionLogic) };
+    // The panda's suits also retexture its bamboo.
+    public static readonly Type[] HeroScripts = { typeof(RoleAnimEvent), typeof(RoleTexture), typeof(HeroSuitManager), typeof(Hero), typeof(ExpressionLogic) };
+    public static readonly Type[] PandaScripts = HeroScripts.Select(t => t == typeof(HeroSuitManager) ? typeof(PandaSuitManager) : t).ToArray();
 
     public static void Build()
     {
@@ -153,7 +158,7 @@ public static class Scene
             Child(g.transform, "RoleIcon", typeof(UISprite));
         });
         for (int hero = HeroType.BHSon; hero <= HeroType.Panada; hero++)
-            Engine.RegisterPrefab("Prefabs/Hero/" + HeroType.GetNameByType(hero), HeroScripts);
+            Engine.RegisterPrefab("Prefabs/Hero/" + HeroType.GetNameByType(hero), hero == HeroType.Panada ? PandaScripts : HeroScripts);
         foreach ((PANEL_NAME panel, Type[] scripts) in PanelScripts)
             Engine.RegisterPrefab(UILogic.GetPanelPath(panel), scripts.Append(typeof(TweenPosition)).ToArray());
         Engine.RegisterPrefab(UILogic.QZLotteryPanelPath, QZLotteryScripts);
@@ -194,8 +199,28 @@ public static class Scene
                     shop.CurItemType = (int)item;
             }
         if (c is HeroSuitManager suits)
+        {
             suits.RoleType = Enumerable.Range(HeroType.BHSon, HeroType.Panada)
                 .First(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));
+            // A root for each accessory the outfits name, and a bamboo texture for each suit.
+            foreach (string pendent in Resources.Load<TextAsset>("CSV/ClothPendentInfo").text.Split(',', '\n').Select(s => s.Trim()).Where(s => s.StartsWith("Pendent_")).Distinct())
+                suits.HeroSuitRoot.Add((GameObject)Child(c, pendent, typeof(GameObject)));
+            if (c is PandaSuitManager panda)
+                panda.BambooText = Enumerable.Range(0, 5).Select(i => new Texture()).ToList();
+        }
+        // The hero carries no model until the game loads one.
+        if (c is ModelLogic model)
+            model.CurrentModel = null;
+        // The character panel: the full-level sprite is its button, and the outfit slots (the fifth is
+        // the iron face man's own button, hidden for the others).
+        if (c is CharacterPanelLogic heroes)
+        {
+            heroes.FullTxt.gameObject.AddComponent<NGUIButton>();
+            foreach (CLOTH_INDEX_TYPE suit in new[] { CLOTH_INDEX_TYPE.SECOND, CLOTH_INDEX_TYPE.THIRD, CLOTH_INDEX_TYPE.FOURTH })
+                ((SuitButtonItem)Child(c, "Suit" + suit, typeof(SuitButtonItem))).SuitIndex = suit;
+            heroes.ExChangeBtn5.AddComponent<SuitButtonItem>().SuitIndex = CLOTH_INDEX_TYPE.FIFTH;
+            heroes.ExChangeBtn5.SetActive(false);
+        }
     }
 
     static bool InParents(Transform t, Type type) =>

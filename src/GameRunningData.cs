@@ -279,6 +279,16 @@ public class GameRunningData : MonoBehaviour
     }
 
     /// <summary>
+    /// The price of the hero together with one of its outfits.
+    /// </summary>
+    public CurrencyTypeValuePair[] ComputeUnlockNeed(int _roleType, Cloth _suit)
+    {
+        List<CurrencyTypeValuePair> _need = new List<CurrencyTypeValuePair>(ComputeUnlockNeed(_roleType));
+        _need.Add(new CurrencyTypeValuePair(_suit.PriceType, _suit.PriceValue));
+        return _need.ToArray();
+    }
+
+    /// <summary>
     /// The hero's HP level reached its max level.
     /// </summary>
     public bool RoleLevelMax(int _roleType)
@@ -295,6 +305,36 @@ public class GameRunningData : MonoBehaviour
         if (_info.HeroState != HERO_STATE.ACTIVE)
             return 0;
         return Mathf.Max(0, RolePropertyManager.m_pIns.GetMaxRoleLevel(_roleType) - _info.GetPropertyLevel(_propertyType));
+    }
+
+    /// <summary>
+    /// The gold one hero level costs, times the level the hero has.
+    /// </summary>
+    public const int GoldPerHeroLevel = 500;
+
+    /// <summary>
+    /// The price of the hero's next level.
+    /// </summary>
+    public CurrencyTypeValuePair ComputeUpgradeNeed(int _roleType)
+    {
+        return new CurrencyTypeValuePair(CURRENCY_TYPE.GOLD, LoadedHeroInfoMap[_roleType].RoleRunningInfoObj.GetPropertyLevel(RolePropertyType.HP) * GoldPerHeroLevel);
+    }
+
+    /// <summary>
+    /// An owned hero below its max level gains a level for its price; short of gold, the
+    /// need-more dialog pops and nothing changes.
+    /// </summary>
+    public bool UpgradeHero(int _roleType)
+    {
+        RoleRunningInfo _info = LoadedHeroInfoMap[_roleType].RoleRunningInfoObj;
+        if (_info.HeroState != HERO_STATE.ACTIVE || RoleLevelMax(_roleType))
+            return false;
+        CurrencyTypeValuePair _need = ComputeUpgradeNeed(_roleType);
+        if (!CurrencyInfoMap.IsCurrencyEnough(_need))
+            return false;
+        CurrencyInfoMap.UseCurrency(_need);
+        _info.UpdateAndSavePropertyToFull(RolePropertyType.HP, _info.GetPropertyLevel(RolePropertyType.HP) + 1);
+        return true;
     }
 
     /// <summary>

@@ -35,7 +35,7 @@ public class RoleRunLogic : MonoBehaviour
     public ModelLogic modelLogicObj;
     /// <summary>
     /// The hero's model: the ModelLogic on the hero (RoleControl's object, tag Player), whose
-    /// transform is the model's root.
+    /// transform is the model's root; the current hero's model from the first use.
     /// </summary>
     public ModelLogic ModelLogicObj
     {
@@ -48,6 +48,11 @@ public class RoleRunLogic : MonoBehaviour
                 {
                     modelLogicObj = RoleControl.m_pIns.gameObject.AddComponent<ModelLogic>();
                 }
+            }
+            // The menus already dress the current hero's model.
+            if (null == modelLogicObj.CurrentModel)
+            {
+                modelLogicObj.InitRoleModel(HeroType.GetNameByType(GameRunningData.m_pIns.CurHeroType));
             }
             return modelLogicObj;
         }

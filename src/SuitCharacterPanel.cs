@@ -141,6 +141,7 @@ public class SuitCharacterPanel : MonoBehaviour
     {
         role = _role;
         clothInfo =Singleton<ClothInfo>.Instance.GetClothInfo(_role, CLOTH_INDEX_TYPE.SECOND);
+        buyTwoCurrency = GameRunningData.m_pIns.ComputeUnlockNeed(_role, clothInfo);
 
         unlockNewRoleTip.ShowUnlockNewRolePop(_role, RoleNameMap[_role], clothInfo);
     }

@@ -56,8 +56,12 @@ public class SuitPreviewLogic : MonoBehaviour
         CharacterManager.m_pIns.UpdatePreviewSee();
     }
 
+    /// <summary>
+    /// Shows the tried suit and brings the suit buttons up to date (hero, tried and owned suits).
+    /// </summary>
     public void UpdateSuitAboutShow(int _role, CLOTH_INDEX_TYPE _suit)
     {
+        UpdateSuitButton();
         // The first suit is every hero's own clothes: always owned, with no table row.
         if (_suit == CLOTH_INDEX_TYPE.FIRST)
         {
@@ -80,14 +84,16 @@ public class SuitPreviewLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// Refreshes the suit buttons of the character panel.
+    /// Refreshes the suit buttons of the character panel; a button hidden itself (the fifth suit of
+    /// the one hero that has it) is left alone.
     /// </summary>
     public void UpdateSuitButton()
     {
         SuitButtonItem[] _buttons = CharacterPanelLogic.m_pIns.GetComponentsInChildren<SuitButtonItem>(true);
         for (int i = 0; i < _buttons.Length; i++)
         {
-            _buttons[i].Init();
+            if (_buttons[i].gameObject.activeSelf)
+                _buttons[i].Init();
         }
     }
 }

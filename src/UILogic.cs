@@ -156,6 +156,11 @@ public class UILogic : MonoBehaviour
             _tween.ResetToBeginning();
             _tween.PlayForward();
         }
+        // The hero panel shows its previewed hero's state, suits and prices every time it shows.
+        if (_panel == PANEL_NAME.CHARACTER_PANEL)
+        {
+            CharacterPanelLogic.m_pIns.ShowUnlockPanel(CharacterPanelLogic.m_pIns.PreSeeRoleType);
+        }
     }
 
     /// <summary>

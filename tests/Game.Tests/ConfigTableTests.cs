@@ -41,7 +41,7 @@ public class ConfigTableTests : GameTest
         Assert.StartsWith("No Item Type", Assert.Throws<Exception>(() => Singleton<ClothInfo>.Instance.GetClothInfo(ChipType.Coin)).Message);
         Assert.StartsWith("No HeroType", Assert.Throws<Exception>(() => Singleton<ClothInfo>.Instance.GetClothInfo(HeroType.BHSon, CLOTH_INDEX_TYPE.FIRST)).Message);
         Assert.Throws<KeyNotFoundException>(() => new ClothStarLevelInfo().getUpdateLevel(CLOTH_INDEX_TYPE.FIRST));
-        Assert.Throws<Exception>(() => Singleton<ClothPendentInfoManager>.Instance.GetClothPendentSprList(ChipType.MotherCloth_B));
+        Assert.Throws<Exception>(() => Singleton<ClothPendentInfoManager>.Instance.GetClothPendentSprList(ChipType.Coin));
     }
 
     [Fact]

@@ -1,0 +1,75 @@
+using GameLogicNew.RoleLogicNew;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The hero panel: browsing, activating and upgrading heroes, unlocking one, trying on and buying
+/// outfits.
+/// </summary>
+public class HeroesTests : GameTest
+{
+    static int Gold => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue;
+    static int Gems => GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue;
+
+    void EnterHeroPanel(int _gold, int _gems)
+    {
+        FinishTutorial();
+        GameRunningData.m_pIns.UpdateGold(_gold);
+        GameRunningData.m_pIns.UpdateGem(_gems);
+        Play("call InitPanelLogic.Invoke_EnterEndlessMode\nframes 5");
+    }
+
+    [Fact]
+    public void TheHeroPanelBrowsesActivatesPreviewsTheFullLevelAndUpgradesForGold()
+    {
+        EnterHeroPanel(1200, 0);
+        string screen = Play("call CharacterPanelLogic.Invoke_NextPresentShowRole\ncall CharacterPanelLogic.Invoke_ActiveCharacter\nshow");
+        Assert.Contains("CharacterPanel/text_PanelUnlockCost label: 300", screen);
+        Assert.Contains("CharacterPanel/SuitSECOND/suitSpr sprite: PandaCloth_B", screen);
+        Assert.Equal(HeroType.BHSon, GameRunningData.m_pIns.CurHeroType);
+
+        screen = Play("call CharacterPanelLogic.Invoke_LastPresentShowRole\ncall CharacterPanelLogic.Invoke_ActiveCharacter\ncall CharacterPanelLogic.Invoke_FullLevelBtn\nshow");
+        Assert.Contains("CharacterPanel/FullTxt sprite: Text_Quxiao", screen);
+        Assert.Contains("CharacterPanel/SuitSECOND/suitSpr sprite: SonCloth_B", screen);
+
+        screen = Play("call CharacterPanelLogic.Invoke_FullLevelBtn\ncall CharacterPanelLogic.Invoke_Upgrade\nframes 2\ncall UpgradePanelLogic.Invoke_UpgradeRole\nshow");
+        Assert.Contains("UpgradePanel/RoleNameTxt label: 大头儿子", screen);
+        Assert.Contains("UpgradePanel/LevelTxt label: Lv.2/30", screen);
+        Assert.Contains("UpgradePanel/PriceTxt label: X1000", screen);
+        Assert.Equal(700, Gold);
+    }
+
+    [Fact]
+    public void AHeroUnlockedWithCandyIsKeptAfterARestart()
+    {
+        EnterHeroPanel(0, 400);
+        string screen = Play("call CharacterPanelLogic.Invoke_NextPresentShowRole\ncall CharacterPanelLogic.Invoke_StartGame\nshow");
+        Assert.Contains("BuyNewHeroTip(Clone)/RoleNeedBuyCandyTxt label: x300", screen);
+
+        screen = Play("call UnlockNewRoleTip.Invoke_BuyNewRoleEnough\nshow");
+        Assert.Contains("UnlockSuccessTip(Clone)/unlockRoleNameTxt label: 熊猫嘟嘟", screen);
+        Assert.Equal(100, Gems);
+
+        Restart();
+        Assert.Equal(HeroType.Panada, GameRunningData.m_pIns.CurHeroType);
+        Assert.Equal(HERO_STATE.ACTIVE, GameRunningData.m_pIns.LoadedHeroInfoMap[HeroType.Panada].RoleRunningInfoObj.HeroState);
+    }
+
+    [Fact]
+    public void AnOutfitTriedOnAndBoughtStaysOwnedAndWornAfterARestart()
+    {
+        EnterHeroPanel(25000, 0);
+        string screen = Play("call SuitButtonItem.Invoke_ClickSuitBtn\nshow");
+        Assert.Contains("SuitPreviewLogic/SuitPriceTxt label: 20000", screen);
+        Assert.Contains("CharacterPanel/SuitSECOND/tagSpr sprite: Icon_Try", screen);
+
+        screen = Play("call SuitCharacterPanel.Invoke_CharacterPanelBuySuitBtn\ncall BuyNewSuitTip.Invoke_BuyNewSuitBtn\nshow");
+        Assert.Contains("GetClothesSuccessPopTip(Clone)/clothNameTxt label: 大头儿子的超梦套装", screen);
+        Assert.Contains("CharacterPanel/SuitSECOND/tagSpr sprite: Icon_On", screen);
+        Assert.Equal(5000, Gold);
+
+        Restart();
+        Assert.True(Singleton<SuitManager>.Instance.SuitIsUnlock(HeroType.BHSon, CLOTH_INDEX_TYPE.SECOND));
+        Assert.Equal(CLOTH_INDEX_TYPE.SECOND, Singleton<SuitManager>.Instance.PreviewSuit(HeroType.BHSon));
+    }
+}
