@@ -74,7 +74,7 @@ public class BuyNewSuitTip : MonoBehaviour
                 // times.
                 tempCandy = suitCharacterPanel.GetSuitPay(needCandy).CouldGetCandy;
                 needMoney = suitCharacterPanel.GetSuitPay(needCandy).NeedMoney;
-                suitCharacterPanel.curBuyIndex2Suit = suitCharacterPanel.GetSuitPay(needCandy).PayTypeNum;
+                suitCharacterPanel.curBuyIndex2Suit = (int)suitCharacterPanel.GetSuitPay(needCandy).ThePayType;
 
                 ExMethod.SetText(BuySuitNeedCandyToBuy, "棒棒糖不足，是否花费￥" + needMoney + " 购买");
                 ExMethod.SetText(CandyTxt, tempCandy);

@@ -72,4 +72,47 @@ public class HeroesTests : GameTest
         Assert.True(Singleton<SuitManager>.Instance.SuitIsUnlock(HeroType.BHSon, CLOTH_INDEX_TYPE.SECOND));
         Assert.Equal(CLOTH_INDEX_TYPE.SECOND, Singleton<SuitManager>.Instance.PreviewSuit(HeroType.BHSon));
     }
+
+    [Fact]
+    public void ShortOfCurrencyOrAtTheTopLevelNothingIsBoughtAndTheStoreAnswersUnpaid()
+    {
+        EnterHeroPanel(400, 50);
+        PGIAPManager.sharedInstance.RequestedItems.Clear();
+        string screen = Play("call CharacterPanelLogic.Invoke_UpgradeAllByOneClick\ncall CharacterPanelLogic.Invoke_Upgrade\ncall UpgradePanelLogic.Invoke_UpgradeRole\nshow");
+        Assert.Contains("NeedMoreCoinCandyTip(Clone)/tipTxt label: 金币不足500，是否用棒棒糖兑换金币", screen);
+        Assert.Contains("UpgradePanel/LevelTxt label: Lv.1/30", screen);
+
+        GameRunningData.m_pIns.CurHeroInfo.RoleRunningInfoObj.UpdateAndSavePropertyToFull(RolePropertyType.HP, 30);
+        GameRunningData.m_pIns.UpdateGold(20000);
+        Assert.Contains("UpgradePanel/PriceTxt label: 满级", Play("call UpgradePanelLogic.Invoke_UpgradeRole\nshow"));
+        Assert.Contains("CharacterPanel/button_UpgradeTxt label: 角色信息", Play("call UpgradePanelLogic.Invoke_BringLastPanelIn\nshow"));
+        Assert.Equal(20400, Gold);
+
+        screen = Play("call CharacterPanelLogic.Invoke_NextPresentShowRole\ncall CharacterPanelLogic.Invoke_StartGame\nshow");
+        Assert.Contains("BuyNewHeroTip(Clone)/CandyNotEnough2Role label: 棒棒糖不足，是否花费￥30 购买", screen);
+        Play("call UnlockNewRoleTip.Invoke_BuyNewRoleNotEnough\ncall SuitCharacterPanel.ShowBuyNewSuitPop 1 THIRD\ncall BuyNewSuitTip.Invoke_BuyNewSuitBtn");
+        Assert.Equal(HERO_STATE.NONE, GameRunningData.m_pIns.LoadedHeroInfoMap[HeroType.Panada].RoleRunningInfoObj.HeroState);
+        Assert.False(Singleton<SuitManager>.Instance.SuitIsUnlock(HeroType.BHSon, CLOTH_INDEX_TYPE.THIRD));
+        Assert.Equal(50, Gems);
+        Assert.Equal(new[] { (int)PayType.Item15, (int)PayType.Item23, (int)PayType.Item9 }, PGIAPManager.sharedInstance.RequestedItems);
+    }
+
+    [Fact]
+    public void ACandyTopUpForAnOutfitBuysTheOfferedTierAndThenTheOutfit()
+    {
+        EnterHeroPanel(0, 0);
+        Assert.Contains("BuyNewSuitTip(Clone)/BuySuitNeedCandyToBuy label: 棒棒糖不足，是否花费￥30 购买", Play("call SuitCharacterPanel.ShowBuyNewSuitPop 7 FIFTH\nshow"));
+        PGIAPManager.AnswerPaidForTest = true;
+        try
+        {
+            Play("call BuyNewSuitTip.Invoke_BuyNewSuitBtn");
+        }
+        finally
+        {
+            PGIAPManager.AnswerPaidForTest = false;
+        }
+        Assert.True(Singleton<SuitManager>.Instance.SuitIsUnlock(HeroType.IronFaceMan, CLOTH_INDEX_TYPE.FIFTH));
+        // The first candy pack counts double: 2 x 250, less the outfit.
+        Assert.Equal(500 - 200, Gems);
+    }
 }
