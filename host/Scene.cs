@@ -45,6 +45,8 @@ public static class Scene
         typeof(RoleModel),
         typeof(CharacterManager),
         typeof(SuitPreviewLogic),
+        // Carries the level tutorials on children: Level1/2/5Tutorial and the story of level 1
+        // (LevelStoryTutorial), which opens the new player's tutorial.
         typeof(LevelTutorialManager),
         typeof(TutorialManager),
         typeof(QinZiLogic),
@@ -140,6 +142,11 @@ public static class Scene
         (typeof(CharacterPanelLogic), "vipTipArr", 4),
         (typeof(ItemInShopBase), "CurrencyIconLst", 2),
         (typeof(ItemInShopBase), "CurrencyValueLst", 2),
+        // The power-ups shop's tabs (OptionItem): each tab's card is a button, its page a scroll view.
+        (typeof(PowerupsPanelLogic), "OptionItems", 4),
+        (typeof(PowerupsPanelLogic), "OptionCards", 4),
+        (typeof(PowerupsPanelLogic), "OptionNamesLabel", 4),
+        (typeof(PowerupsPanelLogic), "OptionNamesPic", 4),
     };
 
     // Clips of the game's art that scripts wait on or whose events call them: name, length, looping,
@@ -156,6 +163,14 @@ public static class Scene
         ("InitTomatoesAnim1", 1f, true, new (float, string)[0]),
         // A finger hint taps once a loop (FingerAnimEvent on the finger).
         ("FingerAnim", 1f, true, new[] { (0.4f, "_event_fingerhit_start") }),
+    };
+
+    // The power-ups with levels (CSV/ItemConfig), each with an upgrade row in the power-ups shop.
+    static readonly int[] UpgradeRows =
+    {
+        GameLogicNew.ItemLogic.ItemType.IBDash, GameLogicNew.ItemLogic.ItemType.IBPlane, GameLogicNew.ItemLogic.ItemType.ICPDash,
+        GameLogicNew.ItemLogic.ItemType.ICPHealHP, GameLogicNew.ItemLogic.ItemType.ICPMagnet, GameLogicNew.ItemLogic.ItemType.ICPJump,
+        GameLogicNew.ItemLogic.ItemType.ICPPlane, GameLogicNew.ItemLogic.ItemType.ICPBoxFever, GameLogicNew.ItemLogic.ItemType.ICPLottery,
     };
 
     // A hero's model (Prefabs/Hero/<hero name>, as the run and the menus load it).
@@ -230,6 +245,23 @@ public static class Scene
                 if (script is ItemInShopBase shop && Enum.TryParse(f.Name.Replace("InShop", ""), out ChipType item))
                     shop.CurItemType = (int)item;
             }
+        if (c is PowerupsPanelLogic powerups)
+        {
+            // The props tab lists an upgrade row for each power-up with levels.
+            var rows = (System.Collections.Generic.List<UpgradeItemInShop>)typeof(PowerupsPanelLogic)
+                .GetField("itemInShopLst", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(powerups);
+            foreach (int item in UpgradeRows)
+            {
+                UpgradeItemInShop row = (UpgradeItemInShop)Child(powerups.OptionItems[(int)OptionItem.Prop].transform, item + "InShop", typeof(UpgradeItemInShop));
+                row.CurItemType = item;
+                rows.Add(row);
+            }
+            for (int i = 0; i < powerups.OptionCards.Length; i++)
+            {
+                powerups.OptionCards[i].gameObject.AddComponent<NGUIButton>();
+                powerups.OptionItems[i].AddComponent<UIScrollView>().verticalScrollBar = (UIProgressBar)Child(powerups.OptionItems[i].transform, "ScrollBar", typeof(UIProgressBar));
+            }
+        }
         if (c is DialogManager)
             Finger(c.transform.Find("forceClickAnim").gameObject, false);
         if (c is HeroSuitManager suits)

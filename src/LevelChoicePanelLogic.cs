@@ -75,6 +75,23 @@ public class LevelChoicePanelLogic : BaseWin
         boxOpenedObj.SetActive(_opened);
     }
 
+    /// <summary>
+    /// A level of the map is chosen, if it is open: its goal and first road are set for the start
+    /// button (GameUIController.Invoke_StartLevelGame).
+    /// </summary>
+    public void Invoke_ChooseLevel(int _levelId)
+    {
+        if (_levelId > Singleton<LevelFinishLogic>.Instance.OpenedLevel)
+        {
+            return;
+        }
+        Singleton<LevelRoadConfigManager>.Instance.InitLevelInfo(_levelId);
+        Singleton<LevelFinishLogic>.Instance.InitLevelInfo();
+        SceneBuilder.m_pIns.FirstRoadType = Singleton<BoxContentManager>.Instance.GetLevelInfo(_levelId).InitSceneType;
+        refreshBox();
+        SoundController.m_pIns.PlaySoundByName("Button");
+    }
+
     public void Invoke_BringLastPanelIn()
     {
         UILogic.m_pIns.BringLastPanelIn();

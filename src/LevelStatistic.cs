@@ -57,9 +57,24 @@ public class LevelStatistic : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The goal of the level being run is met.
+    /// </summary>
+    public bool IsGoalReached
+    {
+        get { return levelConfig != null && GoalProgress >= levelConfig.GoalValue; }
+    }
+
+    /// <summary>
+    /// A level run that meets its goal is finished.
+    /// </summary>
     void Update()
     {
         showGoal();
+        if (Singleton<GameModeControl>.Instance.IsInLevelMode() && !GameUIController.m_pIns.m_PauseGame && IsGoalReached)
+        {
+            Singleton<LevelFinishLogic>.Instance.FinishLevel(levelId);
+        }
     }
 
     private void showGoal()

@@ -194,6 +194,7 @@ public class RoleControl : MonoBehaviour
         if (tutorial.IsTutorialEnable && Singleton<GameModeControl>.Instance.IsInLevelMode()
             && (tutorial.TutorialProgress == TUTORIAL_STAGE.LV_1 || tutorial.TutorialProgress == TUTORIAL_STAGE.LV_5))
         {
+            TutorialManager.m_pIns.ProcessMessage(TUTORIAL_MESSAGE.LEVEL_START);
             return;
         }
         MainCameraAnimController.m_pIns.StartGameTruly();

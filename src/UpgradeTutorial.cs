@@ -58,8 +58,8 @@ public class UpgradeTutorial
 
     /// <summary>
     /// Outside the tutorial the character panel opens straight away. In it the finger on the
-    /// button is taken down first; coming back from level 1 moves the tutorial to LV_2, and once
-    /// the panel is open step 4 points at the upgrade button.
+    /// button is taken down first; in stage LV_1 the story opens instead and leads into level 1;
+    /// in LV_2 (after level 1) step 4 points at the upgrade button once the panel is open.
     /// </summary>
     public void CharacterPanelTutorial(GameObject _finger, Action _enterCharacterPanel)
     {
@@ -72,7 +72,8 @@ public class UpgradeTutorial
         _finger.SetActive(false);
         if (_control.TutorialProgress == TUTORIAL_STAGE.LV_1)
         {
-            TutorialManager.m_pIns.SwitchTutorial(TUTORIAL_STAGE.LV_2);
+            LevelTutorialManager.m_pIns.StoryTutorial.TutorialDialogLogic(0);
+            return;
         }
         _enterCharacterPanel();
         if (_control.TutorialProgress == TUTORIAL_STAGE.LV_2)

@@ -43,7 +43,9 @@ namespace UnityEngine
         static GameObject Prefab(string path)
         {
             if (s_Cache.TryGetValue(path, out var g) && g != null) return g;
-            g = new GameObject(Path.GetFileName(path)) { m_IsPrefab = true };
+            // Named after its asset, whatever the case of the path that loads it.
+            string asset = Engine.s_PrefabScripts.Keys.FirstOrDefault(k => StringComparer.OrdinalIgnoreCase.Equals(k, path)) ?? path;
+            g = new GameObject(Path.GetFileName(asset)) { m_IsPrefab = true };
             if (Engine.s_PrefabScripts.TryGetValue(path, out var build)) build(g);
             return s_Cache[path] = g;
         }
