@@ -147,6 +147,8 @@ public static class Scene
         (typeof(PowerupsPanelLogic), "OptionCards", 4),
         (typeof(PowerupsPanelLogic), "OptionNamesLabel", 4),
         (typeof(PowerupsPanelLogic), "OptionNamesPic", 4),
+        (typeof(GiftAwardLogic), "AwardIcons", 3),
+        (typeof(GiftAwardLogic), "AwardNums", 3),
     };
 
     // Clips of the game's art that scripts wait on or whose events call them: name, length, looping,
@@ -262,8 +264,27 @@ public static class Scene
                 powerups.OptionItems[i].AddComponent<UIScrollView>().verticalScrollBar = (UIProgressBar)Child(powerups.OptionItems[i].transform, "ScrollBar", typeof(UIProgressBar));
             }
         }
+        // The result panel's badges pop in with a scale and a fade.
+        if (c is FinishPanelLogic finish)
+            foreach (GameObject badge in new[] { finish.CoinBuffObj, finish.ScoreBuffObj, finish.VipAwardBuffObj })
+            {
+                badge.AddComponent<TweenScale>();
+                badge.AddComponent<TweenAlpha>();
+            }
+        // The revive offer's texts and buttons are inside it.
+        if (c is MainPanelLogic main)
+            foreach (Component part in new Component[] { main.ResurrectDescTxt, main.ResurrectCountDownTxt, main.ResurrectNoBtn.transform, main.SuperResurrectBtn.transform })
+                part.transform.SetParent(main.ResurrectTipObj.transform, false);
         if (c is DialogManager)
             Finger(c.transform.Find("forceClickAnim").gameObject, false);
+        // The lantern shop's rows, one a table entry in the table's order: gifts on one page, outfits on the other.
+        if (c is LanternShopPanelLogic lantern)
+            foreach (LanternShop item in Singleton<LanternShopInfo>.Instance.GetLanternShopLst())
+            {
+                Type row = item.IsCloth ? typeof(SuitItemInLanternShop) : typeof(GiftInLanternShop);
+                object r = Child((item.IsCloth ? lantern.ClothesPageRoot : lantern.GiftsPageRoot).transform, row.Name + item.Index, row);
+                row.GetField("itemIndex", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(r, item.Index);
+            }
         if (c is HeroSuitManager suits)
             suits.RoleType = Enumerable.Range(HeroType.BHSon, HeroType.Panada)
                 .First(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));
