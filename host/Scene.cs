@@ -167,6 +167,13 @@ public static class Scene
         ("FingerAnim", 1f, true, new[] { (0.4f, "_event_fingerhit_start") }),
     };
 
+    // The dialogue file (CSV/<name>) each level tutorial reads; Level1Tutorial keeps its own default.
+    static readonly (Type tutorial, string file)[] TutorialFiles =
+    {
+        (typeof(LevelStoryTutorial), "TutorialStory"), (typeof(Level2Tutorial), "TutorialLv2"),
+        (typeof(Level3Tutorial), "TutorialLv3"), (typeof(Level5Tutorial), "TutorialLv5"),
+    };
+
     // The power-ups with levels (CSV/ItemConfig), each with an upgrade row in the power-ups shop.
     static readonly int[] UpgradeRows =
     {
@@ -275,6 +282,9 @@ public static class Scene
         if (c is MainPanelLogic main)
             foreach (Component part in new Component[] { main.ResurrectDescTxt, main.ResurrectCountDownTxt, main.ResurrectNoBtn.transform, main.SuperResurrectBtn.transform })
                 part.transform.SetParent(main.ResurrectTipObj.transform, false);
+        foreach ((Type tutorial, string file) in TutorialFiles)
+            if (c.GetType() == tutorial)
+                typeof(LevelTutorialBase).GetField("contentFileName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(c, file);
         if (c is DialogManager)
             Finger(c.transform.Find("forceClickAnim").gameObject, false);
         // The lantern shop's rows, one a table entry in the table's order: gifts on one page, outfits on the other.

@@ -1,0 +1,98 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class StoryLevelTests : GameTest
+{
+    static TUTORIAL_STAGE stage => Singleton<TutorialControl>.Instance.TutorialProgress;
+
+    // The dialog panel when it shows (DialogManager's one panel).
+    static GameObject dialog => Engine.SceneObjects.FirstOrDefault(g => g.activeInHierarchy && g.transform.parent == DialogManager.m_pIns.transform
+        && g.transform.Find("Mask") != null);
+
+    // Taps the dialog's mask (once more while the text is typing, which shows it all), which goes on
+    // with the step of the tutorial that opened it (expected, when given); returns the text shown.
+    static string tap(string _tutorial = null)
+    {
+        Play("frames 2");
+        NGUIButton mask = dialog.transform.Find("Mask").GetComponent<NGUIButton>();
+        if (_tutorial != null)
+            Assert.Equal(_tutorial, mask.onClick[0].target.GetType().Name);
+        if (!UIDialogShow.m_pIns.ShowOver)
+            mask.OnClick();
+        string text = dialog.transform.Find("Content").GetComponent<UILabel>().text;
+        mask.OnClick();
+        Play("frames 2");
+        return text;
+    }
+
+    // Plays the level until its goal is met, taking the tutorial's dialogs and free revives on the way.
+    static void playLevel()
+    {
+        for (int i = 0; i < 200; i++)
+        {
+            Play("frames 10");
+            if (UILogic.m_pIns.CurPanelName != PANEL_NAME.MAIN_PANEL) break;
+            if (!GameUIController.m_pIns.m_PauseGame) continue;
+            if (dialog != null) tap();
+            if (MainPanelLogic.m_pIns.ResurrectTipObj.activeInHierarchy) Play("call MainPanelLogic.Invoke_ResurrectYesGoOn");
+        }
+        Assert.Equal(PANEL_NAME.FINISH_PANEL, UILogic.m_pIns.CurPanelName);
+    }
+
+    static void startLevel(int _level) =>
+        Play("call LevelChoicePanelLogic.Invoke_ChooseLevel " + _level + "\ncall GameUIController.Invoke_StartLevelGame\nframes 10");
+
+    [Fact]
+    public void ANewPlayerGoesThroughTheStoryAndTheTutorialLevelsToTheNormalGame()
+    {
+        Play("frames 5\ncall InitPanelLogic.Invoke_CharacterPanel");
+        Assert.Equal("大头，你的作业又没写完吧？", tap("LevelStoryTutorial"));
+        tap("LevelStoryTutorial");
+        tap("LevelStoryTutorial");
+        Assert.True(Singleton<GameModeControl>.Instance.IsInLevelMode());
+        Assert.Equal(1, Singleton<LevelRoadConfigManager>.Instance.CurLevelId);
+        for (int step = 3; step < 6; step++)
+            tap("LevelStoryTutorial");
+        Assert.Equal(TUTORIAL_STAGE.LV_1, stage);
+        Assert.Equal(0, LevelTutorialManager.m_pIns.GetCurLevelTutorial(TUTORIAL_STAGE.LV_1).DialogIndex);
+        Assert.True(GameUIController.m_pIns.m_PauseGame);
+        playLevel();
+        Assert.True(Singleton<LevelStoryManager>.Instance.IsLevelPlayed(1));
+        Assert.Equal(2, Singleton<LevelFinishLogic>.Instance.OpenedLevel);
+        Assert.Equal(TUTORIAL_STAGE.LV_2, stage);
+
+        // Back on the menu the upgrade steps lead through the hero's and the power-ups' upgrades.
+        Play("call FinishPanelLogic.Invoke_Return\nframes 5\ncall InitPanelLogic.Invoke_CharacterPanel\nframes 5");
+        tap("Level2Tutorial");
+        Play("call CharacterPanelLogic.Invoke_Upgrade\nframes 5");
+        tap("Level2Tutorial");
+        Play("call UpgradePanelLogic.Invoke_BringLastPanelIn\nframes 5\ncall CharacterPanelLogic.Invoke_Powerups\nframes 5");
+        tap("Level2Tutorial");
+        foreach (int item in new[] { GameLogicNew.ItemLogic.ItemType.ICPMagnet, GameLogicNew.ItemLogic.ItemType.IBPlane })
+            Engine.SceneObjects.Select(g => g.GetComponent<UpgradeItemInShop>()).First(u => u != null && u.CurItemType == item).Invoke_UpgradeItem();
+        tap("Level2Tutorial");
+        Play("call PowerupsPanelLogic.Invoke_Return\nframes 5\ncall CharacterPanelLogic.Invoke_StartGame\nframes 5");
+        Play("call LevelChoicePanelLogic.Invoke_ChooseLevel 3");
+        Assert.Equal(1, Singleton<LevelRoadConfigManager>.Instance.CurLevelId);
+        startLevel(2);
+        Assert.Equal(2, Singleton<LevelRoadConfigManager>.Instance.CurLevelId);
+        playLevel();
+        tap("Level3Tutorial");
+        Assert.Equal(TUTORIAL_STAGE.LV_5, stage);
+
+        // The next level opens with Level5Tutorial's intro and ends the tutorial.
+        Play("call FinishPanelLogic.Invoke_Return\nframes 5\ncall CharacterPanelLogic.Invoke_StartGame\nframes 5");
+        startLevel(1);
+        tap("Level5Tutorial");
+        tap("Level5Tutorial");
+        playLevel();
+        for (int step = 6; step < 9; step++)
+            tap("Level5Tutorial");
+        Assert.Equal(TUTORIAL_STAGE.FINISH, stage);
+        Assert.False(Singleton<TutorialControl>.Instance.IsTutorialEnable);
+        Restart();
+        Play("frames 5\ncall InitPanelLogic.Invoke_CharacterPanel\nframes 5");
+        Assert.Equal(PANEL_NAME.CHARACTER_PANEL, UILogic.m_pIns.CurPanelName);
+    }
+}
