@@ -45,6 +45,8 @@ public static class Scene
         typeof(RoleModel),
         typeof(CharacterManager),
         typeof(SuitPreviewLogic),
+        // Carries the level tutorials on children: Level1/2/5Tutorial and the story of level 1
+        // (LevelStoryTutorial), which opens the new player's tutorial.
         typeof(LevelTutorialManager),
         typeof(TutorialManager),
         typeof(QinZiLogic),
@@ -187,6 +189,13 @@ public static class Scene
         ("FingerAnim", 1f, true, new[] { (0.4f, "_event_fingerhit_start") }),
     };
 
+    // The dialogue file (CSV/<name>) each level tutorial reads; Level1Tutorial keeps its own default.
+    static readonly (Type tutorial, string file)[] TutorialFiles =
+    {
+        (typeof(LevelStoryTutorial), "TutorialStory"), (typeof(Level2Tutorial), "TutorialLv2"),
+        (typeof(Level3Tutorial), "TutorialLv3"), (typeof(Level5Tutorial), "TutorialLv5"),
+    };
+
     // A begin item's frame is a button and its count sits on a badge, hidden while none are left.
     static void ItemBeginPanel(GameObject g)
     {
@@ -312,6 +321,9 @@ public static class Scene
         if (c is MainPanelLogic main)
             foreach (Component part in new Component[] { main.ResurrectDescTxt, main.ResurrectCountDownTxt, main.ResurrectNoBtn.transform, main.SuperResurrectBtn.transform })
                 part.transform.SetParent(main.ResurrectTipObj.transform, false);
+        foreach ((Type tutorial, string file) in TutorialFiles)
+            if (c.GetType() == tutorial)
+                typeof(LevelTutorialBase).GetField("contentFileName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(c, file);
         if (c is DialogManager)
             Finger(c.transform.Find("forceClickAnim").gameObject, false);
         // Each quiz option button carries its sprite, button and answer script.
