@@ -63,6 +63,10 @@ public static class Scene
         typeof(ChestMonsterLogicManager),
         typeof(NPCViewLogic),
         typeof(CameraController),
+        typeof(ConditionController),
+        typeof(Shadow),
+        typeof(BaoZhenManager),
+        typeof(UILogic).Assembly.GetType("WeaponManager"),
         typeof(CameraFocus),
         typeof(MainCameraAnimController),
         typeof(RoleControl),
@@ -136,7 +140,66 @@ public static class Scene
         (typeof(CharacterPanelLogic), "vipTipArr", 4),
         (typeof(ItemInShopBase), "CurrencyIconLst", 2),
         (typeof(ItemInShopBase), "CurrencyValueLst", 2),
+        (typeof(ConditionController), "SeaEffect", 2),
+        (typeof(WaterBuild), "m_GridObjSerilizationArray", 18),
     };
+
+    // Scene objects no script reaches: the sky dome and the lightning follow the hero.
+    public static readonly Type[] SceneLookScripts = { typeof(SkyDoom), typeof(LightingBuild) };
+
+    // Road obstacles (Prefabs/Obstacle/<type>, as CSV/RoadInfo names them) and the script each kind
+    // carries; kinds not listed are plain boxes. The obstacle's own object is its ThisRoot and
+    // carries the box and RoadHelpCollider that SceneManager sets (its SelfCollider, HelpCollider).
+    public static readonly (string type, Type script)[] ObstacleScripts =
+    {
+        ("ObstacleStillBarrel", typeof(ObstacleFlowerBed)),
+        ("ObstacleStillClothesHanger", typeof(ObstacleFlowerBed)),
+        ("ObstacleStillFlowerBed", typeof(ObstacleFlowerBed)),
+        ("ObstacleStillLifePreserverRing", typeof(ObstacleFlowerBed)),
+        ("ObstacleStillOil", typeof(ObstacleFlowerBed)),
+        ("ObstacleStillPlate", typeof(ObstacleFlowerBed)),
+        ("RoadLamp", typeof(ObstacleFlowerBed)),
+        ("ObstacleStillCar", typeof(ObstacleStillCar)),
+        ("ObstacleStillSkim", typeof(ObstacleStaticSpilingShort)),
+        ("StaticSpilingLong", typeof(ObstacleStaticSpilingLong)),
+        ("DeckChair", typeof(ObstacleDeckChair)),
+        ("IndicatorBoard", typeof(ObstacleIndicatorBoard)),
+        ("ObstableBridge", typeof(ObstacleBridge)),
+        ("MovingObj", typeof(ObstacleMoveObj)),
+        ("MovingCar", typeof(ObstacleMovingCar)),
+        ("MovingEel", typeof(ObstacleMovingEel)),
+        ("SpilingShort", typeof(ObstacleSpilingShort)),
+        ("SpilingLong", typeof(ObstacleSpilingLong)),
+        ("QiaoqiaobanObstacle", typeof(ObstacleQiaoqiaoban)),
+        ("ObstableTute", typeof(ObstacleTuteng)),
+    };
+
+    // The slots of the plush holders (local positions): the seesaw's two ends on its board, the
+    // totem's four stacked pieces.
+    public static readonly (Type holder, string slot, Vector3 pos)[] PlushSlots =
+    {
+        (typeof(ObstacleQiaoqiaoban), "leftRoot", new Vector3(0, 1.4f, -1f)),
+        (typeof(ObstacleQiaoqiaoban), "rightRoot", new Vector3(0, 1.4f, 1f)),
+        (typeof(ObstacleTuteng), "underRoot", new Vector3(0, 0.4f, 0)),
+        (typeof(ObstacleTuteng), "downRoot", new Vector3(0, 1.1f, 0)),
+        (typeof(ObstacleTuteng), "upRoot", new Vector3(0, 1.8f, 0)),
+        (typeof(ObstacleTuteng), "upperRoot", new Vector3(0, 2.5f, 0)),
+    };
+
+    // The plush pieces (BaoZhenManager loads Prefabs/BaoZhen/<BaoZhenType>): a small box, scaled up by
+    // the holder's slot.
+    public static readonly (BaoZhenType type, Type script)[] PlushScripts =
+    {
+        (BaoZhenType.BaiduBear, typeof(BaiduPear)),
+        (BaoZhenType.Candy, typeof(Candy)),
+        (BaoZhenType.HelloKitty, typeof(HelloKitty)),
+        (BaoZhenType.Panda, typeof(Panda)),
+    };
+    public const float PLUSH_BOX = 0.12f;
+
+    // The hero's thrown weapon (WeaponManager's PrefabLst, by WeaponType): heavy enough to fly at a
+    // few times the run's speed, without gravity.
+    public const float WEAPON_MASS = 20f;
 
     // A hero's model (Prefabs/Hero/<hero name>, as the run and the menus load it).
     public static readonly Type[] HeroScripts = { typeof(RoleAnimEvent), typeof(HeroSuitManager), typeof(Hero), typeof(ExpressionLogic) };
@@ -159,7 +222,28 @@ public static class Scene
         Engine.RegisterPrefab(UILogic.QZLotteryPanelPath, QZLotteryScripts);
         foreach ((string path, Type[] scripts) in TipScripts)
             Engine.RegisterPrefab(path, scripts);
+        foreach ((string type, Type script) in ObstacleScripts)
+            Engine.RegisterPrefab(SceneManager.GetObstaclePath(type), g => Obstacle(g, script));
+        foreach ((BaoZhenType type, Type script) in PlushScripts)
+            Engine.RegisterPrefab("Prefabs/BaoZhen/" + type, g =>
+            {
+                g.AddComponent<BoxCollider>().size = Vector3.one * PLUSH_BOX;
+                BaoZhen plush = (BaoZhen)Obstacle(g, script);
+                plush.BZType = type;
+            });
+        foreach (WeaponType type in Enum.GetValues(typeof(WeaponType)))
+            Engine.RegisterPrefab("Prefabs/Weapon/" + type, g =>
+            {
+                g.AddComponent<Weapon>().WeaponType = type;
+                g.GetComponent<BoxCollider>().size = Vector3.one * 0.5f;
+                g.GetComponent<Rigidbody>().mass = WEAPON_MASS;
+                g.GetComponent<Rigidbody>().useGravity = false;
+            });
+        Engine.RegisterPrefab(SceneManager.GetObstaclePath("ObstacleRoadFlower"), typeof(RoadFllower));
+        Engine.RegisterPrefab("Prefabs/WaterLiquid", typeof(WaterBuild));
         foreach (Type script in RootScripts)
+            new GameObject(script.Name).AddComponent(script);
+        foreach (Type script in SceneLookScripts)
             new GameObject(script.Name).AddComponent(script);
     }
 
@@ -193,10 +277,37 @@ public static class Scene
                 if (script is ItemInShopBase shop && Enum.TryParse(f.Name.Replace("InShop", ""), out ChipType item))
                     shop.CurItemType = (int)item;
             }
+        if (c.GetType().Name == "WeaponManager")
+            Field(c.GetType(), "PrefabLst").SetValue(c, Enum.GetValues(typeof(WeaponType)).Cast<WeaponType>()
+                .Select(type => Resources.Load<GameObject>("Prefabs/Weapon/" + type)).ToList());
+        if (c is ConditionController condition)
+            condition.visCamera = CameraController.m_pIns.MainCamera;
         if (c is HeroSuitManager suits)
             suits.RoleType = Enumerable.Range(HeroType.BHSon, HeroType.Panada)
                 .First(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));
     }
+
+    // An obstacle prefab: its box, hit box and (for the holders) animation, then its script.
+    static ObstacleBase Obstacle(GameObject g, Type script)
+    {
+        g.tag = CommonStr.Instance.ObstacleStr;
+        BoxCollider box = g.GetComponent<BoxCollider>() ?? g.AddComponent<BoxCollider>();
+        RoadHelpCollider help = g.AddComponent<RoadHelpCollider>();
+        g.AddComponent<Animation>();
+        Component c = g.AddComponent(script);
+        script.GetField("HelpCollider")?.SetValue(c, help);
+        script.GetField("SelfCollider")?.SetValue(c, box);
+        foreach ((Type holder, string slot, Vector3 pos) in PlushSlots)
+            if (holder == script)
+                ((Transform)Field(script, slot).GetValue(c)).localPosition = pos;
+        if (c is ObstacleQiaoqiaoban)
+            Field(typeof(QiaoqiaobanAnimCallBack), "qiaoqiaoban").SetValue(g.AddComponent<QiaoqiaobanAnimCallBack>(), c);
+        ObstacleBase obstacle = (ObstacleBase)c;
+        obstacle.ThisRoot = g;
+        return obstacle;
+    }
+
+    static FieldInfo Field(Type t, string name) => t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 
     static bool InParents(Transform t, Type type) =>
         t != null && (t.GetComponent(type) != null || InParents(t.parent, type));

@@ -115,8 +115,6 @@ public class CameraFocus : MonoBehaviour
     {
         BeFollowing = false;
         TitanFollow = false;
-        RestoreFOV();
-        ChangeNormalQua();
         snap(RoleControl.m_pIns.InitSceneStart);
     }
 

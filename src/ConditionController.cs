@@ -187,7 +187,7 @@ public class ConditionController : MonoBehaviour
 
     /// <summary>
     /// Both may be null: the root is assigned from outside and the liquid exists only after the
-    /// first sea theme.
+    /// first sea theme. The sea effects go with them.
     /// </summary>
     private void hideWaterRoot()
     {
@@ -198,6 +198,10 @@ public class ConditionController : MonoBehaviour
         if (WaterLiquid != null)
         {
             WaterLiquid.SetActive(false);
+        }
+        for (int i = 0; i < SeaEffect.Length; i++)
+        {
+            SeaEffect[i].SetActive(false);
         }
     }
 

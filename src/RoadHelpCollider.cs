@@ -10,6 +10,8 @@ public class RoadHelpCollider : MonoBehaviour
 {
     // Lives an obstacle loses when the hero runs into it.
     public const int HERO_HIT_LIFE = 1;
+    // A titan breaks whatever it runs into.
+    public const int TITAN_HIT_LIFE = int.MaxValue;
 
     public event Action<bool, int> OnHitEvent;
 
@@ -54,7 +56,7 @@ public class RoadHelpCollider : MonoBehaviour
     {
         if (_other.CompareTag(CommonStr.Instance.PlayerStr))
         {
-            SetBeHit(true, HERO_HIT_LIFE);
+            SetBeHit(true, Singleton<TitanRunningData>.Instance.BeInTitanState ? TITAN_HIT_LIFE : HERO_HIT_LIFE);
         }
     }
 }

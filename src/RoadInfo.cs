@@ -5,8 +5,9 @@ using UnityEngine;
 /// <summary>
 /// A row of CSV/RoadInfo: one road piece, laid along +z from its start. ID is the RoadID number
 /// (the Track ids of XML/RankSystem and the RoadIds of CSV/LevelRoadConfig). Obstacles holds
-/// "Type:Tag:x:z:sx:sy:sz:life" entries separated by ';' (Type names the prefab
-/// Prefabs/Obstacle/Type, the box stands on the road, x is the lane, z from the piece start).
+/// "Type:Tag:x:z:sx:sy:sz:life[:y]" entries separated by ';' (Type names the prefab
+/// Prefabs/Obstacle/Type, x is the lane, z from the piece start; the box stands on the road, or y
+/// above it: a board the hero slides under).
 /// Coins holds "x:z:count" entries: count coins 2 units apart from z on. BendRoad names a bend
 /// piece (Prefabs/BendRoad/BendRoad) laid after this one; empty for none.
 /// </summary>
@@ -58,7 +59,7 @@ public class RoadInfo
                     Obstacle o = new Obstacle();
                     o.Type = v[0].Trim();
                     o.Tag = v[1].Trim();
-                    o.Pos = new Vector3(toFloat(v[2]), 0, toFloat(v[3]));
+                    o.Pos = new Vector3(toFloat(v[2]), v.Length > 8 ? toFloat(v[8]) : 0, toFloat(v[3]));
                     o.Size = new Vector3(toFloat(v[4]), toFloat(v[5]), toFloat(v[6]));
                     o.Life = int.Parse(v[7].Trim());
                     _obstacleLst.Add(o);

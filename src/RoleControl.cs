@@ -5,7 +5,7 @@ using HeroType = GameLogicNew.RoleLogicNew.HeroType;
 /// The hero in a run. Each frame of a running game (started, alive, not paused) it goes forward at
 /// SpeedManager's speed (faster while dashing) along the road through its move behaviour, slides
 /// to its lane (three lanes LANE_WIDTH apart), jumps and falls, slides, rises to fly while
-/// FlyControl flies, and reports the distance to RoleRunLogic. Its box (tag Player, a kinematic
+/// FlyControl flies, throws its weapon, and reports the distance to RoleRunLogic. Its box (tag Player, a kinematic
 /// rigidbody) meets obstacles through the engine's overlap messages: an obstacle or car kills
 /// unless the hero is protected (dash, flight, titan, just revived or hurt) or a shield blocks it;
 /// what the boss throws costs a HP; at 0 HP, or on touching the boss, DeathControl takes the
@@ -31,6 +31,12 @@ public class RoleControl : MonoBehaviour
     // Seconds the hero passes through obstacles after a revive, and after a hit it survived.
     public const float REVIVE_PROTECT_TIME = 2f;
     public const float HURT_PROTECT_TIME = 1f;
+
+    // The thrown weapon: its damage, where the hero holds it, and how long it flies before it goes
+    // back to WeaponManager.
+    public const float WEAPON_ATTACK = 50f;
+    public static readonly Vector3 WEAPON_HAND = new Vector3(0, 1f, 1f);
+    public const float WEAPON_FLY_TIME = 2f;
 
     public static readonly Vector3 BOX_SIZE = new Vector3(0.8f, 1.8f, 0.8f);
     public static readonly Vector3 SLIDE_BOX_SIZE = new Vector3(0.8f, 0.8f, 0.8f);
@@ -68,6 +74,7 @@ public class RoleControl : MonoBehaviour
     private float vSpeed;
     private float slideTimer;
     private float protectTimer;
+    private Transform weaponHand;
 
     void Awake()
     {
@@ -83,6 +90,9 @@ public class RoleControl : MonoBehaviour
         InitSceneStart = new GameObject("InitSceneStart").transform;
         InitSceneStart.position = transform.position;
         InitSceneStart.rotation = transform.rotation;
+        weaponHand = new GameObject("WeaponHand").transform;
+        weaponHand.parent = transform;
+        weaponHand.localPosition = WEAPON_HAND;
 
         titanLogic.Init(this);
         ChangeRoleMoveBehavior(RoleMoveType.Foward);
@@ -308,6 +318,21 @@ public class RoleControl : MonoBehaviour
             slideTimer = 0;
             RestoreRadius();
         }
+    }
+
+    /// <summary>
+    /// The hero throws its weapon ahead along its lane.
+    /// </summary>
+    public void Throw()
+    {
+        if (!IsRunning)
+        {
+            return;
+        }
+        Weapon weapon = WeaponManager.m_pIns.GetWeapon(WeaponType.Normal);
+        weapon.Init(weaponHand, WEAPON_ATTACK);
+        weapon.ThrowAway();
+        WeaponManager.m_pIns.CollectWeapon(weapon, WEAPON_FLY_TIME);
     }
 
     public void StartDash()

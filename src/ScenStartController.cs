@@ -45,6 +45,14 @@ public class ScenStartController
 
         // Raised on every Init, so the theme is set for the first run as well.
         CurStartSceneType = _type;
+        ChangeSceneType(_type);
+    }
+
+    /// <summary>
+    /// The road under the hero has changed shape: the listeners set its theme.
+    /// </summary>
+    public void ChangeSceneType(RoadShapeType _type)
+    {
         if (OnStartSceneTypeChangeEvent != null)
         {
             OnStartSceneTypeChangeEvent(_type);

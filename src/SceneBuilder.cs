@@ -142,7 +142,11 @@ public class SceneBuilder : MonoBehaviour
             RoadPiece piece = pieceLst[i];
             if (_heroZ >= piece.StartZ && _heroZ < piece.EndZ)
             {
-                CurRoadType = piece.ShapeType;
+                if (CurRoadType != piece.ShapeType)
+                {
+                    CurRoadType = piece.ShapeType;
+                    Singleton<ScenStartController>.Instance.ChangeSceneType(CurRoadType);
+                }
                 RoadFollowPointManager followPointManager = Singleton<RoadFollowPointManager>.Instance;
                 if (followPointManager.CurFollowPoint4Role != piece.FollowPoint)
                 {

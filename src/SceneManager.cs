@@ -113,7 +113,8 @@ public class SceneManager : MonoBehaviour
 
     /// <summary>
     /// An obstacle of the piece starting at _roadStart, its box standing on the road. An obstacle
-    /// script on it is shown again (a hit may have hidden it), watches the hero and gets its lives.
+    /// script on it is shown again (a hit may have hidden it), watches the hero, gets its lives and
+    /// its animation.
     /// </summary>
     public GameObject CreateObstacle(RoadInfo.Obstacle _obstacle, Vector3 _roadStart)
     {
@@ -141,6 +142,8 @@ public class SceneManager : MonoBehaviour
                 obstacle.ThisRoot.SetActive(true);
             }
             obstacle.SetDestTrans(RoleControl.m_pIns.transform, _obstacle.Life);
+            // The holders pick how their plush pieces come (at once or as the hero nears).
+            obj.SendMessage("msg_setAnimType", AnimType.Rand, SendMessageOptions.DontRequireReceiver);
         }
         return obj;
     }

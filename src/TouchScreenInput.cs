@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Turns the player's swipes into the hero's moves: left or right changes lane, up jumps, down
 /// slides. A swipe is the finger's travel (_dx, _dy, in pixels) from touch to release; shorter than
-/// MIN_SWIPE_DISTANCE both ways it is a tap and does nothing. Swipes count only while m_bStart is
+/// MIN_SWIPE_DISTANCE both ways it is a tap, which throws the hero's weapon. Swipes count only while m_bStart is
 /// set (a run has been set up) and the hero is running.
 /// </summary>
 public class TouchScreenInput : MonoBehaviour
@@ -37,6 +37,7 @@ public class TouchScreenInput : MonoBehaviour
     {
         if (Mathf.Abs(_dx) < MIN_SWIPE_DISTANCE && Mathf.Abs(_dy) < MIN_SWIPE_DISTANCE)
         {
+            OnTap();
             return;
         }
         if (Mathf.Abs(_dx) > Mathf.Abs(_dy))
@@ -60,6 +61,14 @@ public class TouchScreenInput : MonoBehaviour
             {
                 OnSwipeDown();
             }
+        }
+    }
+
+    public void OnTap()
+    {
+        if (accept)
+        {
+            RoleControl.m_pIns.Throw();
         }
     }
 

@@ -3,4 +3,6 @@
 /// </summary>
 public enum WeaponType
 {
+    // The hero's throw.
+    Normal = 0,
 }

@@ -1,0 +1,126 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The run's world: obstacles, plush toys, the thrown weapon, the titan and the scene's looks. Each
+/// test clears the random road and lays its own obstacles ahead of the hero, as SceneBuilder does.
+/// </summary>
+public class RunWorldTests : GameTest
+{
+    static readonly Vector3 Chair = new Vector3(1.6f, 1, 1.4f), Board = new Vector3(1.6f, 2.4f, 0.4f), CarSize = new Vector3(1.8f, 1.8f, 4);
+    static readonly Vector3 Seesaw = new Vector3(1.8f, 1.4f, 3), Totem = new Vector3(1.8f, 3, 1.8f);
+
+    static GameObject Lay(string type, float x, float ahead, Vector3 size, string tag = "Obstacle", int life = 1, float y = 0) =>
+        SceneManager.m_pIns.CreateObstacle(new RoadInfo.Obstacle { Type = type, Tag = tag, Size = size, Life = life,
+            Pos = new Vector3(x, y, RoleControl.m_pIns.transform.position.z + ahead) }, Vector3.zero);
+
+    void StartOnEmptyRoad()
+    {
+        FinishTutorial();
+        StartEndlessRun();
+        SceneBuilder.m_pIns.ClearAllRoads();
+    }
+
+    [Fact]
+    public void ObstaclesAreJumpedSlidOrDodgedMoveAndKillInTheirLane()
+    {
+        StartOnEmptyRoad();
+        RoleControl hero = RoleControl.m_pIns;
+        float start = hero.transform.position.z;
+        Lay("DeckChair", 0, 7, Chair);
+        Lay("IndicatorBoard", 0, 18, Board, y: 1);
+        GameObject car = Lay("MovingCar", -2, 40, CarSize, "Car", 2);
+        GameObject eel = Lay("MovingEel", 2, 40, new Vector3(1.6f, 1, 3));
+        Play("frames 12\ncall TouchScreenInput.OnSwipeUp\nframes 25\ncall TouchScreenInput.OnSwipeDown\nframes 20");
+        Assert.False(hero.IsDead);
+        Assert.True(eel.transform.position.z < car.transform.position.z && car.transform.position.z < start + 40);
+        Lay("ObstacleStillBarrel", 0, 10, new Vector3(1.6f, 1.2f, 1));
+        Play("call TouchScreenInput.OnSwipeLeft\nframes 40");
+        Assert.True(hero.IsDead);
+        Assert.Equal(-1, hero.CurLane);
+    }
+
+    [Fact]
+    public void ATitanSmashesTheSeesawAndTotemWhosePlushGoesBackToThePoolForTheNextHolder()
+    {
+        StartOnEmptyRoad();
+        RoleControl hero = RoleControl.m_pIns;
+        GameObject seesaw = Lay("QiaoqiaobanObstacle", 0, 30, Seesaw);
+        GameObject totem = Lay("ObstableTute", 0, 40, Totem);
+        BaoZhen[] pieces = seesaw.GetComponentsInChildren<BaoZhen>();
+        Assert.Equal(2, pieces.Select(p => p.BZType).Distinct().Count());
+        Assert.True(seesaw.GetComponent<Animation>().isPlaying);
+        Play("frames 70");
+        pieces = pieces.Concat(totem.GetComponentsInChildren<BaoZhen>()).ToArray();
+        Assert.Equal(6, pieces.Length);
+        Play("call RoleControl.SetTitanState true\nframes 150");
+        Assert.False(hero.IsDead);
+        Assert.False(seesaw.activeSelf || totem.activeSelf || pieces.Any(p => p.gameObject.activeSelf));
+        BaoZhen[] next = Lay("QiaoqiaobanObstacle", 0, 20, Seesaw).GetComponentsInChildren<BaoZhen>();
+        Assert.Equal(2, next.Count(pieces.Contains));
+    }
+
+    [Fact]
+    public void ATapThrowsTheWeaponThatBreaksAnObstacleAndHurtsTheBossAndWhatItThrows()
+    {
+        StartOnEmptyRoad();
+        GameObject chair = Lay("DeckChair", 0, 15, Chair);
+        Play("call TouchScreenInput.OnSwipe 0 0\nframes 40");
+        Assert.False(chair.activeSelf);
+        Assert.False(RoleControl.m_pIns.IsDead);
+        GameObject thrown = new GameObject("BossWeapon");
+        thrown.AddComponent<BoxCollider>();
+        thrown.tag = CommonStr.Instance.BossWeaponStr;
+        thrown.AddComponent<CanBeAttacked>().HPValue = 60;
+        thrown.transform.position = RoleControl.m_pIns.transform.position + new Vector3(0, 1, 12);
+        LevelBossManager.Instance.ShowBoss(Vector3.zero);
+        Play("frames 2\ncall TouchScreenInput.OnSwipe 0 0\nframes 20");
+        Assert.Equal(60 - (int)RoleControl.WEAPON_ATTACK, thrown.GetComponent<CanBeAttacked>().HPValue);
+        Play("call TouchScreenInput.OnSwipe 0 0\nframes 20");
+        Assert.False(thrown.activeSelf);
+        Play("call TouchScreenInput.OnSwipe 0 0\nframes 50");
+        Assert.Equal(BossLogicManager.ENDLESS_BOSS_HP - (int)RoleControl.WEAPON_ATTACK, BossLogicManager.m_pIns.CurBossLogic.HP);
+    }
+
+    [Fact]
+    public void TheTitanGrowsPassesThroughObstaclesAndShrinksBack()
+    {
+        StartOnEmptyRoad();
+        Transform hero = RoleControl.m_pIns.transform;
+        Play("call RoleControl.SetTitanState true\nframes 70");
+        Assert.Equal(3.5f, hero.localScale.x, 2);
+        Assert.True(CameraFocus.m_pIns.TitanFollow);
+        GameObject car = Lay("ObstacleStillCar", 0, 6, CarSize, "Car", 2);
+        Play("frames 30\ncall RoleControl.SetTitanState false\nframes 30");
+        Assert.False(car.activeSelf);
+        Assert.False(RoleControl.m_pIns.IsDead);
+        Assert.Equal(1f, hero.localScale.x, 2);
+        Assert.False(CameraFocus.m_pIns.TitanFollow);
+    }
+
+    [Fact]
+    public void TheSeaLookComesWithTheSeaRoadAndGoesWithIt()
+    {
+        FinishTutorial();
+        SceneBuilder.RoadNumberToChange = 0;
+        try
+        {
+            // A level that opens on the sea road sets it so.
+            Play("call InitPanelLogic.Invoke_EnterEndlessMode\nframes 5\ncall SceneBuilder.set_FirstRoadType ROAD_HIGH\n"
+                + "call CharacterPanelLogic.Invoke_StartGame\nframes 5\ncall ItemBeginPanelLogic.Invoke_StartGame\nframes 60");
+            ConditionController look = ConditionController.m_pIns;
+            Assert.Equal(SceneType.Sea, look.CurSceneType);
+            Assert.True(look.WaterLiquid.activeSelf && look.SeaEffect.All(e => e.activeSelf));
+            Assert.Equal(101f, Camera.main.fieldOfView);
+            Play("frames 90");
+            Assert.Equal(RoadShapeType.ROAD_LOW, SceneBuilder.m_pIns.CurRoadType);
+            Assert.False(look.WaterLiquid.activeSelf || look.SeaEffect.Any(e => e.activeSelf));
+            Assert.Equal(70f, Camera.main.fieldOfView);
+        }
+        finally
+        {
+            SceneBuilder.RoadNumberToChange = 5;
+        }
+    }
+}
