@@ -223,7 +223,8 @@ public static class Scene
     // few times the run's speed, without gravity.
     public const float WEAPON_MASS = 20f;
 
-    // A hero's model (Prefabs/Hero/<hero name>, as the run and the menus load it).
+    // A hero's model (Prefabs/Hero/<hero name>, as the run and the menus load it); the panda's suits
+    // also retexture its bamboo, one texture a suit.
     public static readonly Type[] HeroScripts = { typeof(RoleAnimEvent), typeof(HeroSuitManager), typeof(Hero), typeof(ExpressionLogic) };
 
     public static void Build()
@@ -244,7 +245,8 @@ public static class Scene
             Child(g.transform, "RoleIcon", typeof(UISprite));
         });
         for (int hero = HeroType.BHSon; hero <= HeroType.Panada; hero++)
-            Engine.RegisterPrefab("Prefabs/Hero/" + HeroType.GetNameByType(hero), HeroScripts);
+            Engine.RegisterPrefab("Prefabs/Hero/" + HeroType.GetNameByType(hero), hero == HeroType.Panada
+                ? HeroScripts.Select(t => t == typeof(HeroSuitManager) ? typeof(PandaSuitManager) : t).ToArray() : HeroScripts);
         foreach ((PANEL_NAME panel, Type[] scripts) in PanelScripts)
             Engine.RegisterPrefab(UILogic.GetPanelPath(panel), scripts.Append(typeof(TweenPosition)).ToArray());
         // The menu: once it has slid in, its tween calls PlayIconAnim, whose logo carries IniAnimLogic; the
@@ -331,6 +333,9 @@ public static class Scene
                 object r = Child((item.IsCloth ? lantern.ClothesPageRoot : lantern.GiftsPageRoot).transform, row.Name + item.Index, row);
                 row.GetField("itemIndex", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(r, item.Index);
             }
+        if (c is PandaSuitManager panda)
+            panda.BambooText = Enum.GetValues(typeof(CLOTH_INDEX_TYPE)).Cast<CLOTH_INDEX_TYPE>()
+                .Select(suit => Resources.Load<Texture>("Textures/Bamboo" + suit.GetSuitIndex())).ToList();
         if (c is HeroSuitManager suits)
             suits.RoleType = Enumerable.Range(HeroType.BHSon, HeroType.Panada)
                 .First(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));
