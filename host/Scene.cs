@@ -164,6 +164,11 @@ public static class Scene
         ("InitTomatoesAnim1", 1f, true, new (float, string)[0]),
         // A finger hint taps once a loop (FingerAnimEvent on the finger).
         ("FingerAnim", 1f, true, new[] { (0.4f, "_event_fingerhit_start") }),
+        // The seesaw rocks and the totem rises (Anim1 or Anim2 on the holder); a road flower opens as the
+        // hero nears (RoadFllower's OpenAnim).
+        ("Anim1", 1f, true, new (float, string)[0]),
+        ("Anim2", 1f, true, new (float, string)[0]),
+        ("OpenAnim", 1f, false, new (float, string)[0]),
     };
 
     // Scene objects no script reaches: the sky dome and the lightning follow the hero.
@@ -280,8 +285,18 @@ public static class Scene
                 g.GetComponent<Rigidbody>().mass = WEAPON_MASS;
                 g.GetComponent<Rigidbody>().useGravity = false;
             });
-        Engine.RegisterPrefab(SceneManager.GetObstaclePath("ObstacleRoadFlower"), typeof(RoadFllower));
+        Engine.RegisterPrefab(SceneManager.GetObstaclePath("ObstacleRoadFlower"), g =>
+        {
+            Animation open = g.AddComponent<RoadFllower>().OpenAnim;
+            open.clip = clips["OpenAnim"];
+            open.playAutomatically = false;
+        });
         Engine.RegisterPrefab("Prefabs/WaterLiquid", typeof(WaterBuild));
+        Engine.RegisterPrefab(CanBeAttacked.HP_BAR_PATH, g =>
+        {
+            g.AddComponent<ShowSlider>();
+            Child(g.transform, "Slider", typeof(NGUISlider));
+        });
         foreach (Type script in RootScripts)
             new GameObject(script.Name).AddComponent(script);
         foreach (Type script in SceneLookScripts)

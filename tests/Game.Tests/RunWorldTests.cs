@@ -50,8 +50,8 @@ public class RunWorldTests : GameTest
         GameObject totem = Lay("ObstableTute", 0, 40, Totem);
         BaoZhen[] pieces = seesaw.GetComponentsInChildren<BaoZhen>();
         Assert.Equal(2, pieces.Select(p => p.BZType).Distinct().Count());
-        Assert.True(seesaw.GetComponent<Animation>().isPlaying);
         Play("frames 70");
+        Assert.True(seesaw.GetComponent<Animation>().isPlaying);
         pieces = pieces.Concat(totem.GetComponentsInChildren<BaoZhen>()).ToArray();
         Assert.Equal(6, pieces.Length);
         Play("call RoleControl.SetTitanState true\nframes 150");
@@ -77,6 +77,7 @@ public class RunWorldTests : GameTest
         LevelBossManager.Instance.ShowBoss(Vector3.zero);
         Play("frames 2\ncall TouchScreenInput.OnSwipe 0 0\nframes 20");
         Assert.Equal(60 - (int)RoleControl.WEAPON_ATTACK, thrown.GetComponent<CanBeAttacked>().HPValue);
+        Assert.Equal(10f / 60, Engine.SceneObjects.Select(g => g.GetComponent<ShowSlider>()).Single(s => s != null).GetComponentInChildren<NGUISlider>().value, 3);
         Play("call TouchScreenInput.OnSwipe 0 0\nframes 20");
         Assert.False(thrown.activeSelf);
         Play("call TouchScreenInput.OnSwipe 0 0\nframes 50");
@@ -117,6 +118,7 @@ public class RunWorldTests : GameTest
             Assert.Equal(RoadShapeType.ROAD_LOW, SceneBuilder.m_pIns.CurRoadType);
             Assert.False(look.WaterLiquid.activeSelf || look.SeaEffect.Any(e => e.activeSelf));
             Assert.Equal(70f, Camera.main.fieldOfView);
+            Assert.Contains(Engine.SceneObjects, g => g.GetComponent<RoadFllower>()?.OpenAnim.isPlaying == true);
         }
         finally
         {
