@@ -9,6 +9,7 @@ using Xunit;
 public class RunWorldTests : GameTest
 {
     static readonly Vector3 Chair = new Vector3(1.6f, 1, 1.4f), Board = new Vector3(1.6f, 2.4f, 0.4f), CarSize = new Vector3(1.8f, 1.8f, 4);
+    static readonly Vector3 Barrel = new Vector3(1.6f, 1.2f, 1);
     static readonly Vector3 Seesaw = new Vector3(1.8f, 1.4f, 3), Totem = new Vector3(1.8f, 3, 1.8f);
 
     static GameObject Lay(string type, float x, float ahead, Vector3 size, string tag = "Obstacle", int life = 1, float y = 0) =>
@@ -35,10 +36,18 @@ public class RunWorldTests : GameTest
         Play("frames 12\ncall TouchScreenInput.OnSwipeUp\nframes 25\ncall TouchScreenInput.OnSwipeDown\nframes 20");
         Assert.False(hero.IsDead);
         Assert.True(eel.transform.position.z < car.transform.position.z && car.transform.position.z < start + 40);
-        Lay("ObstacleStillBarrel", 0, 10, new Vector3(1.6f, 1.2f, 1));
-        Play("call TouchScreenInput.OnSwipeLeft\nframes 40");
+        // A shield (one in stock, used in the run) takes a hit; a lane change dodges; a barrel in the lane kills.
+        ItemClassManager.m_pIns.GetItem(GameLogicNew.ItemLogic.ItemType.ICPShield, 1, true);
+        Play("call RoleRunLogic.UseItem " + GameLogicNew.ItemLogic.ItemType.ICPShield);
+        Lay("ObstacleStillBarrel", 0, 10, Barrel);
+        Play("frames 45");
+        Assert.False(hero.IsDead || RoleLogic.m_pIns.HasShield);
+        Lay("ObstacleStillBarrel", 0, 5, Barrel);
+        Play("call TouchScreenInput.OnSwipeLeft\nframes 30");
+        Assert.False(hero.IsDead);
+        Lay("ObstacleStillBarrel", -2, 5, Barrel);
+        Play("frames 30");
         Assert.True(hero.IsDead);
-        Assert.Equal(-1, hero.CurLane);
     }
 
     [Fact]
