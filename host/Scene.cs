@@ -99,7 +99,7 @@ public static class Scene
         (PANEL_NAME.FINISH_PANEL, new[] { typeof(FinishPanelLogic) }),
         (PANEL_NAME.OPTIONS_PANEL, new[] { typeof(SettingPanelLogic) }),
         (PANEL_NAME.REGIST_PANEL, new[] { typeof(RegistPanel) }),
-        (PANEL_NAME.MAIL_PANEL, new Type[0]),
+        (PANEL_NAME.MAIL_PANEL, new[] { typeof(MailPanelLogic) }),
         (PANEL_NAME.QUESTION_PANEL, new[] { typeof(QuestionPanelLogic) }),
         (PANEL_NAME.RANK_PANEL, new[] { typeof(RankPanelLogic) }),
         (PANEL_NAME.RANKLST_PANEL, new[] { typeof(RankPanel), typeof(RankViewManager) }),
@@ -149,6 +149,17 @@ public static class Scene
         (typeof(ItemInShopBase), "CurrencyValueLst", 2),
         (typeof(ConditionController), "SeaEffect", 2),
         (typeof(WaterBuild), "m_GridObjSerilizationArray", 18),
+        (typeof(VipSystemPanelLogic), "VipEverydayGetNums", 3),
+        (typeof(VipSystemPanelLogic), "VIpEffect_Objs", 4),
+        (typeof(VipSystemPanelLogic), "VIpAward_Objs", 4),
+        (typeof(VipDailyGetAwardTip), "DailyGetAwardNums_Text", 3),
+        (typeof(QuestionPanelLogic), "QuestionThreeState", 3),
+        (typeof(QuestionPanelLogic), "AnswerTwoState", 2),
+        (typeof(QuestionPanelLogic), "OptionsObj", 4),
+        (typeof(QuestionPanelLogic), "FourRight", 4),
+        (typeof(QuestionPanelLogic), "FourWrong", 4),
+        (typeof(QuestionPanelLogic), "RightNumberObj", 5),
+        (typeof(QuestionPanelLogic), "GetAwardTxt", 1),
         (typeof(PowerupsPanelLogic), "itemInShopLst", 9),
         (typeof(PowerupsPanelLogic), "OptionItems", 4),
         (typeof(PowerupsPanelLogic), "OptionCards", 4),
@@ -404,6 +415,14 @@ public static class Scene
                 part.transform.SetParent(main.ResurrectTipObj.transform, false);
         if (c is DialogManager)
             Finger(c.transform.Find("forceClickAnim").gameObject, false);
+        // Each quiz option button carries its sprite, button and answer script.
+        if (c is QuestionPanelLogic quiz)
+            quiz.QuestionOption = quiz.OptionsObj.Select(o =>
+            {
+                o.AddComponent<UISprite>();
+                o.AddComponent<NGUIButton>();
+                return o.AddComponent<QuesOptionsLogic>();
+            }).ToArray();
         // The lantern shop's rows, one a table entry in the table's order: gifts on one page, outfits on the other.
         if (c is LanternShopPanelLogic lantern)
             foreach (LanternShop item in Singleton<LanternShopInfo>.Instance.GetLanternShopLst())
