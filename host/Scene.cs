@@ -45,6 +45,8 @@ public static class Scene
         typeof(RoleModel),
         typeof(CharacterManager),
         typeof(SuitPreviewLogic),
+        // Carries the level tutorials on children: Level1/2/5Tutorial and the story of level 1
+        // (LevelStoryTutorial), which opens the new player's tutorial.
         typeof(LevelTutorialManager),
         typeof(TutorialManager),
         typeof(QinZiLogic),
@@ -63,6 +65,10 @@ public static class Scene
         typeof(ChestMonsterLogicManager),
         typeof(NPCViewLogic),
         typeof(CameraController),
+        typeof(ConditionController),
+        typeof(Shadow),
+        typeof(BaoZhenManager),
+        typeof(UILogic).Assembly.GetType("WeaponManager"),
         typeof(CameraFocus),
         typeof(MainCameraAnimController),
         typeof(RoleControl),
@@ -95,7 +101,7 @@ public static class Scene
         (PANEL_NAME.FINISH_PANEL, new[] { typeof(FinishPanelLogic) }),
         (PANEL_NAME.OPTIONS_PANEL, new[] { typeof(SettingPanelLogic) }),
         (PANEL_NAME.REGIST_PANEL, new[] { typeof(RegistPanel) }),
-        (PANEL_NAME.MAIL_PANEL, new Type[0]),
+        (PANEL_NAME.MAIL_PANEL, new[] { typeof(MailPanelLogic) }),
         (PANEL_NAME.QUESTION_PANEL, new[] { typeof(QuestionPanelLogic) }),
         (PANEL_NAME.RANK_PANEL, new[] { typeof(RankPanelLogic) }),
         (PANEL_NAME.RANKLST_PANEL, new[] { typeof(RankPanel), typeof(RankViewManager) }),
@@ -143,7 +149,22 @@ public static class Scene
         (typeof(CharacterPanelLogic), "vipTipArr", 4),
         (typeof(ItemInShopBase), "CurrencyIconLst", 2),
         (typeof(ItemInShopBase), "CurrencyValueLst", 2),
+        (typeof(ConditionController), "SeaEffect", 2),
+        (typeof(WaterBuild), "m_GridObjSerilizationArray", 18),
+        (typeof(VipSystemPanelLogic), "VipEverydayGetNums", 3),
+        (typeof(VipSystemPanelLogic), "VIpEffect_Objs", 4),
+        (typeof(VipSystemPanelLogic), "VIpAward_Objs", 4),
+        (typeof(VipDailyGetAwardTip), "DailyGetAwardNums_Text", 3),
+        (typeof(QuestionPanelLogic), "QuestionThreeState", 3),
+        (typeof(QuestionPanelLogic), "AnswerTwoState", 2),
+        (typeof(QuestionPanelLogic), "OptionsObj", 4),
+        (typeof(QuestionPanelLogic), "FourRight", 4),
+        (typeof(QuestionPanelLogic), "FourWrong", 4),
+        (typeof(QuestionPanelLogic), "RightNumberObj", 5),
+        (typeof(QuestionPanelLogic), "GetAwardTxt", 1),
+        (typeof(UnlockSuccessTip), "unlockRoleIconArr", 8),
         (typeof(HeroSuitManager), "motherRunWeaponPos", 2),
+        (typeof(HeroSuitManager), "motherAttackWeaponPos", 2),
         (typeof(PowerupsPanelLogic), "itemInShopLst", 9),
         (typeof(PowerupsPanelLogic), "OptionItems", 4),
         (typeof(PowerupsPanelLogic), "OptionCards", 4),
@@ -172,7 +193,76 @@ public static class Scene
         ("InitTomatoesAnim1", 1f, true, new (float, string)[0]),
         // A finger hint taps once a loop (FingerAnimEvent on the finger).
         ("FingerAnim", 1f, true, new[] { (0.4f, "_event_fingerhit_start") }),
+        // The seesaw rocks and the totem rises (Anim1 or Anim2 on the holder); a road flower opens as the
+        // hero nears (RoadFllower's OpenAnim).
+        ("Anim1", 1f, true, new (float, string)[0]),
+        ("Anim2", 1f, true, new (float, string)[0]),
+        ("OpenAnim", 1f, false, new (float, string)[0]),
     };
+
+    // The dialogue file (CSV/<name>) each level tutorial reads; Level1Tutorial keeps its own default.
+    static readonly (Type tutorial, string file)[] TutorialFiles =
+    {
+        (typeof(LevelStoryTutorial), "TutorialStory"), (typeof(Level2Tutorial), "TutorialLv2"),
+        (typeof(Level3Tutorial), "TutorialLv3"), (typeof(Level5Tutorial), "TutorialLv5"),
+    };
+
+    // Scene objects no script reaches: the sky dome and the lightning follow the hero.
+    public static readonly Type[] SceneLookScripts = { typeof(SkyDoom), typeof(LightingBuild) };
+
+    // Road obstacles (Prefabs/Obstacle/<type>, as CSV/RoadInfo names them) and the script each kind
+    // carries; kinds not listed are plain boxes. The obstacle's own object is its ThisRoot and
+    // carries the box and RoadHelpCollider that SceneManager sets (its SelfCollider, HelpCollider).
+    public static readonly (string type, Type script)[] ObstacleScripts =
+    {
+        ("ObstacleStillBarrel", typeof(ObstacleFlowerBed)),
+        ("ObstacleStillClothesHanger", typeof(ObstacleFlowerBed)),
+        ("ObstacleStillFlowerBed", typeof(ObstacleFlowerBed)),
+        ("ObstacleStillLifePreserverRing", typeof(ObstacleFlowerBed)),
+        ("ObstacleStillOil", typeof(ObstacleFlowerBed)),
+        ("ObstacleStillPlate", typeof(ObstacleFlowerBed)),
+        ("RoadLamp", typeof(ObstacleFlowerBed)),
+        ("ObstacleStillCar", typeof(ObstacleStillCar)),
+        ("ObstacleStillSkim", typeof(ObstacleStaticSpilingShort)),
+        ("StaticSpilingLong", typeof(ObstacleStaticSpilingLong)),
+        ("DeckChair", typeof(ObstacleDeckChair)),
+        ("IndicatorBoard", typeof(ObstacleIndicatorBoard)),
+        ("ObstableBridge", typeof(ObstacleBridge)),
+        ("MovingObj", typeof(ObstacleMoveObj)),
+        ("MovingCar", typeof(ObstacleMovingCar)),
+        ("MovingEel", typeof(ObstacleMovingEel)),
+        ("SpilingShort", typeof(ObstacleSpilingShort)),
+        ("SpilingLong", typeof(ObstacleSpilingLong)),
+        ("QiaoqiaobanObstacle", typeof(ObstacleQiaoqiaoban)),
+        ("ObstableTute", typeof(ObstacleTuteng)),
+    };
+
+    // The slots of the plush holders (local positions): the seesaw's two ends on its board, the
+    // totem's four stacked pieces.
+    public static readonly (Type holder, string slot, Vector3 pos)[] PlushSlots =
+    {
+        (typeof(ObstacleQiaoqiaoban), "leftRoot", new Vector3(0, 1.4f, -1f)),
+        (typeof(ObstacleQiaoqiaoban), "rightRoot", new Vector3(0, 1.4f, 1f)),
+        (typeof(ObstacleTuteng), "underRoot", new Vector3(0, 0.4f, 0)),
+        (typeof(ObstacleTuteng), "downRoot", new Vector3(0, 1.1f, 0)),
+        (typeof(ObstacleTuteng), "upRoot", new Vector3(0, 1.8f, 0)),
+        (typeof(ObstacleTuteng), "upperRoot", new Vector3(0, 2.5f, 0)),
+    };
+
+    // The plush pieces (BaoZhenManager loads Prefabs/BaoZhen/<BaoZhenType>): a small box, scaled up by
+    // the holder's slot.
+    public static readonly (BaoZhenType type, Type script)[] PlushScripts =
+    {
+        (BaoZhenType.BaiduBear, typeof(BaiduPear)),
+        (BaoZhenType.Candy, typeof(Candy)),
+        (BaoZhenType.HelloKitty, typeof(HelloKitty)),
+        (BaoZhenType.Panda, typeof(Panda)),
+    };
+    public const float PLUSH_BOX = 0.12f;
+
+    // The hero's thrown weapon (WeaponManager's PrefabLst, by WeaponType): heavy enough to fly at a
+    // few times the run's speed, without gravity.
+    public const float WEAPON_MASS = 20f;
 
     // A begin item's frame is a button and its count sits on a badge, hidden while none are left.
     static void ItemBeginPanel(GameObject g)
@@ -212,7 +302,9 @@ public static class Scene
         o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
 
     // A hero's model (Prefabs/Hero/<hero name>, as the run and the menus load it).
+    // The panda's suits also retexture its bamboo.
     public static readonly Type[] HeroScripts = { typeof(RoleAnimEvent), typeof(RoleTexture), typeof(HeroSuitManager), typeof(Hero), typeof(ExpressionLogic) };
+    public static readonly Type[] PandaScripts = HeroScripts.Select(t => t == typeof(HeroSuitManager) ? typeof(PandaSuitManager) : t).ToArray();
 
     public static void Build()
     {
@@ -232,7 +324,7 @@ public static class Scene
             Child(g.transform, "RoleIcon", typeof(UISprite));
         });
         for (int hero = HeroType.BHSon; hero <= HeroType.Panada; hero++)
-            Engine.RegisterPrefab("Prefabs/Hero/" + HeroType.GetNameByType(hero), HeroScripts);
+            Engine.RegisterPrefab("Prefabs/Hero/" + HeroType.GetNameByType(hero), hero == HeroType.Panada ? PandaScripts : HeroScripts);
         foreach ((PANEL_NAME panel, Type[] scripts) in PanelScripts)
             Engine.RegisterPrefab(UILogic.GetPanelPath(panel), scripts.Append(typeof(TweenPosition)).ToArray());
         // The menu: once it has slid in, its tween calls PlayIconAnim, whose logo carries IniAnimLogic; the
@@ -252,7 +344,38 @@ public static class Scene
         Engine.RegisterPrefab(UILogic.QZLotteryPanelPath, QZLotteryScripts);
         foreach ((string path, Type[] scripts) in TipScripts)
             Engine.RegisterPrefab(path, scripts);
+        foreach ((string type, Type script) in ObstacleScripts)
+            Engine.RegisterPrefab(SceneManager.GetObstaclePath(type), g => Obstacle(g, script));
+        foreach ((BaoZhenType type, Type script) in PlushScripts)
+            Engine.RegisterPrefab("Prefabs/BaoZhen/" + type, g =>
+            {
+                g.AddComponent<BoxCollider>().size = Vector3.one * PLUSH_BOX;
+                BaoZhen plush = (BaoZhen)Obstacle(g, script);
+                plush.BZType = type;
+            });
+        foreach (WeaponType type in Enum.GetValues(typeof(WeaponType)))
+            Engine.RegisterPrefab("Prefabs/Weapon/" + type, g =>
+            {
+                g.AddComponent<Weapon>().WeaponType = type;
+                g.GetComponent<BoxCollider>().size = Vector3.one * 0.5f;
+                g.GetComponent<Rigidbody>().mass = WEAPON_MASS;
+                g.GetComponent<Rigidbody>().useGravity = false;
+            });
+        Engine.RegisterPrefab(SceneManager.GetObstaclePath("ObstacleRoadFlower"), g =>
+        {
+            Animation open = g.AddComponent<RoadFllower>().OpenAnim;
+            open.clip = clips["OpenAnim"];
+            open.playAutomatically = false;
+        });
+        Engine.RegisterPrefab("Prefabs/WaterLiquid", typeof(WaterBuild));
+        Engine.RegisterPrefab(CanBeAttacked.HP_BAR_PATH, g =>
+        {
+            g.AddComponent<ShowSlider>();
+            Child(g.transform, "Slider", typeof(NGUISlider));
+        });
         foreach (Type script in RootScripts)
+            new GameObject(script.Name).AddComponent(script);
+        foreach (Type script in SceneLookScripts)
             new GameObject(script.Name).AddComponent(script);
     }
 
@@ -286,6 +409,11 @@ public static class Scene
                 if (script is ItemInShopBase shop && Enum.TryParse(f.Name.Replace("InShop", ""), out ChipType item))
                     shop.CurItemType = (int)item;
             }
+        if (c.GetType().Name == "WeaponManager")
+            Field(c.GetType(), "PrefabLst").SetValue(c, Enum.GetValues(typeof(WeaponType)).Cast<WeaponType>()
+                .Select(type => Resources.Load<GameObject>("Prefabs/Weapon/" + type)).ToList());
+        if (c is ConditionController condition)
+            condition.visCamera = CameraController.m_pIns.MainCamera;
         // The result panel's badges pop in with a scale and a fade.
         if (c is FinishPanelLogic finish)
             foreach (GameObject badge in new[] { finish.CoinBuffObj, finish.ScoreBuffObj, finish.VipAwardBuffObj })
@@ -297,8 +425,19 @@ public static class Scene
         if (c is MainPanelLogic main)
             foreach (Component part in new Component[] { main.ResurrectDescTxt, main.ResurrectCountDownTxt, main.ResurrectNoBtn.transform, main.SuperResurrectBtn.transform })
                 part.transform.SetParent(main.ResurrectTipObj.transform, false);
+        foreach ((Type tutorial, string file) in TutorialFiles)
+            if (c.GetType() == tutorial)
+                typeof(LevelTutorialBase).GetField("contentFileName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(c, file);
         if (c is DialogManager)
             Finger(c.transform.Find("forceClickAnim").gameObject, false);
+        // Each quiz option button carries its sprite, button and answer script.
+        if (c is QuestionPanelLogic quiz)
+            quiz.QuestionOption = quiz.OptionsObj.Select(o =>
+            {
+                o.AddComponent<UISprite>();
+                o.AddComponent<NGUIButton>();
+                return o.AddComponent<QuesOptionsLogic>();
+            }).ToArray();
         // The lantern shop's rows, one a table entry in the table's order: gifts on one page, outfits on the other.
         if (c is LanternShopPanelLogic lantern)
             foreach (LanternShop item in Singleton<LanternShopInfo>.Instance.GetLanternShopLst())
@@ -313,10 +452,53 @@ public static class Scene
             ladder.BoostAnimObj.AddComponent<RankItemInfo>();
             ladder.BoostAnimObj.AddComponent<Animation>();
         }
+        if (c is PandaSuitManager panda)
+            panda.BambooText = Enum.GetValues(typeof(CLOTH_INDEX_TYPE)).Cast<CLOTH_INDEX_TYPE>()
+                .Select(suit => Resources.Load<Texture>("Textures/Bamboo" + suit.GetSuitIndex())).ToList();
         if (c is HeroSuitManager suits)
+        {
             suits.RoleType = Enumerable.Range(HeroType.BHSon, HeroType.Panada)
                 .First(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));
+            // A root for each accessory the outfits name.
+            foreach (string pendent in Resources.Load<TextAsset>("CSV/ClothPendentInfo").text.Split(',', '\n').Select(s => s.Trim()).Where(s => s.StartsWith("Pendent_")).Distinct())
+                suits.HeroSuitRoot.Add((GameObject)Child(c, pendent, typeof(GameObject)));
+        }
+        // The hero carries no model until the game loads one.
+        if (c is ModelLogic model)
+            model.CurrentModel = null;
+        // The character panel: the full-level sprite is its button, and the outfit slots (the fifth is
+        // the iron face man's own button, hidden for the others).
+        if (c is CharacterPanelLogic heroes)
+        {
+            heroes.FullTxt.gameObject.AddComponent<NGUIButton>();
+            foreach (CLOTH_INDEX_TYPE suit in new[] { CLOTH_INDEX_TYPE.SECOND, CLOTH_INDEX_TYPE.THIRD, CLOTH_INDEX_TYPE.FOURTH })
+                ((SuitButtonItem)Child(c, "Suit" + suit, typeof(SuitButtonItem))).SuitIndex = suit;
+            heroes.ExChangeBtn5.AddComponent<SuitButtonItem>().SuitIndex = CLOTH_INDEX_TYPE.FIFTH;
+            heroes.ExChangeBtn5.SetActive(false);
+        }
     }
+
+    // An obstacle prefab: its box, hit box and (for the holders) animation, then its script.
+    static ObstacleBase Obstacle(GameObject g, Type script)
+    {
+        g.tag = CommonStr.Instance.ObstacleStr;
+        BoxCollider box = g.GetComponent<BoxCollider>() ?? g.AddComponent<BoxCollider>();
+        RoadHelpCollider help = g.AddComponent<RoadHelpCollider>();
+        g.AddComponent<Animation>();
+        Component c = g.AddComponent(script);
+        script.GetField("HelpCollider")?.SetValue(c, help);
+        script.GetField("SelfCollider")?.SetValue(c, box);
+        foreach ((Type holder, string slot, Vector3 pos) in PlushSlots)
+            if (holder == script)
+                ((Transform)Field(script, slot).GetValue(c)).localPosition = pos;
+        if (c is ObstacleQiaoqiaoban)
+            Field(typeof(QiaoqiaobanAnimCallBack), "qiaoqiaoban").SetValue(g.AddComponent<QiaoqiaobanAnimCallBack>(), c);
+        ObstacleBase obstacle = (ObstacleBase)c;
+        obstacle.ThisRoot = g;
+        return obstacle;
+    }
+
+    static FieldInfo Field(Type t, string name) => t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 
     static readonly System.Collections.Generic.Dictionary<string, AnimationClip> clips = new System.Collections.Generic.Dictionary<string, AnimationClip>();
 

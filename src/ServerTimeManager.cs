@@ -14,9 +14,8 @@ public class ServerTimeManager
 
     private ServerTimeManager()
     {
-        // Day changes reset the lottery allowances.
+        // Day changes reset the lottery allowances and the daily chances.
         OnDateChange4RefreshEvent += refreshAllowedLotteryCount;
-        // And the day's counters.
         OnDateChange4RefreshEvent += _newDate => GamePlayerPrefsData.Instance.RefreshGameData();
         ServerTime.OnGetServerTimeSuccess += onGetServerTimeSuccessHandler;
         ServerTime.OnGetServerTimeFailed += onGetServerTimeFailedHandler;

@@ -15,7 +15,7 @@ public class ConfigTableTests : GameTest
         Assert.Equal(0.2f, tier.UPCoinRate4Show);
         Assert.Equal(2, tier.ReviveFreeCount);
         Assert.Equal(3, vip.GetMaxVipLevel());
-        Assert.Equal(new Dictionary<ChipType, int> { { ChipType.Coin, 2000 }, { ChipType.Gem, 10 }, { ChipType.IPShield, 1 } }, vip.GetVipAward(tier));
+        Assert.Equal(new Dictionary<ChipType, int> { { ChipType.IBPlane, 2 }, { ChipType.IBMoreHP, 2 }, { ChipType.IBDash, 2 } }, vip.GetVipAward(tier));
         Assert.Empty(vip.GetVipAward(vip.GetVipByLevel(9)));
     }
 
@@ -41,7 +41,7 @@ public class ConfigTableTests : GameTest
         Assert.StartsWith("No Item Type", Assert.Throws<Exception>(() => Singleton<ClothInfo>.Instance.GetClothInfo(ChipType.Coin)).Message);
         Assert.StartsWith("No HeroType", Assert.Throws<Exception>(() => Singleton<ClothInfo>.Instance.GetClothInfo(HeroType.BHSon, CLOTH_INDEX_TYPE.FIRST)).Message);
         Assert.Throws<KeyNotFoundException>(() => new ClothStarLevelInfo().getUpdateLevel(CLOTH_INDEX_TYPE.FIRST));
-        Assert.Throws<Exception>(() => Singleton<ClothPendentInfoManager>.Instance.GetClothPendentSprList(ChipType.MotherCloth_B));
+        Assert.Throws<Exception>(() => Singleton<ClothPendentInfoManager>.Instance.GetClothPendentSprList(ChipType.Coin));
     }
 
     [Fact]
