@@ -453,11 +453,9 @@ public static class Scene
         {
             suits.RoleType = Enumerable.Range(HeroType.BHSon, HeroType.Panada)
                 .First(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));
-            // A root for each accessory the outfits name, and a bamboo texture for each suit.
+            // A root for each accessory the outfits name.
             foreach (string pendent in Resources.Load<TextAsset>("CSV/ClothPendentInfo").text.Split(',', '\n').Select(s => s.Trim()).Where(s => s.StartsWith("Pendent_")).Distinct())
                 suits.HeroSuitRoot.Add((GameObject)Child(c, pendent, typeof(GameObject)));
-            if (c is PandaSuitManager panda)
-                panda.BambooText = Enumerable.Range(0, 5).Select(i => new Texture()).ToList();
         }
         // The hero carries no model until the game loads one.
         if (c is ModelLogic model)
