@@ -12,7 +12,7 @@ public class ChestMonsterLogicManager : MonoBehaviour
     public static ChestMonsterLogicManager m_pIns = null;
 
     public const string MONSTER_PATH = "Prefabs/ChestMonster";
-    public const float APPEAR_DISTANCE = 300f;
+    public const float APPEAR_DISTANCE = 60f;
     public const float MONSTER_AHEAD = 25f;
     public const float MONSTER_STAY = 10f;
     public const float LANE_X = 2f;
@@ -105,6 +105,7 @@ public class ChestMonsterLogicManager : MonoBehaviour
         {
             // Escaped with its chest.
             removeMonster();
+            TutorialManager.m_pIns.ProcessMessage(TUTORIAL_MESSAGE.MONSTER_ESCAPE);
             return;
         }
         CurChestMonsterLogic.MonsterObj.transform.position = new Vector3(CurChestMonsterLogic.LaneX, 0, heroZ + MONSTER_AHEAD);
@@ -128,6 +129,7 @@ public class ChestMonsterLogicManager : MonoBehaviour
         box.size = MONSTER_SIZE;
         logic.MonsterObj.transform.position = new Vector3(logic.LaneX, 0, _heroZ + MONSTER_AHEAD);
         CurChestMonsterLogic = logic;
+        TutorialManager.m_pIns.ProcessMessage(TUTORIAL_MESSAGE.MONSTER_APPEAR);
     }
 
     private void onMonsterDead(ChestMonsterLogic _logic)
@@ -137,6 +139,7 @@ public class ChestMonsterLogicManager : MonoBehaviour
         statistics.Gold += _logic.Info.Coin;
         EffectFactory.m_pInstance.CreateEffect(EFFECT_TYPE.EFFECT_CRASHOBSTACLE, _logic.MonsterObj.transform.position, Quaternion.identity, true);
         removeMonster();
+        TutorialManager.m_pIns.ProcessMessage(TUTORIAL_MESSAGE.MONSTER_DEAD);
     }
 
     // The next monster comes APPEAR_DISTANCE after this one goes.

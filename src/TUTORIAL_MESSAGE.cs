@@ -8,4 +8,10 @@ public enum TUTORIAL_MESSAGE
     LEVEL_START,
     // A level's goal was reached.
     LEVEL_FINISH,
+    // A chest monster comes onto the road, is shot down, or escapes.
+    MONSTER_APPEAR,
+    MONSTER_DEAD,
+    MONSTER_ESCAPE,
+    // The player tapped the run's screen (paused or not).
+    TAP,
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Turns the player's swipes into the hero's moves: left or right changes lane, up jumps, down
 /// slides. A swipe is the finger's travel (_dx, _dy, in pixels) from touch to release; shorter than
 /// MIN_SWIPE_DISTANCE both ways it is a tap, which throws the hero's weapon. Swipes count only while m_bStart is
-/// set (a run has been set up) and the hero is running.
+/// set (a run has been set up) and the hero is running; the tutorial hears of every tap.
 /// </summary>
 public class TouchScreenInput : MonoBehaviour
 {
@@ -70,6 +70,7 @@ public class TouchScreenInput : MonoBehaviour
         {
             RoleControl.m_pIns.Throw();
         }
+        TutorialManager.m_pIns.ProcessMessage(TUTORIAL_MESSAGE.TAP);
     }
 
     public void OnSwipeLeft()

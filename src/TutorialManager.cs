@@ -9,6 +9,11 @@ using UnityEngine;
 /// rest of the story (steps 3 to 5), one of LV_5 with Level5Tutorial's intro (steps 0 and 1). A
 /// finished level moves LV_1 on to LV_2, ends LV_2 with Level3Tutorial's chips step (on to LV_5)
 /// and LV_5 with Level5Tutorial's steps 6 to 8 (FINISH).
+/// In a run of stage LV_2 the first chest monster pauses the run for Level2Tutorial's step 0, whose
+/// finger waits for a tap (step 1, closed by TutorialAttack's kick); the first monster shot down
+/// after that pauses the run for the prop steps 2 and 3. In stage LV_5 the first monster
+/// pauses the run for Level5Tutorial's step 2, its escape for step 3 and its fall for the treasure
+/// steps 4 and 5.
 /// </summary>
 public class TutorialManager : MonoBehaviour
 {
@@ -47,9 +52,9 @@ public class TutorialManager : MonoBehaviour
     /// </summary>
     public void StartTutorial()
     {
-        if (curTutorial != null && curTutorial.TutorialDialogLogic(0))
+        if (curTutorial != null)
         {
-            GameUIController.m_pIns.PauseGame(true);
+            pauseFor(curTutorial, 0);
         }
     }
 
@@ -66,6 +71,56 @@ public class TutorialManager : MonoBehaviour
             case TUTORIAL_MESSAGE.LEVEL_FINISH:
                 onLevelFinish();
                 break;
+            default:
+                onRunEvent(_message);
+                break;
+        }
+    }
+
+    private void onRunEvent(TUTORIAL_MESSAGE _message)
+    {
+        TutorialControl _control = Singleton<TutorialControl>.Instance;
+        LevelTutorialBase _tutorial = LevelTutorialManager.m_pIns.GetCurLevelTutorial(_control.TutorialProgress);
+        if (!_control.IsTutorialEnable || _tutorial == null)
+        {
+            return;
+        }
+        if (_control.TutorialProgress == TUTORIAL_STAGE.LV_2)
+        {
+            if (_message == TUTORIAL_MESSAGE.MONSTER_APPEAR && !TutorialAttack.AtkTutorialFlag)
+            {
+                pauseFor(_tutorial, 0);
+            }
+            else if (_message == TUTORIAL_MESSAGE.TAP && _tutorial.DialogIndex == 0 && DialogManager.m_pIns.IsFingerAnimShow)
+            {
+                DialogManager.m_pIns.ResetForceClick();
+                _tutorial.TutorialDialogLogic(1);
+            }
+            else if (_message == TUTORIAL_MESSAGE.MONSTER_DEAD && TutorialAttack.AtkTutorialFlag && _tutorial.DialogIndex == 1)
+            {
+                pauseFor(_tutorial, 2);
+            }
+        }
+        else if (_control.TutorialProgress == TUTORIAL_STAGE.LV_5)
+        {
+            if ((_message == TUTORIAL_MESSAGE.MONSTER_APPEAR && _tutorial.DialogIndex == 1)
+                || (_message == TUTORIAL_MESSAGE.MONSTER_ESCAPE && _tutorial.DialogIndex == 2))
+            {
+                pauseFor(_tutorial, _tutorial.DialogIndex + 1);
+            }
+            else if (_message == TUTORIAL_MESSAGE.MONSTER_DEAD && (_tutorial.DialogIndex == 2 || _tutorial.DialogIndex == 3))
+            {
+                pauseFor(_tutorial, 4);
+            }
+        }
+    }
+
+    // Opens the step and pauses the run until the step resumes it.
+    private void pauseFor(LevelTutorialBase _tutorial, int _index)
+    {
+        if (_tutorial.TutorialDialogLogic(_index))
+        {
+            GameUIController.m_pIns.PauseGame(true);
         }
     }
 

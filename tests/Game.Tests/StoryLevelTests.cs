@@ -40,6 +40,24 @@ public class StoryLevelTests : GameTest
         Assert.Equal(PANEL_NAME.FINISH_PANEL, UILogic.m_pIns.CurPanelName);
     }
 
+    // Plays until a chest monster is on the road and the run pauses for the tutorial's dialog.
+    static void meetMonster()
+    {
+        for (int i = 0; i < 100 && ChestMonsterLogicManager.m_pIns.CurChestMonsterLogic == null; i++)
+            Play("frames 5");
+        Assert.True(GameUIController.m_pIns.m_PauseGame);
+    }
+
+    // Swipes into the chest monster's lane and taps (throws); the monster falls and the run pauses.
+    static void shootMonster()
+    {
+        float x = ChestMonsterLogicManager.m_pIns.CurChestMonsterLogic.LaneX;
+        while (RoleControl.m_pIns.CurLane * RoleControl.LANE_WIDTH != x)
+            Play("call TouchScreenInput.OnSwipe" + (x < RoleControl.m_pIns.CurLane * RoleControl.LANE_WIDTH ? "Left" : "Right") + "\nframes 5");
+        Play("call TouchScreenInput.OnTap\nframes 45");
+        Assert.True(GameUIController.m_pIns.m_PauseGame);
+    }
+
     static void startLevel(int _level) =>
         Play("call LevelChoicePanelLogic.Invoke_ChooseLevel " + _level + "\ncall GameUIController.Invoke_StartLevelGame\nframes 10");
 
@@ -77,6 +95,20 @@ public class StoryLevelTests : GameTest
         Assert.Equal(1, Singleton<LevelRoadConfigManager>.Instance.CurLevelId);
         startLevel(2);
         Assert.Equal(2, Singleton<LevelRoadConfigManager>.Instance.CurLevelId);
+
+        // The first chest monster: a finger asks for a tap, the hero kicks after the son's line,
+        // the monster's fall brings the prop hint, then the run goes on (its coins meet the goal).
+        meetMonster();
+        Assert.Equal("怪兽来了，点这里踢飞它！", tap("Level2Tutorial"));
+        Assert.True(DialogManager.m_pIns.IsFingerAnimShow && dialog == null);
+        Play("call TouchScreenInput.OnTap");
+        Assert.Equal("看我把怪兽都踢飞！", tap("Level2Tutorial"));
+        Assert.False(GameUIController.m_pIns.m_PauseGame);
+        Play("frames 45");
+        if (ChestMonsterLogicManager.m_pIns.CurChestMonsterLogic != null)
+            shootMonster();
+        Assert.Equal("捡到道具别忘了用，跑得更远！", tap("Level2Tutorial"));
+        tap("Level2Tutorial");
         playLevel();
         tap("Level3Tutorial");
         Assert.Equal(TUTORIAL_STAGE.LV_5, stage);
@@ -86,6 +118,12 @@ public class StoryLevelTests : GameTest
         startLevel(1);
         tap("Level5Tutorial");
         tap("Level5Tutorial");
+        meetMonster();
+        Assert.Equal("宝箱怪出现了！", tap("Level5Tutorial"));
+        shootMonster();
+        Assert.Equal("最好的宝贝在这里！", tap("Level5Tutorial"));
+        tap("Level5Tutorial");
+        Assert.False(GameUIController.m_pIns.m_PauseGame);
         playLevel();
         for (int step = 6; step < 9; step++)
             tap("Level5Tutorial");
