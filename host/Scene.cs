@@ -25,7 +25,6 @@ public static class Scene
         typeof(GameRunningData),
         typeof(TimeLimitActivityColdDown),
         typeof(TimeLimitView),
-        typeof(FunnyRankPanel),
         typeof(ActivityView),
         typeof(ActivityLogic),
         typeof(ServerControl),
@@ -102,7 +101,7 @@ public static class Scene
         (PANEL_NAME.RANKDETAIL_PANEL, new[] { typeof(RankDetailPanel) }),
         (PANEL_NAME.RANKUP_PANEL, new[] { typeof(RankUpPanel) }),
         (PANEL_NAME.CURRANKRULE_PANEL, new[] { typeof(CurRankRulePanelLogic), typeof(RankRuleViewManager) }),
-        (PANEL_NAME.FUNNYRANKLST_PANEL, new[] { typeof(FunnyRankPanel) }),
+        (PANEL_NAME.FUNNYRANKLST_PANEL, new[] { typeof(FunnyRankViewManager), typeof(FunnyRankPanel) }),
         (PANEL_NAME.FUNNYRANKDETAIL_PANEL, new[] { typeof(FunnyRankDetailPanel) }),
         (PANEL_NAME.CHOICELEVEL_PANEL, new[] { typeof(LevelChoicePanelLogic) }),
         (PANEL_NAME.LEVELINFO_PANEL, new Type[0]),
@@ -136,10 +135,17 @@ public static class Scene
         (typeof(CharacterPanelLogic), "vipTipArr", 4),
         (typeof(ItemInShopBase), "CurrencyIconLst", 2),
         (typeof(ItemInShopBase), "CurrencyValueLst", 2),
+        (typeof(PKTreeViewPanelLogic), "PlayerInfo", PKLogic.FIRST_TURN),
+        (typeof(PKTreeViewPanelLogic), "NPCInfo", PKLogic.FIRST_TURN),
+        (typeof(PKTreeViewPanelLogic), "ChampionAwardIcon", 2),
+        (typeof(PKTreeViewPanelLogic), "ChampionAwardTxt", 2),
     };
 
     // A hero's model (Prefabs/Hero/<hero name>, as the run and the menus load it).
-    public static readonly Type[] HeroScripts = { typeof(RoleAnimEvent), typeof(HeroSuitManager), typeof(Hero), typeof(ExpressionLogic) };
+    public static readonly Type[] HeroScripts = { typeof(RoleAnimEvent), typeof(HeroSuitManager), typeof(Hero), typeof(ExpressionLogic), typeof(RoleTexture) };
+
+    // The PK rival: an NPC runner in an outfit.
+    public static readonly Type[] RivalScripts = { typeof(NPCRoleAnimEvent), typeof(HeroSuitManager), typeof(RoleTexture), typeof(BoxCollider), typeof(PKControl) };
 
     public static void Build()
     {
@@ -154,6 +160,12 @@ public static class Scene
         });
         for (int hero = HeroType.BHSon; hero <= HeroType.Panada; hero++)
             Engine.RegisterPrefab("Prefabs/Hero/" + HeroType.GetNameByType(hero), HeroScripts);
+        Engine.RegisterPrefab(PKRunningLogic.RIVAL_PATH, g =>
+        {
+            foreach (Type script in RivalScripts)
+                g.AddComponent(script);
+            g.GetComponent<HeroSuitManager>().RoleType = HeroType.BHSon;
+        });
         foreach ((PANEL_NAME panel, Type[] scripts) in PanelScripts)
             Engine.RegisterPrefab(UILogic.GetPanelPath(panel), scripts.Append(typeof(TweenPosition)).ToArray());
         Engine.RegisterPrefab(UILogic.QZLotteryPanelPath, QZLotteryScripts);
@@ -195,7 +207,7 @@ public static class Scene
             }
         if (c is HeroSuitManager suits)
             suits.RoleType = Enumerable.Range(HeroType.BHSon, HeroType.Panada)
-                .First(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));
+                .FirstOrDefault(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));
     }
 
     static bool InParents(Transform t, Type type) =>

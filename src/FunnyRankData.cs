@@ -459,29 +459,31 @@ public class FunnyRankData
     }
 
     /// <summary>
-    /// The theme's count of the current run (or of the answer just given), added to SumCount when
-    /// submitted.
+    /// The theme's count of the current run (monsters kicked so far, in a season that counts the
+    /// mode), or of the answer just given; added to SumCount when submitted.
     /// </summary>
-    public int RunningSumCount4FinishPanel { get; private set; }
+    public int RunningSumCount4FinishPanel
+    {
+        get { return countsKicks() ? RoleRunLogic.m_pIns.CurStatisticsInfo.MonsterKill : answerCount; }
+    }
+
+    private int answerCount;
 
     /// <summary>
     /// A run starts from a count of 0.
     /// </summary>
     public void InitGame()
     {
-        RunningSumCount4FinishPanel = 0;
+        answerCount = 0;
     }
 
     /// <summary>
-    /// The season is running and counts the current mode; then the run's count is taken (monsters
-    /// kicked, for that theme). True when there is something to submit.
+    /// The season is running, counts the current mode and the run kicked a monster: there is
+    /// something to submit.
     /// </summary>
     public bool IsConditionMatch()
     {
-        if (!inSeasonOf(Singleton<GameModeControl>.Instance.CurGameMode) || curTheme != FUNNY_RANK_THEME.KICK_MONSTER)
-            return false;
-        RunningSumCount4FinishPanel = RoleRunLogic.m_pIns.CurStatisticsInfo.MonsterKill;
-        return RunningSumCount4FinishPanel > 0;
+        return countsKicks() && RunningSumCount4FinishPanel > 0;
     }
 
     /// <summary>
@@ -491,7 +493,7 @@ public class FunnyRankData
     {
         if (!Singleton<ServerTimeManager>.Instance.TickEnable || !Singleton<FunnyRankLogic>.Instance.BInActivity || curTheme != FUNNY_RANK_THEME.ANSWER_QUESTION)
             return;
-        RunningSumCount4FinishPanel = 1;
+        answerCount = 1;
         UpdateFunnyRankInfo(false);
     }
 
@@ -512,6 +514,11 @@ public class FunnyRankData
     private FUNNY_RANK_THEME curTheme
     {
         get { return Singleton<FunnyRankLogic>.Instance.CurRankSeasonInfo.FunnyRankTheme; }
+    }
+
+    private bool countsKicks()
+    {
+        return inSeasonOf(Singleton<GameModeControl>.Instance.CurGameMode) && curTheme == FUNNY_RANK_THEME.KICK_MONSTER;
     }
 
     private bool inSeasonOf(GAME_MODE _mode)

@@ -1,7 +1,9 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The funny-rank list panel: the season's name and the player's place and count.
+/// The funny-rank list panel: the season's name, the player's place and count, and the list; a
+/// row opens that player's detail.
 /// </summary>
 public class FunnyRankPanel : MonoBehaviour
 {
@@ -16,6 +18,15 @@ public class FunnyRankPanel : MonoBehaviour
         m_pIns = this;
     }
 
+    // Also when the panel comes in after registering.
+    void OnEnable()
+    {
+        if (Singleton<FunnyRankLogic>.Instance.CurRankSeasonInfo != null)
+        {
+            Invoke_ShowCurRankLst();
+        }
+    }
+
     /// <summary>
     /// Shows the current season; an unranked player's place reads "暂无".
     /// </summary>
@@ -26,5 +37,6 @@ public class FunnyRankPanel : MonoBehaviour
         themeName.SetText(logic.CurRankSeasonInfo.RankName);
         ownRankTxt.SetText(logic.OwnCurRankInfo.CurRank > 0 ? logic.OwnCurRankInfo.CurRank.ToString() : "暂无");
         ownScoreTxt.SetText(logic.OwnCurRankInfo.CurScore);
+        FunnyRankViewManager.m_pIns.ShowMailInfo(new List<RankItem>(logic.CurRankManager.ItemLst));
     }
 }

@@ -41,6 +41,12 @@ public class PKEntrancePanelLogic : BaseWin
         m_pIns = this;
     }
 
+    // Also when the panel comes in from elsewhere (registration, back from the bracket).
+    void OnEnable()
+    {
+        Init();
+    }
+
     /// <summary>
     /// Before the panel comes in: PK mode, the free entries, and the bracket under way unless the
     /// iron-face package pops up first (closing it shows the progress).

@@ -43,6 +43,8 @@ public class PKRunningLogic
 
 	public PKControl Rival { get; private set; }
 
+	public const string RIVAL_PATH = "Prefabs/NPC/PKRival";
+
 	private bool roadNumChanged;
 	private int savedRoadNum;
 
@@ -57,10 +59,8 @@ public class PKRunningLogic
 
 		if (Rival == null)
 		{
-			GameObject _rivalObj = new GameObject("PKRival");
-			_rivalObj.tag = CommonStr.Instance.RivalStr;
-			_rivalObj.AddComponent<BoxCollider>();
-			Rival = _rivalObj.AddComponent<PKControl>();
+			Rival = Object.Instantiate(Resources.Load<PKControl>(RIVAL_PATH));
+			Rival.gameObject.tag = CommonStr.Instance.RivalStr;
 		}
 		Rival.gameObject.SetActive(true);
 		Rival.transform.position = RoleControl.m_pIns.InitSceneStart.position + RoleControl.m_pIns.InitSceneStart.right * Rival.SideOffset;

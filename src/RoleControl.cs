@@ -210,11 +210,12 @@ public class RoleControl : MonoBehaviour
     }
 
     /// <summary>
-    /// The PK race starts from the hero's start line.
+    /// The PK race starts from the hero's start line, in its model (its outfit goes on next).
     /// </summary>
     public void PKGameStart()
     {
         IsPKGame = true;
+        RoleRunLogic.m_pIns.ModelLogicObj.InitRoleModel(HeroType.GetNameByType(GameRunningData.m_pIns.CurHeroType));
         IsDead = false;
         transform.position = InitSceneStart.position + InitSceneStart.right * laneX;
         transform.rotation = InitSceneStart.rotation;

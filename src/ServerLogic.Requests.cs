@@ -44,6 +44,16 @@ public partial class ServerLogic
             "equip", _item.DecorateInfo, "channel", ChannelID);
     }
 
+    /// <summary>
+    /// A listed player's detail in a season (hero, level, outfit, last place; podium counts for
+    /// the funny rank).
+    /// </summary>
+    public void GetRankDetailInfo(bool _funny, string _uid, int _seasonID, Action<string> _success, Action<string> _fail)
+    {
+        Post(_funny ? FunnyRankPath : RankPath, _success, _fail, "opc", (int)(_funny ? OPC.GET_FUNNY_DETAILINFO : OPC.GET_DETAILINFO),
+            "uid", _uid, "season_id", _seasonID);
+    }
+
     public void GetPKInfo(Action<string> _success, Action<string> _fail)
     {
         Post(PKPath, _success, _fail, "opc", (int)OPC.GET_PKINFO);
