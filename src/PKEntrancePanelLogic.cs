@@ -1,3 +1,5 @@
+using LitJson;
+using MyTools;
 using UnityEngine;
 
 /// <summary>
@@ -36,6 +38,15 @@ public class PKEntrancePanelLogic : BaseWin
     public UISprite ProgressIcon;
     public UILabel ProgressTxt;
 
+    /// <summary>
+    /// The PK lottery: the tickets held of each kind, and what the last draw gave or why it was
+    /// refused.
+    /// </summary>
+    public UILabel CuTicketTxt;
+    public UILabel AgTicketTxt;
+    public UILabel AuTicketTxt;
+    public UILabel LotteryResultTxt;
+
     void Awake()
     {
         m_pIns = this;
@@ -55,6 +66,7 @@ public class PKEntrancePanelLogic : BaseWin
     {
         Singleton<GameModeControl>.Instance.CurGameMode = GAME_MODE.PK_MODE;
         VipUpgradeRefreshFreeTimes();
+        showTickets();
         if (!PopPackageLogic.m_pIns.IsShowPKIF)
         {
             ShowPKProgress();
@@ -114,6 +126,40 @@ public class PKEntrancePanelLogic : BaseWin
         UILogic.m_pIns.BringIn(PANEL_NAME.PKTREEVIEWPANEL);
         UILogic.m_pIns.PushPanel(PANEL_NAME.PKENTERANCEPANEL);
         PKTreeViewPanelLogic.m_pIns.SetAndInit(_room, false);
+        SoundController.m_pIns.PlaySoundByName("Button");
+    }
+
+    private void showTickets()
+    {
+        PKLotteryManager _lottery = Singleton<PKLotteryManager>.Instance;
+        CuTicketTxt.SetText(_lottery.GetPKLotteryNumber(TICKET_TYPE.Cu));
+        AgTicketTxt.SetText(_lottery.GetPKLotteryNumber(TICKET_TYPE.Ag));
+        AuTicketTxt.SetText(_lottery.GetPKLotteryNumber(TICKET_TYPE.Au));
+    }
+
+    /// <summary>
+    /// Draws the lottery with a ticket of _type: refused without a ticket or with no draw left
+    /// today; otherwise the server draws, the ticket and a draw are spent and the award is taken.
+    /// </summary>
+    public void Invoke_PKLottery(TICKET_TYPE _type)
+    {
+        PKLotteryManager _lottery = Singleton<PKLotteryManager>.Instance;
+        int _can = _lottery.CanPKLotteryOnce(_type);
+        if (_can != 1)
+        {
+            LotteryResultTxt.SetText(_can == -1 ? "奖券不足" : "今日抽奖次数已用完");
+            return;
+        }
+        Singleton<ServerLogic>.Instance.PKSlot(_type, _reply =>
+        {
+            JsonData _json = JsonMapper.ToObject(_reply.Split('|')[1]);
+            ChipType _award = _json["award_type"].ToString().Convert2EnumType<ChipType>();
+            int _count = int.Parse(_json["award_count"].ToString());
+            _lottery.PKLotteryOnce(_type);
+            GameRunningData.m_pIns.AcceptReward(_award, _count);
+            LotteryResultTxt.SetText(_award.GetDesc() + "x" + _count);
+            showTickets();
+        }, _error => LotteryResultTxt.SetText(_error));
         SoundController.m_pIns.PlaySoundByName("Button");
     }
 

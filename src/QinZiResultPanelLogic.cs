@@ -232,6 +232,12 @@ public class QinZiResultPanelLogic : BaseWin
 
     public void ShowResult(bool _childWin,QinZiLogic.QinZiInfo _childInfo, QinZiLogic.QinZiInfo _parentInfo)
     {
+        QinZiLogic.QinZiInfo _former = _childInfo.IsChild ? _childInfo : _parentInfo;
+        QinZiLogic.QinZiInfo _latter = _childInfo.IsChild ? _parentInfo : _childInfo;
+        FormerResultNumber.SetText(_former.Grade);
+        LatterResultNumber.SetText(_latter.Grade);
+        FormerRoleName.SetText(RolePropertyManager.m_pIns.GetRoleName(_former.RoleType));
+        LatterRoleName.SetText(RolePropertyManager.m_pIns.GetRoleName(_latter.RoleType));
         if (_childInfo.IsChild)
         {
             // RoleType is 1-based while model indices are 0-based, e.g. RoleType 3 uses model 2.

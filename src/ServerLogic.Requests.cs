@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 using LitJson;
+using MyTools;
 
 /// <summary>
 /// The requests: each posts its opcode and arguments to its script under Url, signed with
@@ -57,6 +58,16 @@ public partial class ServerLogic
     public void GetPKInfo(Action<string> _success, Action<string> _fail)
     {
         Post(PKPath, _success, _fail, "opc", (int)OPC.GET_PKINFO);
+    }
+
+    /// <summary>
+    /// One draw of the PK lottery with a ticket of _type, as the registered account; the reply
+    /// names the award won (award_type, award_count).
+    /// </summary>
+    public void PKSlot(TICKET_TYPE _type, Action<string> _success, Action<string> _fail)
+    {
+        Post(PKPath, _success, _fail, "opc", (int)OPC.PK_SLOT, "uid", UserAccount.Instance.UID, "key", UserAccount.Instance.IDCode,
+            "ticket_type", _type);
     }
 
     public void GetActivityCenterInfo(Action<string> _success, Action<string> _fail)
