@@ -235,14 +235,9 @@ public class FunnyRankLogic
         }
         if (_needAnim)
         {
-            // A rank of 0 or below means no snapshot from an earlier submit, so no change event is
-            // raised.
-            if (curLastRankinfo.CurRank <= 0)
-            {
-                return;
-            }
             // Lower rank numbers are better. Old 10 and new 7 raise the event with true; old 7 and
-            // new 10 raise it with false; equal ranks raise nothing.
+            // new 10 raise it with false; equal ranks raise nothing. A rank of 0 or below means no
+            // snapshot from an earlier submit, so no change event is raised.
             if (curLastRankinfo.CurRank > OwnCurRankInfo.CurRank)
             {
                 if (null != OnRankChangeEvent)
@@ -250,7 +245,7 @@ public class FunnyRankLogic
                     OnRankChangeEvent(curLastRankinfo, OwnCurRankInfo, curOtherRankinfo,true);
                 }
             }
-            else if (curLastRankinfo.CurRank < OwnCurRankInfo.CurRank)
+            else if (curLastRankinfo.CurRank > 0 && curLastRankinfo.CurRank < OwnCurRankInfo.CurRank)
             {
                 if (null != OnRankChangeEvent)
                 {

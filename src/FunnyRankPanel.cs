@@ -39,4 +39,9 @@ public class FunnyRankPanel : MonoBehaviour
         ownScoreTxt.SetText(logic.OwnCurRankInfo.CurScore);
         FunnyRankViewManager.m_pIns.ShowMailInfo(new List<RankItem>(logic.CurRankManager.ItemLst));
     }
+
+    public void Invoke_Return()
+    {
+        UILogic.m_pIns.BringLastPanelIn();
+    }
 }

@@ -24,32 +24,6 @@ public class ServerJobTests : ServerTest
         return error;
     }
 
-    /// <summary>
-    /// Another player's score, sent straight to the server.
-    /// </summary>
-    void rivalScore(string _name, int _score)
-    {
-        lock (Server.Lock)
-        {
-            JsonData reg = json(answer("account_system.php", "opc", "101", "name", _name, "icon", "1"));
-            answer("funnyrank_system.php", "opc", "601", "uid", reg["u_id"].ToString(), "key", reg["key"].ToString(),
-                "score", _score.ToString(), "role", "1", "lv", "1", "equip", "1");
-        }
-    }
-
-    string answer(string _script, params string[] _fields)
-    {
-        GameServer.Request req = new GameServer.Request { Script = _script };
-        string values = string.Empty;
-        for (int i = 0; i < _fields.Length; i += 2)
-        {
-            req.Fields.Add(new System.Collections.Generic.KeyValuePair<string, string>(_fields[i], _fields[i + 1]));
-            values += _fields[i + 1];
-        }
-        req.Fields.Add(new System.Collections.Generic.KeyValuePair<string, string>("sign", ServerCommon.Md5Sum(values + Server.HashKey)));
-        return Server.Answer(req);
-    }
-
     [Fact]
     public void StartupFetchFillsSeasonsPKAndActivitiesAndSurvivesTheServerDown()
     {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
 using System.Runtime.CompilerServices;
@@ -35,6 +36,32 @@ public abstract class ServerTest : GameTest, IDisposable
         GameServer.Server server = new GameServer.Server();
         TestProxy.Proxy.Address = new Uri("http://127.0.0.1:" + server.Start(0));
         return server;
+    }
+
+    /// <summary>
+    /// Another player's funny-rank score, sent straight to the server.
+    /// </summary>
+    protected void rivalScore(string _name, int _score)
+    {
+        lock (Server.Lock)
+        {
+            LitJson.JsonData reg = LitJson.JsonMapper.ToObject(answer("account_system.php", "opc", "101", "name", _name, "icon", "1").Split('|')[1]);
+            answer("funnyrank_system.php", "opc", "601", "uid", reg["u_id"].ToString(), "key", reg["key"].ToString(),
+                "score", _score.ToString(), "role", "1", "lv", "1", "equip", "1");
+        }
+    }
+
+    protected string answer(string _script, params string[] _fields)
+    {
+        GameServer.Request req = new GameServer.Request { Script = _script };
+        string values = string.Empty;
+        for (int i = 0; i < _fields.Length; i += 2)
+        {
+            req.Fields.Add(new KeyValuePair<string, string>(_fields[i], _fields[i + 1]));
+            values += _fields[i + 1];
+        }
+        req.Fields.Add(new KeyValuePair<string, string>("sign", ServerCommon.Md5Sum(values + Server.HashKey)));
+        return Server.Answer(req);
     }
 
     protected void ServerDown()
