@@ -126,6 +126,9 @@ public static class Scene
         ("Tip/BuyNewSuitTip", new[] { typeof(BuyNewSuitTip), typeof(SuitStrategyView) }),
         ("Tip/VipTip", new[] { typeof(VipTip), typeof(VipStrategyView) }),
         ("Tip/RedeemGiftSuccessTip", new[] { typeof(RedeemGiftSuccessTip), typeof(GiftAwardLogic) }),
+        ("Tip/NeedMoreCoinCandyTip", new[] { typeof(NeedMoreCoinCandyTip), typeof(NeedMoreCoinItemStrategy) }),
+        ("Tip/SummerPackageTip", new[] { typeof(SummerPackageTip), typeof(SummerItemStrategy) }),
+        ("Tip/CheckPayBoxTip", new[] { typeof(CheckPayBoxTip), typeof(CheckPayBoxItemStrategy) }),
     };
 
     // Tips whose full-screen collider takes every tap on what lies under them (the update notice has no
@@ -143,6 +146,16 @@ public static class Scene
         (typeof(PKTreeViewPanelLogic), "NPCInfo", PKLogic.FIRST_TURN),
         (typeof(PKTreeViewPanelLogic), "ChampionAwardIcon", 2),
         (typeof(PKTreeViewPanelLogic), "ChampionAwardTxt", 2),
+        (typeof(PowerupsPanelLogic), "itemInShopLst", 9),
+        (typeof(PowerupsPanelLogic), "OptionItems", 4),
+        (typeof(PowerupsPanelLogic), "OptionCards", 4),
+        (typeof(PowerupsPanelLogic), "OptionNamesLabel", 4),
+        (typeof(PowerupsPanelLogic), "OptionNamesPic", 4),
+        (typeof(PowerupsPanelLogic), "ShowFirstDoubleObj", 4),
+        (typeof(PowerupsPanelLogic), "HaveBuyFirstDoubleObj", 4),
+        (typeof(PowerupsPanelLogic), "FirstBuyGemDoubleAd", 1),
+        (typeof(PowerupsPanelLogic), "ExchangeBtns", 4),
+        (typeof(PowerupsPanelLogic), "CandyRMBNumber", 4),
         (typeof(GiftAwardLogic), "AwardIcons", 3),
         (typeof(GiftAwardLogic), "AwardNums", 3),
     };
@@ -162,6 +175,43 @@ public static class Scene
         // A finger hint taps once a loop (FingerAnimEvent on the finger).
         ("FingerAnim", 1f, true, new[] { (0.4f, "_event_fingerhit_start") }),
     };
+
+    // A begin item's frame is a button and its count sits on a badge, hidden while none are left.
+    static void ItemBeginPanel(GameObject g)
+    {
+        g.AddComponent<ItemBeginPanelLogic>();
+        g.AddComponent<TweenPosition>();
+        foreach (BeginItemInShop row in g.GetComponentsInChildren<BeginItemInShop>(true))
+        {
+            ((UISprite)Field(row, "bgSprite")).gameObject.AddComponent<NGUIButton>();
+            row.SurplusNumber.transform.SetParent(((GameObject)Child(row, "Badge", typeof(GameObject))).transform, false);
+        }
+    }
+
+    // The shop: each tab scrolls and each tab card is a button; the power-up rows sell the items of
+    // PowerupLogic in its order; the second pay box sells gems; the packs lay out their prices.
+    static void PowerupsPanel(GameObject g)
+    {
+        PowerupsPanelLogic shop = g.AddComponent<PowerupsPanelLogic>();
+        g.AddComponent<TweenPosition>();
+        foreach (GameObject tab in shop.OptionItems)
+            tab.AddComponent<UIScrollView>().verticalScrollBar = (UIProgressBar)Child(tab.transform, "ScrollBar", typeof(UIProgressBar));
+        foreach (UISprite card in shop.OptionCards)
+            card.gameObject.AddComponent<NGUIButton>();
+        var rows = (System.Collections.Generic.List<UpgradeItemInShop>)Field(shop, "itemInShopLst");
+        int row = 0;
+        foreach (int item in Singleton<PowerupLogic>.Instance.ItemInfoMap.Keys)
+            rows[row++].CurItemType = item;
+        typeof(PayBoxView).GetField("currencyType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Field(shop, "gemPayBoxView"), ChipType.Gem);
+        // The price layouts of the gem packs and the hero packs.
+        for (int i = 0; i < shop.CandyRMBNumber.Length; i++)
+            Child(g.transform, "CandyItem" + i, typeof(PowerupsItemStrategy));
+        foreach (string pack in new[] { "IronFacePackageObj", "GoddesPackageObj", "MrRightPackageObj" })
+            ((GameObject)Field(shop, pack)).AddComponent<PackageItemStrategy>();
+    }
+
+    static object Field(object o, string name) =>
+        o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
 
     // A hero's model (Prefabs/Hero/<hero name>, as the run and the menus load it).
     public static readonly Type[] HeroScripts = { typeof(RoleAnimEvent), typeof(HeroSuitManager), typeof(Hero), typeof(ExpressionLogic), typeof(RoleTexture) };
@@ -207,6 +257,9 @@ public static class Scene
             g.AddComponent<FingerRootManager>();
             Finger(g.transform.Find("fingerRootAnim").gameObject).SetActive(false);
         });
+        // The shop and the begin-item panel.
+        Engine.RegisterPrefab(UILogic.GetPanelPath(PANEL_NAME.POWERUPS_PANEL), PowerupsPanel);
+        Engine.RegisterPrefab(UILogic.GetPanelPath(PANEL_NAME.ITEMBEGIN_PANEL), ItemBeginPanel);
         Engine.RegisterPrefab(UILogic.QZLotteryPanelPath, QZLotteryScripts);
         foreach ((string path, Type[] scripts) in TipScripts)
             Engine.RegisterPrefab(path, scripts);
