@@ -39,13 +39,11 @@ public class ModelLogic : MonoBehaviour
     public void InitRoleModel(string _roleID)
     {
         ModelRoot.localScale = Vector3.one;
-        // Compared before the upper-casing below, so a lower-case ID does not match and the model
-        // is swapped anyway.
+        _roleID = _roleID.ToUpper();
         if (CurrentModel != null && CurrentModel.name.StartsWith(_roleID))
         {
             return;
         }
-        _roleID = _roleID.ToUpper();
 
         if (cacheMap.ContainsKey(_roleID))
         {

@@ -53,7 +53,7 @@ public class ModesTests : ServerTest
     }
 
     [Fact]
-    public void PKBracketRaceAgainstTheRivalAndTheTicketLottery()
+    public void PKBracketRacesAgainstTheRivalAndTheTicketLottery()
     {
         FinishTutorial();
         UnityEngine.Random.InitState(1);
@@ -81,10 +81,17 @@ public class ModesTests : ServerTest
         // The first PK race opens with its rules, line after line.
         for (int i = 0; i < 3; i++)
             Play("call PKTutorialDialogManager.Invoke_NextAction\nframes 60");
-        PKControl rival = PKRunningLogic.m_pIns.Rival;
-        Assert.True(rival.Distance > 0);
+        Assert.True(PKRunningLogic.m_pIns.Rival.Distance > 0);
         Assert.True(RoleRunLogic.m_pIns.CurStatisticsInfo.Length > 0);
-        Play("call TouchScreenInput.OnSwipeRight");
+        // Thrown weapons beat the rival's HP down: the match is won and the bracket moves on.
+        Assert.Contains("MainPanel/PKGameOverTxt label: 胜利！进入下一轮", Play("call PKControl.BeAttack 100\nframes 2\nshow"));
+        bracket = Play("call MainPanelLogic.Invoke_PKGameOverContinue\nframes 2\nshow");
+        Assert.Contains("PKTreeViewPanel/BigBtnTxt label: 开始比赛", bracket);
+        Assert.Contains("PKTreeViewPanel/PlayerInfo3/Icon sprite: Head_BHSon", bracket);
+        Assert.Equal(3, PKRunningLogic.m_pIns.TurnID);
+
+        // The next match is lost: the bracket ends.
+        Play("call PKTreeViewPanelLogic.Invoke_StartPKGame\nframes 2\ncall ItemBeginPanelLogic.Invoke_StartGame\nframes 90\ncall TouchScreenInput.OnSwipeRight");
         PauseAndReviveTests.RunUntilDeath();
         Assert.Contains("MainPanel/PKGameOverTxt label: 失败了，下次再来", Play("call MainPanelLogic.Invoke_ResurrectNo\nframes 2\nshow"));
         Play("call MainPanelLogic.Invoke_PKGameOverContinue\nframes 2");
