@@ -39,11 +39,13 @@ public class ModelLogic : MonoBehaviour
     public void InitRoleModel(string _roleID)
     {
         ModelRoot.localScale = Vector3.one;
-        _roleID = _roleID.ToUpper();
+        // Compared before the upper-casing below, so a lower-case ID does not match and the model
+        // is swapped anyway.
         if (CurrentModel != null && CurrentModel.name.StartsWith(_roleID))
         {
             return;
         }
+        _roleID = _roleID.ToUpper();
 
         if (cacheMap.ContainsKey(_roleID))
         {
