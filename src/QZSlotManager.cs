@@ -81,4 +81,15 @@ public class QZSlotManager : MonoBehaviour
         }
         SoundController.m_pIns.PlaySoundByName("GetProp");
     }
+
+    /// <summary>
+    /// After the award the slot closes and the parent-child match ends at the main menu.
+    /// </summary>
+    public void Invoke_Close()
+    {
+        gameObject.SetActive(false);
+        UILogic.m_pIns.ResetPanelHistory();
+        UILogic.m_pIns.BringIn(PANEL_NAME.INIT_PANEL);
+        SoundController.m_pIns.PlaySoundByName("Button");
+    }
 }

@@ -122,5 +122,7 @@ public class ModesTests : ServerTest
         string lottery = Play("call QinZiResultPanelLogic.Invoke_StartQinZiLottory\nframes 150\nshow");
         string award = lottery.Substring(lottery.IndexOf("QZLotteryPanel/AwardTxt label: x") + 32).Split('\n')[0];
         Assert.Equal(wealth + int.Parse(award), currency(CURRENCY_TYPE.GOLD) + currency(CURRENCY_TYPE.GEM));
+        Play("call QZSlotManager.Invoke_Close\nframes 2");
+        Assert.Equal(PANEL_NAME.INIT_PANEL, UILogic.m_pIns.CurPanelName);
     }
 }
