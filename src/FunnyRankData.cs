@@ -235,14 +235,9 @@ public class FunnyRankLogic
         }
         if (_needAnim)
         {
-            // A rank of 0 or below means no snapshot from an earlier submit, so no change event is
-            // raised.
-            if (curLastRankinfo.CurRank <= 0)
-            {
-                return;
-            }
             // Lower rank numbers are better. Old 10 and new 7 raise the event with true; old 7 and
-            // new 10 raise it with false; equal ranks raise nothing.
+            // new 10 raise it with false; equal ranks raise nothing. A rank of 0 or below means no
+            // snapshot from an earlier submit, so no change event is raised.
             if (curLastRankinfo.CurRank > OwnCurRankInfo.CurRank)
             {
                 if (null != OnRankChangeEvent)
@@ -250,7 +245,7 @@ public class FunnyRankLogic
                     OnRankChangeEvent(curLastRankinfo, OwnCurRankInfo, curOtherRankinfo,true);
                 }
             }
-            else if (curLastRankinfo.CurRank < OwnCurRankInfo.CurRank)
+            else if (curLastRankinfo.CurRank > 0 && curLastRankinfo.CurRank < OwnCurRankInfo.CurRank)
             {
                 if (null != OnRankChangeEvent)
                 {
@@ -459,29 +454,31 @@ public class FunnyRankData
     }
 
     /// <summary>
-    /// The theme's count of the current run (or of the answer just given), added to SumCount when
-    /// submitted.
+    /// The theme's count of the current run (monsters kicked so far, in a season that counts the
+    /// mode), or of the answer just given; added to SumCount when submitted.
     /// </summary>
-    public int RunningSumCount4FinishPanel { get; private set; }
+    public int RunningSumCount4FinishPanel
+    {
+        get { return countsKicks() ? RoleRunLogic.m_pIns.CurStatisticsInfo.MonsterKill : answerCount; }
+    }
+
+    private int answerCount;
 
     /// <summary>
     /// A run starts from a count of 0.
     /// </summary>
     public void InitGame()
     {
-        RunningSumCount4FinishPanel = 0;
+        answerCount = 0;
     }
 
     /// <summary>
-    /// The season is running and counts the current mode; then the run's count is taken (monsters
-    /// kicked, for that theme). True when there is something to submit.
+    /// The season is running, counts the current mode and the run kicked a monster: there is
+    /// something to submit.
     /// </summary>
     public bool IsConditionMatch()
     {
-        if (!inSeasonOf(Singleton<GameModeControl>.Instance.CurGameMode) || curTheme != FUNNY_RANK_THEME.KICK_MONSTER)
-            return false;
-        RunningSumCount4FinishPanel = RoleRunLogic.m_pIns.CurStatisticsInfo.MonsterKill;
-        return RunningSumCount4FinishPanel > 0;
+        return countsKicks() && RunningSumCount4FinishPanel > 0;
     }
 
     /// <summary>
@@ -491,7 +488,7 @@ public class FunnyRankData
     {
         if (!Singleton<ServerTimeManager>.Instance.TickEnable || !Singleton<FunnyRankLogic>.Instance.BInActivity || curTheme != FUNNY_RANK_THEME.ANSWER_QUESTION)
             return;
-        RunningSumCount4FinishPanel = 1;
+        answerCount = 1;
         UpdateFunnyRankInfo(false);
     }
 
@@ -512,6 +509,11 @@ public class FunnyRankData
     private FUNNY_RANK_THEME curTheme
     {
         get { return Singleton<FunnyRankLogic>.Instance.CurRankSeasonInfo.FunnyRankTheme; }
+    }
+
+    private bool countsKicks()
+    {
+        return inSeasonOf(Singleton<GameModeControl>.Instance.CurGameMode) && curTheme == FUNNY_RANK_THEME.KICK_MONSTER;
     }
 
     private bool inSeasonOf(GAME_MODE _mode)
