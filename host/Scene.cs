@@ -25,7 +25,6 @@ public static class Scene
         typeof(GameRunningData),
         typeof(TimeLimitActivityColdDown),
         typeof(TimeLimitView),
-        typeof(FunnyRankPanel),
         typeof(ActivityView),
         typeof(ActivityLogic),
         typeof(ServerControl),
@@ -108,7 +107,7 @@ public static class Scene
         (PANEL_NAME.RANKDETAIL_PANEL, new[] { typeof(RankDetailPanel) }),
         (PANEL_NAME.RANKUP_PANEL, new[] { typeof(RankUpPanel) }),
         (PANEL_NAME.CURRANKRULE_PANEL, new[] { typeof(CurRankRulePanelLogic), typeof(RankRuleViewManager) }),
-        (PANEL_NAME.FUNNYRANKLST_PANEL, new[] { typeof(FunnyRankPanel) }),
+        (PANEL_NAME.FUNNYRANKLST_PANEL, new[] { typeof(FunnyRankViewManager), typeof(FunnyRankPanel) }),
         (PANEL_NAME.FUNNYRANKDETAIL_PANEL, new[] { typeof(FunnyRankDetailPanel) }),
         (PANEL_NAME.CHOICELEVEL_PANEL, new[] { typeof(LevelChoicePanelLogic) }),
         (PANEL_NAME.LEVELINFO_PANEL, new Type[0]),
@@ -149,6 +148,10 @@ public static class Scene
         (typeof(CharacterPanelLogic), "vipTipArr", 4),
         (typeof(ItemInShopBase), "CurrencyIconLst", 2),
         (typeof(ItemInShopBase), "CurrencyValueLst", 2),
+        (typeof(PKTreeViewPanelLogic), "PlayerInfo", PKLogic.FIRST_TURN),
+        (typeof(PKTreeViewPanelLogic), "NPCInfo", PKLogic.FIRST_TURN),
+        (typeof(PKTreeViewPanelLogic), "ChampionAwardIcon", 2),
+        (typeof(PKTreeViewPanelLogic), "ChampionAwardTxt", 2),
         (typeof(ConditionController), "SeaEffect", 2),
         (typeof(WaterBuild), "m_GridObjSerilizationArray", 18),
         (typeof(VipSystemPanelLogic), "VipEverydayGetNums", 3),
@@ -306,6 +309,9 @@ public static class Scene
     public static readonly Type[] HeroScripts = { typeof(RoleAnimEvent), typeof(RoleTexture), typeof(HeroSuitManager), typeof(Hero), typeof(ExpressionLogic) };
     public static readonly Type[] PandaScripts = HeroScripts.Select(t => t == typeof(HeroSuitManager) ? typeof(PandaSuitManager) : t).ToArray();
 
+    // The PK rival: an NPC runner in an outfit.
+    public static readonly Type[] RivalScripts = { typeof(NPCRoleAnimEvent), typeof(HeroSuitManager), typeof(RoleTexture), typeof(BoxCollider), typeof(PKControl) };
+
     public static void Build()
     {
         Engine.SceneData = Lay;
@@ -325,6 +331,12 @@ public static class Scene
         });
         for (int hero = HeroType.BHSon; hero <= HeroType.Panada; hero++)
             Engine.RegisterPrefab("Prefabs/Hero/" + HeroType.GetNameByType(hero), hero == HeroType.Panada ? PandaScripts : HeroScripts);
+        Engine.RegisterPrefab(PKRunningLogic.RIVAL_PATH, g =>
+        {
+            foreach (Type script in RivalScripts)
+                g.AddComponent(script);
+            g.GetComponent<HeroSuitManager>().RoleType = HeroType.BHSon;
+        });
         foreach ((PANEL_NAME panel, Type[] scripts) in PanelScripts)
             Engine.RegisterPrefab(UILogic.GetPanelPath(panel), scripts.Append(typeof(TweenPosition)).ToArray());
         // The menu: once it has slid in, its tween calls PlayIconAnim, whose logo carries IniAnimLogic; the
@@ -458,7 +470,7 @@ public static class Scene
         if (c is HeroSuitManager suits)
         {
             suits.RoleType = Enumerable.Range(HeroType.BHSon, HeroType.Panada)
-                .First(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));
+                .FirstOrDefault(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));
             // A root for each accessory the outfits name.
             foreach (string pendent in Resources.Load<TextAsset>("CSV/ClothPendentInfo").text.Split(',', '\n').Select(s => s.Trim()).Where(s => s.StartsWith("Pendent_")).Distinct())
                 suits.HeroSuitRoot.Add((GameObject)Child(c, pendent, typeof(GameObject)));

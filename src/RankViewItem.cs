@@ -31,17 +31,27 @@ public class RankViewItem : MonoBehaviour
     }
 
     /// <summary>
-    /// A tap on the row: the entry's hero, outfit and last season come from the server, then the
-    /// detail panel shows it over the list.
+    /// A tap fetches the player's detail and opens it over the list (a funny-rank row opens the
+    /// funny-rank detail).
     /// </summary>
     public void Invoke_ShowDetail()
     {
-        Singleton<ServerLogic>.Instance.GetRankDetailInfo(item, _reply =>
+        FunnyRankItem _funnyItem = item as FunnyRankItem;
+        Singleton<ServerLogic>.Instance.GetRankDetailInfo(_funnyItem != null, item.UID, item.CurSeasonID, _reply =>
         {
             item.FillValue(JsonMapper.ToObject(_reply.Split('|')[1]));
-            UILogic.m_pIns.BringIn(PANEL_NAME.RANKDETAIL_PANEL);
-            UILogic.m_pIns.PushPanel(PANEL_NAME.RANKLST_PANEL);
-            RankDetailPanel.m_pIns.Init(item);
+            if (_funnyItem != null)
+            {
+                UILogic.m_pIns.BringIn(PANEL_NAME.FUNNYRANKDETAIL_PANEL);
+                UILogic.m_pIns.PushPanel(PANEL_NAME.FUNNYRANKLST_PANEL);
+                FunnyRankDetailPanel.m_pIns.Init(_funnyItem);
+            }
+            else
+            {
+                UILogic.m_pIns.BringIn(PANEL_NAME.RANKDETAIL_PANEL);
+                UILogic.m_pIns.PushPanel(PANEL_NAME.RANKLST_PANEL);
+                RankDetailPanel.m_pIns.Init(item);
+            }
         }, _error => Debug.LogError("GetRankDetailInfo fail:\t" + _error));
     }
 }

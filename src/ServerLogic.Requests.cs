@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 using LitJson;
+using MyTools;
 
 /// <summary>
 /// The requests: each posts its opcode and arguments to its script under Url, signed with
@@ -58,16 +59,28 @@ public partial class ServerLogic
     }
 
     /// <summary>
-    /// A championship entry's hero, level, outfit and last season (role, lv, equip, pre_score, pre_rank).
+    /// A listed player's detail in a season (hero, level, outfit, last place; podium counts for
+    /// the funny rank).
     /// </summary>
-    public void GetRankDetailInfo(RankItem _item, Action<string> _success, Action<string> _fail)
+    public void GetRankDetailInfo(bool _funny, string _uid, int _seasonID, Action<string> _success, Action<string> _fail)
     {
-        Post(RankPath, _success, _fail, "opc", (int)OPC.GET_DETAILINFO, "uid", _item.UID, "season_id", _item.CurSeasonID);
+        Post(_funny ? FunnyRankPath : RankPath, _success, _fail, "opc", (int)(_funny ? OPC.GET_FUNNY_DETAILINFO : OPC.GET_DETAILINFO),
+            "uid", _uid, "season_id", _seasonID);
     }
 
     public void GetPKInfo(Action<string> _success, Action<string> _fail)
     {
         Post(PKPath, _success, _fail, "opc", (int)OPC.GET_PKINFO);
+    }
+
+    /// <summary>
+    /// One draw of the PK lottery with a ticket of _type, as the registered account; the reply
+    /// names the award won (award_type, award_count).
+    /// </summary>
+    public void PKSlot(TICKET_TYPE _type, Action<string> _success, Action<string> _fail)
+    {
+        Post(PKPath, _success, _fail, "opc", (int)OPC.PK_SLOT, "uid", UserAccount.Instance.UID, "key", UserAccount.Instance.IDCode,
+            "ticket_type", _type);
     }
 
     public void GetActivityCenterInfo(Action<string> _success, Action<string> _fail)
