@@ -1,25 +1,8 @@
-using UnityEngine;
-
 /// <summary>
-/// The goddess (BHMother) hero pack popup. An automatic pop shows the "next time" button, one
-/// opened by hand the close button.
+/// The goddess (BHMother) hero pack popup.
 /// </summary>
-public class GoddesPackageTip : MonoBehaviour
+public class GoddesPackageTip : HeroPackageTip
 {
-    [SerializeField] private GameObject closeBtnObj;
-    [SerializeField] private GameObject nextTimeBtnObj;
-
-    public void Show(bool _state, bool _autoPop)
-    {
-        gameObject.SetActive(_state);
-        if (_state)
-        {
-            closeBtnObj.SetActive(!_autoPop);
-            nextTimeBtnObj.SetActive(_autoPop);
-            SoundController.m_pIns.PlaySoundByName("LevelUp");
-        }
-    }
-
     public void Invoke_BuyGoddesPackage()
     {
         PayManager.m_pIns.Invoke_BuyGoddesPackage();

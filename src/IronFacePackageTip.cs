@@ -1,14 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The iron-face hero pack popup, offered while that hero is not owned. An automatic pop shows the
-/// "next time" button, one opened by hand the close button.
+/// The iron-face hero pack popup, offered while that hero is not owned.
 /// </summary>
-public class IronFacePackageTip : MonoBehaviour
+public class IronFacePackageTip : HeroPackageTip
 {
-    [SerializeField] private GameObject closeBtnObj;
-    [SerializeField] private GameObject nextTimeBtnObj;
-
     private PopPackageLogic popPackageLogic;
 
     public void Init(PopPackageLogic _popPackageLogic)
@@ -25,10 +21,7 @@ public class IronFacePackageTip : MonoBehaviour
         {
             return false;
         }
-        closeBtnObj.SetActive(!_autoPop);
-        nextTimeBtnObj.SetActive(_autoPop);
-        gameObject.SetActive(true);
-        SoundController.m_pIns.PlaySoundByName("LevelUp");
+        Show(true, _autoPop);
         return true;
     }
 
