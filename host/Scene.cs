@@ -120,6 +120,7 @@ public static class Scene
         (PANEL_NAME.VIPSYSTEM_PANEL, new[] { typeof(VipSystemPanelLogic), typeof(VipStrategyView) }),
         (PANEL_NAME.LANTERNSHOPPANEL, new[] { typeof(LanternShopPanelLogic) }),
         (PANEL_NAME.ACTIVITYCENTER_PANEL, new[] { typeof(ActivityViewManager) }),
+        (PANEL_NAME.ENTITYSHOP_PANEL, new[] { typeof(EntityShopPanelLogic) }),
     };
 
     // The parent-child lottery over the result panel (UILogic.GetQZLotteryPanel).
@@ -180,6 +181,7 @@ public static class Scene
         (typeof(PowerupsPanelLogic), "CandyRMBNumber", 4),
         (typeof(GiftAwardLogic), "AwardIcons", 3),
         (typeof(GiftAwardLogic), "AwardNums", 3),
+        (typeof(EntityShopPanelLogic), "PrizeTxts", 3),
     };
 
     // Clips of the game's art that scripts wait on or whose events call them: name, length, looping,
@@ -356,6 +358,8 @@ public static class Scene
         Engine.RegisterPrefab(UILogic.QZLotteryPanelPath, QZLotteryScripts);
         foreach ((string path, Type[] scripts) in TipScripts)
             Engine.RegisterPrefab(path, scripts);
+        // The network tip has no text of its own: its blank backdrop shows it on the screen.
+        Engine.RegisterPrefab("Tip/RequestFailTip", typeof(RequestFailTip), typeof(UISprite));
         foreach ((string type, Type script) in ObstacleScripts)
             Engine.RegisterPrefab(SceneManager.GetObstaclePath(type), g => Obstacle(g, script));
         foreach ((BaoZhenType type, Type script) in PlushScripts)

@@ -949,6 +949,19 @@ public class CharacterPanelLogic : BaseWin {
         SoundController.m_pIns.PlaySoundByName("Button");
     }
 
+    /// <summary>
+    /// The prize exchange, from the button that newEntityIcon marks.
+    /// </summary>
+    public void Invoke_EnterEntityShop() {
+        if (Singleton<TutorialControl>.Instance.IsTutorialEnable) {
+            return;
+        }
+
+        UILogic.m_pIns.BringIn(PANEL_NAME.ENTITYSHOP_PANEL);
+        UILogic.m_pIns.PushPanel(PANEL_NAME.CHARACTER_PANEL);
+        SoundController.m_pIns.PlaySoundByName("Button");
+    }
+
     private void OnEnable() {
         // A mode saved in LastGameMode is restored once and then cleared, so a later enable leaves
         // CurGameMode alone.

@@ -116,6 +116,34 @@ public partial class ServerLogic
         Post(MailPath, _success, _fail, "opc", (int)OPC.ACCEPT_MAILAWARD, "uid", UserAccount.Instance.UID, "key", UserAccount.Instance.IDCode, "mail_id", _mailID);
     }
 
+    /// <summary>
+    /// The prizes of this exchange season with their stock; the reply (ENTITY_SEASON, ENTITY_DATA)
+    /// fills EntityDetailInfoManager before _success runs.
+    /// </summary>
+    public void GetEntityLst(Action<string> _success, Action<string> _fail)
+    {
+        Post(EntityCollectPath, entityReply(_success), _fail, "opc", (int)OPC.ENTITY_LST);
+    }
+
+    /// <summary>
+    /// Exchanges the prize of the season's list with INDEX _index, as the registered account; the
+    /// reply is the list with the stock after it, and fills EntityDetailInfoManager as above.
+    /// </summary>
+    public void ExchangeEntity(int _index, Action<string> _success, Action<string> _fail)
+    {
+        Post(EntityCollectPath, entityReply(_success), _fail, "opc", (int)OPC.EXCHANGE_ENTITY, "uid", UserAccount.Instance.UID,
+            "key", UserAccount.Instance.IDCode, "index", _index);
+    }
+
+    Action<string> entityReply(Action<string> _success)
+    {
+        return _reply =>
+        {
+            Singleton<EntityDetailInfoManager>.Instance.Init(JsonMapper.ToObject(_reply.Split('|')[1]));
+            if (_success != null) _success(_reply);
+        };
+    }
+
     public string GiftCodePath = "giftcode_system.php";
 
     /// <summary>

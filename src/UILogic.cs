@@ -49,6 +49,7 @@ public class UILogic : MonoBehaviour
         { PANEL_NAME.VIPSYSTEM_PANEL, "Panel/VipSystemPanel" },
         { PANEL_NAME.LANTERNSHOPPANEL, "Panel/LanternShopPanel" },
         { PANEL_NAME.ACTIVITYCENTER_PANEL, "Panel/ActivityCenterPanel" },
+        { PANEL_NAME.ENTITYSHOP_PANEL, "Panel/EntityShopPanel" },
     };
 
     /// <summary>

@@ -17,6 +17,10 @@ namespace GameServer
             server.Log = Console.WriteLine;
             if (args.Length > 1)
                 server.Events.Switches["VERSION_CODE"] = int.Parse(args[1]);
+            // GAMESERVER_NOW (a date and time) sets the stand-in's clock, e.g. inside an event's dates.
+            string now = Environment.GetEnvironmentVariable("GAMESERVER_NOW");
+            if (!string.IsNullOrEmpty(now))
+                server.ClockOffset = DateTime.Parse(now) - DateTime.Now;
             port = server.Start(port);
             Console.WriteLine("game server stand-in on http://127.0.0.1:" + port + "/ (use http_proxy=http://127.0.0.1:" + port + ")");
             ManualResetEvent stop = new ManualResetEvent(false);

@@ -181,4 +181,37 @@ public class ServerJobTests : ServerTest
         Assert.Contains("409", register("对手"));
         Assert.False(UserAccount.Instance.IsRegisted);
     }
+
+    [Fact]
+    public void PrizeExchangeTakesTheChipsKeepsItsStateAndFallsBackOnTheNetworkTip()
+    {
+        // Inside this month's exchange window (the 20th to the month's end).
+        Server.ClockOffset = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 21, 12, 0, 0) - DateTime.Now;
+        Restart();
+        FinishTutorial();
+        Assert.Null(register("兑奖者"));
+        Server.Events.EntityPrizes[1][1] = 0;
+        Play("call InitPanelLogic.Invoke_EnterEndlessMode\nframes 5");
+        Assert.Contains("CharacterPanel/newEntityIcon sprite", Play("show"));
+        string screen = Play("call CharacterPanelLogic.Invoke_EnterEntityShop\nframes 3\ncall EntityShopPanelLogic.Invoke_Exchange 0\nshow");
+        Assert.Contains("PrizeTxts0 label: PS4 剩余5/5 需要50\n", screen);
+        Assert.Contains("PrizeTxts2 label: 积木 剩余100/100 需要10", screen);
+        Assert.Contains("CommonTip(Clone)/contentTxt label: 灯笼不足，还差50个才能兑换！", screen);
+
+        GameRunningData.m_pIns.AcceptReward(ChipType.Lantern, 60);
+        screen = Play("call EntityShopPanelLogic.Invoke_Exchange 1\nshow\ncall EntityShopPanelLogic.Invoke_Exchange 0\nframes 2\nshow");
+        Assert.Contains("contentTxt label: 奖品已兑完，请期待下一期！", screen);
+        Assert.Contains("PrizeTxts0 label: PS4 剩余4/5 需要50 已兑换", screen);
+        Assert.Contains("ChipNumTxt label: 10", screen);
+
+        Restart();
+        Assert.True(Singleton<EntityDetailInfoManager>.Instance.EntityExchangeStateArr[0]);
+        Assert.Contains("剩余4/5 需要50 已兑换", Play("call InitPanelLogic.Invoke_EnterEndlessMode\nframes 5\ncall CharacterPanelLogic.Invoke_EnterEntityShop\nframes 3\nshow"));
+
+        ServerDown();
+        screen = Play("call EntityShopPanelLogic.Invoke_Exchange 2\nframes 2\nshow");
+        Assert.Contains("RequestFailTip(Clone) sprite", screen);
+        Assert.Contains("ChipNumTxt label: 10", screen);
+        Assert.DoesNotContain("积木 剩余100/100 需要10 已兑换", screen);
+    }
 }
