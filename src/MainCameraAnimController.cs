@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The main camera's start animation of a run. StartGameTruly plays it; when it is over (clip
-/// length, at least START_ANIM_TIME) RealyStartGame starts the run itself.
+/// length, at least START_ANIM_TIME) RealyStartGame starts the run itself; while a tutorial step is
+/// on screen the run stays paused until that step resumes it.
 /// </summary>
 public class MainCameraAnimController : MonoBehaviour
 {
@@ -44,5 +45,10 @@ public class MainCameraAnimController : MonoBehaviour
         cameraAnim.Stop(START_ANIM);
         CameraFocus.GameStartTruly = true;
         GameUIController.m_pIns.RealStartGame();
+        LevelTutorialBase tutorial = LevelTutorialManager.m_pIns.GetCurLevelTutorial(Singleton<TutorialControl>.Instance.TutorialProgress);
+        if (tutorial != null && tutorial.DialogObj != null && tutorial.DialogObj.activeSelf)
+        {
+            GameUIController.m_pIns.PauseGame(true);
+        }
     }
 }
