@@ -118,6 +118,12 @@ public class ChestMonsterLogicManager : MonoBehaviour
         logic.HP = logic.Info.HP;
         logic.StayTime = MONSTER_STAY;
         logic.LaneX = (Random.Range(0, 3) - 1) * LANE_X;
+        TutorialControl tutorial = Singleton<TutorialControl>.Instance;
+        if (tutorial.IsTutorialEnable && tutorial.TutorialProgress == TUTORIAL_STAGE.LV_2 && !TutorialAttack.AtkTutorialFlag)
+        {
+            // The level-2 tutorial's monster comes in the hero's lane, where the kick it asks for goes.
+            logic.LaneX = RoleControl.m_pIns.CurLane * RoleControl.LANE_WIDTH;
+        }
         logic.MonsterObj = PoolManager.Instance.Spawn(MONSTER_PATH);
         logic.MonsterObj.tag = CommonStr.Instance.Monster;
         BoxCollider box = logic.MonsterObj.GetComponent<BoxCollider>();
