@@ -25,14 +25,15 @@ public class LevelStory : LevelStoryBase
                 IList<TutorialDialogContent> lst = CSVTools.LoadAndAnalyse<TutorialDialogContent>("CSV/" + contentFileName);
                 contentLst = new List<Content>();
                 int i = 0;
-                // Adds every row but the last, then the last one after the loop, so each row is
-                // added once, with no NextAction. The file needs at least one row, because lst[0]
-                // is read either way.
+                // Adds every row but the last, each showing the next, then the last one after the
+                // loop, which ends the story. The file needs at least one row, because lst[0] is
+                // read either way.
                 for (i = 0; i < lst.Count - 1; i++)
                 {
-                    contentLst.Add(new Content(lst[i]));
+                    int next = i + 1;
+                    contentLst.Add(new Content(lst[i], () => ShowStep(next)));
                 }
-                contentLst.Add(new Content(lst[i]));
+                contentLst.Add(new Content(lst[i], EndStory));
             }
             return contentLst;
         }

@@ -192,7 +192,8 @@ public class RoleControl : MonoBehaviour
 
     /// <summary>
     /// The hero comes in: its appear animation plays and, unless a tutorial level starts it (the
-    /// story and LV_1, LV_5 tutorials), the camera's start animation leads into the run.
+    /// story and LV_1, LV_5 tutorials) or a level's unseen story plays first, the camera's start
+    /// animation leads into the run.
     /// </summary>
     public void PlayStartPaperAnim()
     {
@@ -205,6 +206,14 @@ public class RoleControl : MonoBehaviour
             && (tutorial.TutorialProgress == TUTORIAL_STAGE.LV_1 || tutorial.TutorialProgress == TUTORIAL_STAGE.LV_5))
         {
             TutorialManager.m_pIns.ProcessMessage(TUTORIAL_MESSAGE.LEVEL_START);
+            return;
+        }
+        LevelStoryManager stories = Singleton<LevelStoryManager>.Instance;
+        int levelId = Singleton<LevelRoadConfigManager>.Instance.CurLevelId;
+        if (Singleton<GameModeControl>.Instance.IsInLevelMode() && stories.ContainStory(levelId) && !stories.IsLevelPlayed(levelId))
+        {
+            // The level's story comes first; its last line starts the run.
+            stories.GetCurLeveStory(levelId).ShowStep(0);
             return;
         }
         MainCameraAnimController.m_pIns.StartGameTruly();

@@ -74,7 +74,11 @@ public class StoryLevelTests : GameTest
             tap("LevelStoryTutorial");
         Assert.Equal(TUTORIAL_STAGE.LV_1, stage);
         Assert.Equal(0, LevelTutorialManager.m_pIns.GetCurLevelTutorial(TUTORIAL_STAGE.LV_1).DialogIndex);
-        Assert.True(GameUIController.m_pIns.m_PauseGame);
+        // The camera's start is over, and the run stays paused until the tutorial's step 2.
+        float z = RoleControl.m_pIns.transform.position.z;
+        Play("frames 120");
+        Assert.True(GameUIController.m_pIns.m_PauseGame && dialog != null);
+        Assert.Equal(z, RoleControl.m_pIns.transform.position.z);
         playLevel();
         Assert.True(Singleton<LevelStoryManager>.Instance.IsLevelPlayed(1));
         Assert.Equal(2, Singleton<LevelFinishLogic>.Instance.OpenedLevel);
@@ -96,8 +100,10 @@ public class StoryLevelTests : GameTest
         startLevel(2);
         Assert.Equal(2, Singleton<LevelRoadConfigManager>.Instance.CurLevelId);
 
-        // The first chest monster: a finger asks for a tap, the hero kicks after the son's line,
-        // the monster's fall brings the prop hint, then the run goes on (its coins meet the goal).
+        // The first chest monster comes in the hero's lane: a finger asks for a tap, the hero kicks
+        // after the son's line, the monster's fall brings the prop hint, then the run goes on (its
+        // coins meet the goal).
+        Play("frames 100\ncall TouchScreenInput.OnSwipeLeft");
         meetMonster();
         Assert.Equal("怪兽来了，点这里踢飞它！", tap("Level2Tutorial"));
         Assert.True(DialogManager.m_pIns.IsFingerAnimShow && dialog == null);
@@ -105,8 +111,6 @@ public class StoryLevelTests : GameTest
         Assert.Equal("看我把怪兽都踢飞！", tap("Level2Tutorial"));
         Assert.False(GameUIController.m_pIns.m_PauseGame);
         Play("frames 45");
-        if (ChestMonsterLogicManager.m_pIns.CurChestMonsterLogic != null)
-            shootMonster();
         Assert.Equal("捡到道具别忘了用，跑得更远！", tap("Level2Tutorial"));
         tap("Level2Tutorial");
         playLevel();
@@ -132,5 +136,30 @@ public class StoryLevelTests : GameTest
         Restart();
         Play("frames 5\ncall InitPanelLogic.Invoke_CharacterPanel\nframes 5");
         Assert.Equal(PANEL_NAME.CHARACTER_PANEL, UILogic.m_pIns.CurPanelName);
+    }
+
+    [Fact]
+    public void ALevelsStoryPlaysOnceAtItsStartAndTheRunBeginsAfterIt()
+    {
+        FinishTutorial();
+        for (int time = 0; time < 2; time++)
+        {
+            Restart();
+            Play("frames 5\ncall InitPanelLogic.Invoke_CharacterPanel\nframes 5\ncall CharacterPanelLogic.Invoke_StartGame\nframes 5");
+            startLevel(1);
+            Play("frames 120");
+            if (time == 0)
+            {
+                Assert.True(GameUIController.m_pIns.m_PauseGame);
+                Assert.Equal("大头，你的作业又没写完吧？", tap("LevelStory"));
+                tap("LevelStory");
+                Assert.Equal("那就跑快点，别让妈妈等太久。", tap("LevelStory"));
+                Assert.Null(dialog);
+                Play("frames 120");
+            }
+            Assert.Null(dialog);
+            Assert.False(GameUIController.m_pIns.m_PauseGame);
+        }
+        Assert.True(Singleton<LevelStoryManager>.Instance.IsLevelPlayed(1));
     }
 }
