@@ -60,10 +60,14 @@ public static class Program
     /// <summary>
     /// What a wired button does: the named method on the live component of that type (or a static
     /// method of the type), with the arguments converted to its parameters (optional ones left out take
-    /// their defaults).
+    /// their defaults). "Type.Method@WHICH" names the component: WHICH is an object's path as show
+    /// prints it (the component on it or nearest above it) or its place among the live ones, from 1.
     /// </summary>
     public static object Call(string target, string[] args)
     {
+        int at = target.IndexOf('@');
+        string which = at < 0 ? null : target.Substring(at + 1);
+        target = at < 0 ? target : target.Substring(0, at);
         int dot = target.LastIndexOf('.');
         string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
         Type type = typeof(LocalInfoLogic).Assembly.GetType(typeName) ?? typeof(UIInput).Assembly.GetType(typeName)
@@ -75,9 +79,13 @@ public static class Program
         object instance = null;
         if (!method.IsStatic)
         {
-            instance = Engine.SceneObjects.Where(o => o.activeInHierarchy)
-                .Select(o => (object)o.GetComponent(type)).FirstOrDefault(c => c != null)
-                ?? throw new ArgumentException("no live " + typeName);
+            Component[] live = Engine.SceneObjects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent(type)).Where(c => c != null).ToArray();
+            int place = 1;
+            Transform named = which == null || int.TryParse(which, out place) ? null : ObjectAt(which).transform;
+            instance = named == null ? live.ElementAtOrDefault(place - 1)
+                : live.Where(c => named.IsChildOf(c.transform)).OrderByDescending(c => Depth(c.transform)).FirstOrDefault();
+            if (instance == null)
+                throw new ArgumentException("no live " + typeName + (which == null ? "" : " at " + which));
             // A tip that covers the screen takes every tap outside it, as its full-screen collider does.
             GameObject cover = Engine.SceneObjects.FirstOrDefault(o => o.activeInHierarchy && Scene.ScreenCovers.Any(t => o.GetComponent(t) != null));
             if (cover != null && !((Component)instance).transform.IsChildOf(cover.transform))
@@ -96,6 +104,8 @@ public static class Program
             return text;
         if (type.IsEnum)
             return Enum.Parse(type, text);
+        if (type == typeof(GameObject))
+            return ObjectAt(text);
         return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
 
@@ -106,7 +116,7 @@ public static class Program
     {
         foreach (GameObject o in Engine.SceneObjects)
         {
-            if (!o.activeInHierarchy)
+            if (!o.activeInHierarchy || !Scene.OnScreen(o))
                 continue;
             UILabel label = o.GetComponent<UILabel>();
             if (label != null)
@@ -121,4 +131,11 @@ public static class Program
     {
         return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
     }
+
+    static int Depth(Transform t) => t.parent == null ? 0 : Depth(t.parent) + 1;
+
+    // The first live object at the path, as show prints it.
+    static GameObject ObjectAt(string path) =>
+        Engine.SceneObjects.FirstOrDefault(o => o.activeInHierarchy && PathOf(o.transform) == path)
+        ?? throw new ArgumentException("no live object " + path);
 }

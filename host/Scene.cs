@@ -141,6 +141,41 @@ public static class Scene
     // close).
     public static readonly Type[] ScreenCovers = { typeof(NewVersionTip) };
 
+    // Scene-root windows and what shows each: the game reaches them through their static instance, so
+    // they stay scene roots, but their parts are on screen only while that object is (the options panel
+    // holds the record, the hero panel the tried suit, the summer pack's button its countdown, the
+    // iron-face pack's tip its packs left).
+    public static readonly (Type window, Func<Component, GameObject> shownBy)[] Windows =
+    {
+        (typeof(RecordPanelLogic), w => Panel(PANEL_NAME.OPTIONS_PANEL)),
+        (typeof(SuitPreviewLogic), w => Panel(PANEL_NAME.CHARACTER_PANEL)),
+        (typeof(UnLockCharacterWin), w => (GameObject)Field(w, "winRoot")),
+        (typeof(PreWarAnswerPanelLogic), w => (GameObject)Field(w, "panelRoot")),
+        (typeof(SummerTimeLimit), w => CharacterPanelLogic.m_pIns == null ? null : (GameObject)Field(CharacterPanelLogic.m_pIns, "summerPackageObj")),
+        (typeof(TimeLimitActivityColdDown), w => ((Component)Field(PopPackageLogic.m_pIns, "_newYearPackageTipObj"))?.gameObject),
+        (typeof(TimeLimitView), w => Panel(PANEL_NAME.INIT_PANEL)),
+        (typeof(LevelStatistic), w => Panel(PANEL_NAME.MAIN_PANEL)),
+        (typeof(CountDownLogic), w => Panel(PANEL_NAME.MAIN_PANEL)),
+    };
+
+    static GameObject Panel(PANEL_NAME panel) =>
+        UILogic.m_pIns.PanelRootTrans.Find(System.IO.Path.GetFileName(UILogic.GetPanelPath(panel)))?.gameObject;
+
+    // Whether the object is on screen as far as the scene-root windows go.
+    public static bool OnScreen(GameObject o)
+    {
+        foreach ((Type window, Func<Component, GameObject> shownBy) in Windows)
+        {
+            Component w = o.transform.root.GetComponent(window);
+            if (w != null)
+            {
+                GameObject by = shownBy(w);
+                return by != null && by.activeInHierarchy;
+            }
+        }
+        return true;
+    }
+
     // Arrays and lists of a scene script that the scene fills, with their length (elements are blank
     // children carrying the element's type).
     public static readonly (Type type, string field, int count)[] Arrays =

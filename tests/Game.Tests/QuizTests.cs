@@ -53,12 +53,13 @@ public class QuizTests : ServerTest
         Func<int> items = () => ItemClassManager.m_pIns.GetItemSurplusNumber((int)ChipType.IBDash) + ItemClassManager.m_pIns.GetItemSurplusNumber((int)ChipType.IBPlane);
         Play("call InitPanelLogic.Invoke_EnterEndlessMode\nframes 5\ncall CharacterPanelLogic.Invoke_StartGame\nframes 5");
         int before = items();
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < 3; i++)
         {
             string shown = Play("call ItemBeginPanelLogic.Invoke_PrewarAnswer\nshow").Split('\n').First(l => l.StartsWith("PreWarAnswerPanelLogic/questionTxt"));
             Question q = QuestionManager.m_pIns.Config.RandomQuestions(1, 100)[0].First(x => shown.EndsWith(x.QContent));
             Play("call PreWarAnswerPanelLogic.Invoke_Answer " + (i == 0 ? q.QAnswerIndex : (q.QAnswerIndex + 1) % 4));
         }
+        Assert.DoesNotContain("PreWarAnswerPanelLogic/", Play("call ItemBeginPanelLogic.Invoke_PrewarAnswer\nshow")); // no fourth question
         Assert.Equal(before + 1, items()); // one right answer of the day's three questions
         Assert.Equal(0, chances.PreWarAnswerChance);
 
