@@ -21,7 +21,7 @@ namespace GameServer
         // Real prizes of an exchange season: ChipType number (PS4, Baymax, Jimu), stock, chips needed.
         public int[][] EntityPrizes = { new[] { 100, 5, 50 }, new[] { 103, 20, 30 }, new[] { 123, 100, 10 } };
 
-        // Control switches (ServerInfo's keys); tests may change them.
+        // Control switches (ServerInfo's keys); the program's arguments and tests may change them.
         public Json Switches = new Json
         {
             ["VERSION_CODE"] = 20, ["ENABLE_UPDATE"] = "1", ["ENABLE_SHARE"] = "1", ["BOX_CHAPTER"] = 1,
@@ -187,18 +187,20 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The switches with today's pop strategy: small packs (BILLING_TYPE 2) until 18:00, big ones (1) after.
+        /// The switches with today's pop strategy, unless they hold one: small packs (BILLING_TYPE 2) until
+        /// 18:00, big ones (1) after.
         /// </summary>
         public string AnswerControl(Request _req)
         {
             Json j = new Json(Switches);
             DateTime today = server.Now.Date;
             j["URL_DOWNLOAD"] = _req.BaseUrl + "download.php";
-            j["PopStrategy"] = new[]
-            {
-                new Json { ["StartTime"] = Server.Time(today), ["FinishTime"] = Server.Time(today.AddHours(18)), ["BillingType"] = 2 },
-                new Json { ["StartTime"] = Server.Time(today.AddHours(18)), ["FinishTime"] = Server.Time(today.AddDays(1)), ["BillingType"] = 1 },
-            };
+            if (!Switches.ContainsKey("PopStrategy"))
+                j["PopStrategy"] = new[]
+                {
+                    new Json { ["StartTime"] = Server.Time(today), ["FinishTime"] = Server.Time(today.AddHours(18)), ["BillingType"] = 2 },
+                    new Json { ["StartTime"] = Server.Time(today.AddHours(18)), ["FinishTime"] = Server.Time(today.AddDays(1)), ["BillingType"] = 1 },
+                };
             return Server.Reply(j);
         }
     }
