@@ -10,7 +10,7 @@ public static class ExLevelGoalType
     public const int COIN = 2;
     // Reach a score of GoalValue.
     public const int SCORE = 3;
-    // Overtake the level's NPC runner (CSV/LevelNPCConfig).
+    // Overtake the level's NPC runner (CSV/LevelNPCConfig) and lead it by GoalValue units.
     public const int NPC = 4;
     // Beat the level's boss (its HP is GoalValue).
     public const int BOSS = 5;

@@ -37,9 +37,18 @@ public class LevelChoicePanelLogic : BaseWin
         m_pIns = this;
     }
 
+    /// <summary>
+    /// The highest opened level that the table holds is chosen as the panel shows, so Start always
+    /// has a level.
+    /// </summary>
     void OnEnable()
     {
-        refreshBox();
+        int _levelId = Singleton<LevelFinishLogic>.Instance.OpenedLevel;
+        while (_levelId > 1 && Singleton<BoxContentManager>.Instance.GetLevelInfo(_levelId) == null)
+        {
+            _levelId--;
+        }
+        chooseLevel(_levelId);
     }
 
     private int curLevelId
@@ -85,11 +94,16 @@ public class LevelChoicePanelLogic : BaseWin
         {
             return;
         }
+        chooseLevel(_levelId);
+        SoundController.m_pIns.PlaySoundByName("Button");
+    }
+
+    private void chooseLevel(int _levelId)
+    {
         Singleton<LevelRoadConfigManager>.Instance.InitLevelInfo(_levelId);
         Singleton<LevelFinishLogic>.Instance.InitLevelInfo();
         SceneBuilder.m_pIns.FirstRoadType = Singleton<BoxContentManager>.Instance.GetLevelInfo(_levelId).InitSceneType;
         refreshBox();
-        SoundController.m_pIns.PlaySoundByName("Button");
     }
 
     public void Invoke_BringLastPanelIn()

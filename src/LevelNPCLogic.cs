@@ -21,6 +21,13 @@ public class LevelNPCLogic
         private set;
     }
 
+    // How far the NPC is along the run from the hero's start: its head start, then what it ran.
+    public float Distance
+    {
+        get;
+        private set;
+    }
+
     public void InitNPC(LevelNPCConfig _config)
     {
         Reset();
@@ -45,9 +52,11 @@ public class LevelNPCLogic
             bPlaced = true;
             NPCObj.SetActive(true);
             NPCObj.transform.position = new Vector3(0, 0, RoleControl.m_pIns.transform.position.z + CurNPCConfig.StartDistance);
+            Distance = CurNPCConfig.StartDistance;
             return;
         }
         NPCObj.transform.position = NPCObj.transform.position + new Vector3(0, 0, CurNPCConfig.Speed * _deltaTime);
+        Distance += CurNPCConfig.Speed * _deltaTime;
     }
 
     public void Reset()
@@ -58,6 +67,7 @@ public class LevelNPCLogic
         }
         NPCObj = null;
         CurNPCConfig = null;
+        Distance = 0;
         bPlaced = false;
     }
 }

@@ -37,7 +37,7 @@ public class LevelStatistic : MonoBehaviour
     }
 
     /// <summary>
-    /// Distance run, coins, score or kills, by the level's goal.
+    /// Distance run, coins, score, the lead over the NPC or the boss's HP taken, by the level's goal.
     /// </summary>
     public int GoalProgress
     {
@@ -52,9 +52,25 @@ public class LevelStatistic : MonoBehaviour
                 case ExLevelGoalType.DISTANCE: return (int)statistics.Length;
                 case ExLevelGoalType.COIN: return statistics.Gold;
                 case ExLevelGoalType.SCORE: return statistics.Score;
+                case ExLevelGoalType.NPC: return npcLead();
+                case ExLevelGoalType.BOSS: return bossDamage();
                 default: return statistics.MonsterKill;
             }
         }
+    }
+
+    // How far the hero has run past the NPC runner, once it is on the road.
+    private int npcLead()
+    {
+        LevelNPCLogic npc = Singleton<LevelNPCLogic>.Instance;
+        return npc.NPCObj != null ? Mathf.Max(0, statistics.Length - (int)npc.Distance) : 0;
+    }
+
+    // The HP the boss of the run has lost.
+    private int bossDamage()
+    {
+        BossLogicManager.BossLogic boss = BossLogicManager.m_pIns.CurBossLogic;
+        return boss != null ? boss.MaxHP - boss.HP : 0;
     }
 
     /// <summary>

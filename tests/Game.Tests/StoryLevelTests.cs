@@ -26,14 +26,19 @@ public class StoryLevelTests : GameTest
         return text;
     }
 
-    // Plays the level until its goal is met, taking the tutorial's dialogs and free revives on the way.
-    static void playLevel()
+    // Plays the level until its goal is met, taking the tutorial's dialogs and free revives on the way
+    // (throwing all along when asked).
+    static void playLevel(bool _throw = false)
     {
         for (int i = 0; i < 200; i++)
         {
             Play("frames 10");
             if (UILogic.m_pIns.CurPanelName != PANEL_NAME.MAIN_PANEL) break;
-            if (!GameUIController.m_pIns.m_PauseGame) continue;
+            if (!GameUIController.m_pIns.m_PauseGame)
+            {
+                if (_throw) Play("call TouchScreenInput.OnTap");
+                continue;
+            }
             if (dialog != null) tap();
             if (MainPanelLogic.m_pIns.ResurrectTipObj.activeInHierarchy) Play("call MainPanelLogic.Invoke_ResurrectYesGoOn");
         }
@@ -92,7 +97,7 @@ public class StoryLevelTests : GameTest
         tap("Level2Tutorial");
         Play("call PowerupsPanelLogic.Invoke_Return\nframes 5\ncall CharacterPanelLogic.Invoke_StartGame\nframes 5");
         Play("call LevelChoicePanelLogic.Invoke_ChooseLevel 3");
-        Assert.Equal(1, Singleton<LevelRoadConfigManager>.Instance.CurLevelId);
+        Assert.Equal(2, Singleton<LevelRoadConfigManager>.Instance.CurLevelId);
         startLevel(2);
         Assert.Equal(2, Singleton<LevelRoadConfigManager>.Instance.CurLevelId);
 
@@ -132,5 +137,33 @@ public class StoryLevelTests : GameTest
         Restart();
         Play("frames 5\ncall InitPanelLogic.Invoke_CharacterPanel\nframes 5");
         Assert.Equal(PANEL_NAME.CHARACTER_PANEL, UILogic.m_pIns.CurPanelName);
+    }
+
+    [Fact]
+    public void TheNpcAndBossLevelsEndWhenTheirGoalIsMetAndFailOnADeathWithoutRevive()
+    {
+        FinishTutorial();
+        LocalInfoLogic.m_pIns.SetInt("OpenedLevel", 4);
+        LocalInfoLogic.m_pIns.SetInt("ReviveCount4Tutorial", 1);
+        // The level choice shows with the highest opened level chosen, so Start needs no pick.
+        string start = "call CharacterPanelLogic.Invoke_StartGame\nframes 5\ncall GameUIController.Invoke_StartLevelGame\nframes 10";
+        Play("frames 5\ncall InitPanelLogic.Invoke_CharacterPanel\nframes 5\n" + start);
+        Assert.Equal(4, Singleton<LevelRoadConfigManager>.Instance.CurLevelId);
+        for (int i = 0; i < 30 && !MainPanelLogic.m_pIns.ResurrectTipObj.activeInHierarchy; i++)
+            Play("frames 10");
+        Play("call MainPanelLogic.Invoke_ResurrectNo\nframes 5");
+        Assert.Equal(PANEL_NAME.FINISH_PANEL, UILogic.m_pIns.CurPanelName);
+        Assert.Equal(4, Singleton<LevelFinishLogic>.Instance.OpenedLevel);
+
+        // Level 4 ends with the NPC runner overtaken by the goal's lead, level 5 with the boss beaten.
+        Play("call FinishPanelLogic.Invoke_Return\nframes 5\n" + start);
+        Assert.Equal("0/50", LevelStatistic.m_pIns.GoalLabel.text);
+        playLevel();
+        Assert.Equal(5, Singleton<LevelFinishLogic>.Instance.OpenedLevel);
+        Play("call FinishPanelLogic.Invoke_Return\nframes 5\n" + start);
+        Assert.Equal(5, Singleton<LevelRoadConfigManager>.Instance.CurLevelId);
+        playLevel(true);
+        Assert.Equal("300/300", LevelStatistic.m_pIns.GoalLabel.text);
+        Assert.Equal(6, Singleton<LevelFinishLogic>.Instance.OpenedLevel);
     }
 }
