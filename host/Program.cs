@@ -100,7 +100,7 @@ public static class Program
     }
 
     /// <summary>
-    /// The screen as text: each active object with a label or sprite, and what it shows.
+    /// The screen as text: each active object with a label, sprite or bar, and what it shows.
     /// </summary>
     public static void Show()
     {
@@ -114,6 +114,9 @@ public static class Program
             UISprite sprite = o.GetComponent<UISprite>();
             if (sprite != null)
                 Console.WriteLine(PathOf(o.transform) + " sprite: " + sprite.spriteName);
+            UIProgressBar bar = o.GetComponent<UIProgressBar>();
+            if (bar != null)
+                Console.WriteLine(PathOf(o.transform) + " bar: " + bar.value);
         }
     }
 

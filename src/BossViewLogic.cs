@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The boss's part of the run panel: the boss icons (children of BossIconRoot) and its HP bar.
+/// The boss's part of the run panel: the boss icons (children of BossIconRoot) and its HP bar,
+/// shown only while a boss is on the road.
 /// </summary>
 public class BossViewLogic : MonoBehaviour
 {
@@ -13,6 +14,7 @@ public class BossViewLogic : MonoBehaviour
     void Awake()
     {
         m_pIns = this;
+        HideHP();
     }
 
     public void HideAllBossIcon()

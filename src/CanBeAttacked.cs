@@ -18,6 +18,8 @@ public class CanBeAttacked : MonoBehaviour
     {
         hpBar = ((GameObject)Instantiate(Resources.Load<GameObject>(HP_BAR_PATH))).GetComponent<ShowSlider>();
         hpBar.Init(this);
+        // The bar goes with it when it is taken off.
+        hpBar.transform.parent = transform;
     }
 
     /// <summary>

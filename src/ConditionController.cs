@@ -130,6 +130,8 @@ public class ConditionController : MonoBehaviour
             WaterLiquid = Instantiate(Resources.Load<GameObject>("Prefabs/WaterLiquid")) as GameObject;
         }
         WaterLiquid.SetActive(true);
+        // The tiles of the sea road, chosen once the road is laid and the water has started.
+        WaterLiquid.GetComponent<WaterBuild>().Invoke("ChangeWater", 0);
         if (CameraFocus.m_pIns != null)
         {
             CameraFocus.m_pIns.ChangeSeaQua();

@@ -180,6 +180,8 @@ public class GameUIController : MonoBehaviour
 		#region 镜头动画
 		RoleControl.m_pIns.Init();
 		Singleton<ScenStartController>.Instance.Init(SceneBuilder.m_pIns.FirstRoadType, RoleControl.m_pIns.InitSceneStart);
+		// The run panel comes next: the theme's snow shows.
+		ConditionController.m_pIns.RefreshSnowEff();
 		Singleton<FunnyRankData>.Instance.InitGame();
 		MainPanelLogic.m_pIns.PreInit();
 		CameraFocus.GameStartTruly = false;

@@ -70,27 +70,55 @@ public class RunWorldTests : GameTest
         Assert.Equal(2, next.Count(pieces.Contains));
     }
 
+    // A player past the tutorial starts the level from the level choice; the road is left empty.
+    void StartLevelOnEmptyRoad(int _level)
+    {
+        FinishTutorial();
+        LocalInfoLogic.m_pIns.SetInt("OpenedLevel", _level);
+        Play("call InitPanelLogic.Invoke_CharacterPanel\nframes 5\ncall CharacterPanelLogic.Invoke_StartGame\nframes 5\n"
+            + "call LevelChoicePanelLogic.Invoke_ChooseLevel " + _level + "\ncall GameUIController.Invoke_StartLevelGame\nframes 60");
+        SceneBuilder.m_pIns.ClearAllRoads();
+    }
+
+    // The first thing the boss throws once it is on its way.
+    static GameObject NextThrown()
+    {
+        GameObject thrown = null;
+        for (int i = 0; i < 30 && thrown == null; i++)
+        {
+            Play("frames 5");
+            thrown = Engine.SceneObjects.FirstOrDefault(g => g.activeSelf && g.CompareTag(CommonStr.Instance.BossWeaponStr));
+        }
+        Assert.True(thrown.transform.position.z > RoleControl.m_pIns.transform.position.z + 10);
+        return thrown;
+    }
+
     [Fact]
     public void ATapThrowsTheWeaponThatBreaksAnObstacleAndHurtsTheBossAndWhatItThrows()
     {
-        StartOnEmptyRoad();
+        GameObject bossBar = BossViewLogic.m_pIns.HPSlider.gameObject;
+        Assert.False(bossBar.activeSelf);
+        StartLevelOnEmptyRoad(5);
         GameObject chair = Lay("DeckChair", 0, 15, Chair);
-        Play("call TouchScreenInput.OnSwipe 0 0\nframes 40");
+        Play("call TouchScreenInput.OnTap\nframes 40");
         Assert.False(chair.activeSelf);
+        BossLogicManager.BossLogic boss = BossLogicManager.m_pIns.CurBossLogic;
+        Assert.Equal(boss.MaxHP, boss.HP);
+        Assert.True(bossBar.activeSelf);
+        int hp = RoleRunLogic.m_pIns.HP;
+        // What the boss throws down the hero's lane costs a HP; a hit shows its bar, a second knocks it down.
+        NextThrown();
+        Play("frames 60");
+        Assert.Equal(hp - 1, RoleRunLogic.m_pIns.HP);
         Assert.False(RoleControl.m_pIns.IsDead);
-        GameObject thrown = new GameObject("BossWeapon");
-        thrown.AddComponent<BoxCollider>();
-        thrown.tag = CommonStr.Instance.BossWeaponStr;
-        thrown.AddComponent<CanBeAttacked>().HPValue = 60;
-        thrown.transform.position = RoleControl.m_pIns.transform.position + new Vector3(0, 1, 12);
-        LevelBossManager.Instance.ShowBoss(Vector3.zero);
-        Play("frames 2\ncall TouchScreenInput.OnSwipe 0 0\nframes 20");
-        Assert.Equal(60 - (int)RoleControl.WEAPON_ATTACK, thrown.GetComponent<CanBeAttacked>().HPValue);
-        Assert.Equal(10f / 60, Engine.SceneObjects.Select(g => g.GetComponent<ShowSlider>()).Single(s => s != null).GetComponentInChildren<NGUISlider>().value, 3);
-        Play("call TouchScreenInput.OnSwipe 0 0\nframes 20");
-        Assert.False(thrown.activeSelf);
-        Play("call TouchScreenInput.OnSwipe 0 0\nframes 50");
-        Assert.Equal(BossLogicManager.ENDLESS_BOSS_HP - (int)RoleControl.WEAPON_ATTACK, BossLogicManager.m_pIns.CurBossLogic.HP);
+        GameObject thrown = NextThrown();
+        Play("call TouchScreenInput.OnTap\nframes 25");
+        Assert.Equal(1f - RoleControl.WEAPON_ATTACK / BossLogicManager.THROWN_HP, thrown.GetComponentInChildren<NGUISlider>().value, 3);
+        Play("call TouchScreenInput.OnTap\nframes 10");
+        Assert.True(thrown == null || !thrown.activeSelf);
+        Assert.Equal(hp - 1, RoleRunLogic.m_pIns.HP);
+        Play("call TouchScreenInput.OnTap\nframes 50");
+        Assert.Equal(boss.MaxHP - (int)RoleControl.WEAPON_ATTACK, boss.HP);
     }
 
     [Fact]
@@ -123,6 +151,10 @@ public class RunWorldTests : GameTest
             Assert.Equal(SceneType.Sea, look.CurSceneType);
             Assert.True(look.WaterLiquid.activeSelf && look.SeaEffect.All(e => e.activeSelf));
             Assert.Equal(101f, Camera.main.fieldOfView);
+            // The water keeps the sea road's tiles (the second nine) around the camera.
+            WaterBuild water = look.WaterLiquid.GetComponent<WaterBuild>();
+            Assert.Equal(water.m_GridObjSerilizationArray.Skip(9), (GameObject[])typeof(WaterBuild)
+                .GetField("m_GridArray", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(water));
             Play("frames 90");
             Assert.Equal(RoadShapeType.ROAD_LOW, SceneBuilder.m_pIns.CurRoadType);
             Assert.False(look.WaterLiquid.activeSelf || look.SeaEffect.Any(e => e.activeSelf));
@@ -133,5 +165,13 @@ public class RunWorldTests : GameTest
         {
             SceneBuilder.RoadNumberToChange = 5;
         }
+    }
+
+    [Fact]
+    public void ALevelOnTheSnowRoadStartsInTheSnow()
+    {
+        StartLevelOnEmptyRoad(6);
+        Assert.True(ConditionController.m_pIns.transform.Find("snowEff").gameObject.activeSelf);
+        Assert.Equal(Color.white, RenderSettings.fogColor);
     }
 }
