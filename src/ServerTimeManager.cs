@@ -17,6 +17,8 @@ public class ServerTimeManager
         // Day changes reset the lottery allowances and the daily chances.
         OnDateChange4RefreshEvent += refreshAllowedLotteryCount;
         OnDateChange4RefreshEvent += _newDate => GamePlayerPrefsData.Instance.RefreshGameData();
+        // Made now, so that the VIP counts hear every date change.
+        _ = Singleton<VipRunningData>.Instance;
         ServerTime.OnGetServerTimeSuccess += onGetServerTimeSuccessHandler;
         ServerTime.OnGetServerTimeFailed += onGetServerTimeFailedHandler;
     }
@@ -42,6 +44,7 @@ public class ServerTimeManager
 
         // The first CurTime assignment only sets isInit, so no date-change event fires from the
         // setter on the first sync.
+        bool firstSync = !isInit;
         CurTime = serverTimeWhenStart = retT;
         curLocalTimeWhenSuccess = DateTime.Now;
 
@@ -57,6 +60,11 @@ public class ServerTimeManager
         if (IsNewDate() && OnDateChange4RefreshEvent != null)
         {
             OnDateChange4RefreshEvent(CurTime);
+        }
+        // A first sync on a new day is the VIP's date change too (free revives, daily award).
+        if (firstSync && IsNewDate() && OnDateChangeEvent != null)
+        {
+            OnDateChangeEvent(CurTime);
         }
         LocalInfoLogic.m_pIns.SetString("LastServerTime", retT.ToString());
     }

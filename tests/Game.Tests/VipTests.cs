@@ -8,7 +8,7 @@ public class VipTests : ServerTest
     static int Planes => ItemClassManager.m_pIns.GetItemSurplusNumber((int)ChipType.IBPlane);
 
     [Fact]
-    public void VipIsBoughtOnlyWhenPaidAndItsDailyAwardAndRevivesComeEachDay()
+    public void VipIsBoughtOnlyWhenPaidAndItsDailyAwardAndRevivesComeEachDayAlsoOneFoundAtStart()
     {
         FinishTutorial();
         VipRunningData vip = Singleton<VipRunningData>.Instance;
@@ -38,5 +38,14 @@ public class VipTests : ServerTest
         Engine.Frames(2);
         Assert.Equal(1, vip.FreeReviveCount);
         Assert.Equal(planes + 2, Planes);
+
+        // A day that turned while the game was closed: the first sync refills and awards as well.
+        vip.FreeRevive();
+        LocalInfoLogic.m_pIns.SetString("LastServerTime", Server.Now.AddDays(-1).ToString());
+        Restart();
+        string shown = Play("frames 3\nshow");
+        Assert.Equal(1, Singleton<VipRunningData>.Instance.FreeReviveCount);
+        Assert.Equal(planes + 3, Planes);
+        Assert.Contains("VipDailyGetAwardTip(Clone)/DailyGetAwardNums_Text0 label: 1", shown);
     }
 }
