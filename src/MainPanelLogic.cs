@@ -328,12 +328,18 @@ public class MainPanelLogic : BaseWin
 	/// <summary>
 	/// The revive offer: free in the tutorial (forced), free for a VIP with free revives left
 	/// (b_mIsVipRelive, PayManager.Invoke_BuyRevive reads it), else paid. Outside a forced revive
-	/// it counts down ResurrectWaitTime and the run ends if nothing is taken.
+	/// it counts down ResurrectWaitTime and the run ends if nothing is taken. A championship run
+	/// past its revive limit (PrixLogic.CanRevive_Rank) ends with no offer.
 	/// </summary>
 	public void ShowResurrectTipReal()
 	{
-		ResurrectTipObj.SetActive(true);
 		IsForceRevive = Singleton<TutorialControl>.Instance.IsTutorialEnable || GameUIController.m_pIns.IsTutorialRevive;
+		if (!IsForceRevive && Singleton<GameModeControl>.Instance.IsInRankMode() && !Singleton<PrixLogic>.Instance.CanRevive_Rank)
+		{
+			Invoke_ResurrectNo();
+			return;
+		}
+		ResurrectTipObj.SetActive(true);
 		b_mIsVipRelive = !IsForceRevive && Singleton<VipRunningData>.Instance.CanRevive();
 
 		if (IsForceRevive)
@@ -365,6 +371,7 @@ public class MainPanelLogic : BaseWin
 		{
 			Singleton<VipRunningData>.Instance.FreeRevive();
 		}
+		countRankRevive();
 		closeResurrectTip();
 		GameUIController.m_pIns.Revive();
 	}
@@ -374,6 +381,7 @@ public class MainPanelLogic : BaseWin
 	/// </summary>
 	public void Invoke_ResurrectYesSuper()
 	{
+		countRankRevive();
 		closeResurrectTip();
 		GameUIController.m_pIns.Revive(1.0f, true);
 		GameRunningData.m_pIns.SuperReviveFlag = true;
@@ -401,6 +409,15 @@ public class MainPanelLogic : BaseWin
 		{
 			GameUIController.m_pIns.ComputeScore(true);
 			GameUIController.m_pIns.RealDeath();
+		}
+	}
+
+	// A revive in a championship run counts against its limit.
+	private void countRankRevive()
+	{
+		if (Singleton<GameModeControl>.Instance.IsInRankMode())
+		{
+			Singleton<PrixLogic>.Instance.Revive();
 		}
 	}
 

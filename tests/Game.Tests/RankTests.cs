@@ -40,7 +40,7 @@ public class RankTests : ServerTest
     }
 
     [Fact]
-    public void ChampionshipListsARunsScoreTheRankDownTipAPlayersDetailAndTheRules()
+    public void ChampionshipListsARunsScoreTheRankDownTipAPlayersDetailAndTheRulesAndLimitsRevives()
     {
         FinishTutorial();
         Engine.Frames(2);
@@ -76,6 +76,19 @@ public class RankTests : ServerTest
         Assert.Contains("CurRankRulePanel/SeasonNameTxt label: " + season, shown);
         shown = Play("call CurRankRulePanelLogic.Invoke_BringLastPanelIn\ncall RankPanel.Invoke_ShowLastRankLst\nframes 2\nshow");
         Assert.NotNull(GameObject.Find("lastRankNoneObj"));
+
+        // A run takes RankSystem's RC revives (2, a VIP's free ones here); the next death ends it with no offer.
+        LocalInfoLogic.m_pIns.SetInt("CurVipLevel", 3);
+        LocalInfoLogic.m_pIns.SetInt("FreeReviveCount", 3);
+        Restart();
+        Play("frames 2\ncall InitPanelLogic.Invoke_EnterRankModel\nframes 2\ncall RankPanel.Invoke_AttendRank\nframes 2\n"
+            + "call CharacterPanelLogic.Invoke_StartGame\nframes 2\ncall ItemBeginPanelLogic.Invoke_StartGame\nframes 20");
+        string death = "call DeathControl.EnterDeath OBSTACLE\nframes 30\nshow", revive = "call PayManager.Invoke_BuyRevive\nframes 30\n";
+        Assert.Contains("ResurrectDescTxt label: VIP免费复活 剩余3次", Play(death));
+        Assert.Contains("ResurrectDescTxt label: VIP免费复活 剩余2次", Play(revive + death));
+        Assert.DoesNotContain("ResurrectDescTxt", Play(revive + death));
+        Assert.Equal(PANEL_NAME.FINISH_PANEL, UILogic.m_pIns.CurPanelName);
+        Assert.Equal(1, Singleton<VipRunningData>.Instance.FreeReviveCount);
         Assert.DoesNotContain(Engine.Errors, e => e.Contains("Exception"));
     }
 
