@@ -1,18 +1,18 @@
 /// <summary>
-/// Music, sound and tutorial switches, kept in storage; the constructor's values are the defaults
-/// used while nothing is stored.
+/// Music, sound and tutorial switches, kept in storage; the constructor's music and sound values
+/// are the defaults used while nothing is stored. The tutorial switch is TutorialControl's on/off
+/// (on for a fresh install, off once the tutorial is finished).
 /// </summary>
 public class SimpleGameConfigBase
 {
     public bool MusicState { get; private set; }
     public bool SoundState { get; private set; }
-    public bool TutorialState { get; private set; }
+    public bool TutorialState { get { return Singleton<TutorialControl>.Instance.IsTutorialEnable; } }
 
     public SimpleGameConfigBase(bool _musicState, bool _soundState, bool _tutorialState)
     {
         MusicState = LocalInfoLogic.m_pIns.GetBool("MusicState", _musicState);
         SoundState = LocalInfoLogic.m_pIns.GetBool("SoundState", _soundState);
-        TutorialState = LocalInfoLogic.m_pIns.GetBool("TutorialState", _tutorialState);
     }
 
     public void SetMusicState(bool _state)
@@ -29,7 +29,6 @@ public class SimpleGameConfigBase
 
     public void SetTutorialState(bool _state)
     {
-        TutorialState = _state;
-        LocalInfoLogic.m_pIns.SetBool("TutorialState", _state);
+        Singleton<TutorialControl>.Instance.IsTutorialEnable = _state;
     }
 }

@@ -1,7 +1,8 @@
 /// <summary>
 /// The new-player tutorial: whether it is on and the stage it has reached. Both are kept in
 /// storage through LocalInfoLogic ("TutorialEnable" and "TutorialProgress"), so a fresh install
-/// starts at LV_1 with the tutorial on, and reaching FINISH turns it off for good.
+/// starts at LV_1 with the tutorial on, and reaching FINISH turns it off. The settings' tutorial
+/// switch (GameConfig.TutorialState) is this on/off.
 /// </summary>
 public class TutorialControl
 {
@@ -12,6 +13,7 @@ public class TutorialControl
     public bool IsTutorialEnable
     {
         get { return LocalInfoLogic.m_pIns.GetBool("TutorialEnable", true); }
+        set { LocalInfoLogic.m_pIns.SetBool("TutorialEnable", value); }
     }
 
     public TUTORIAL_STAGE TutorialProgress

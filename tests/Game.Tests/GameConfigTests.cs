@@ -4,15 +4,17 @@ using Xunit;
 public class GameConfigTests : GameTest
 {
     [Fact]
-    public void LanguageIsStoredAndToldAndSettingsSurviveARestart()
+    public void LanguageIsStoredAndToldAndSettingsSurviveARestartAndTheTutorialSwitchIsTheTutorials()
     {
         GameConfig config = GameRunningData.m_pIns.GameConfigInfo;
+        Assert.True(config.TutorialState);
         List<LANGUAGE_TYPE> told = new List<LANGUAGE_TYPE>();
         config.OnLanguageTypeChange += told.Add;
         config.SetLanguageType(LANGUAGE_TYPE.ENGLISH);
         config.SetLanguageType(LANGUAGE_TYPE.ENGLISH);
         SettingPanelLogic.m_pIns.Invoke_SetMusicState(true);
-        SettingPanelLogic.m_pIns.Invoke_SetTutorialState(true);
+        SettingPanelLogic.m_pIns.Invoke_SetTutorialState(false);
+        Assert.False(Singleton<TutorialControl>.Instance.IsTutorialEnable);
         Assert.Equal(new[] { LANGUAGE_TYPE.ENGLISH }, told);
 
         Restart();
@@ -20,6 +22,12 @@ public class GameConfigTests : GameTest
         Assert.Equal(LANGUAGE_TYPE.ENGLISH, again.LanguageType);
         Assert.True(again.MusicState);
         Assert.False(again.SoundState);
-        Assert.True(again.TutorialState);
+        Assert.False(again.TutorialState);
+
+        // Switched on again, the tutorial runs until it is finished, which turns the switch off.
+        SettingPanelLogic.m_pIns.Invoke_SetTutorialState(true);
+        Assert.True(Singleton<TutorialControl>.Instance.IsTutorialEnable);
+        Singleton<TutorialControl>.Instance.SwitchTutorialProgress(TUTORIAL_STAGE.FINISH);
+        Assert.False(again.TutorialState);
     }
 }
