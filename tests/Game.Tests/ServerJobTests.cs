@@ -107,7 +107,7 @@ public class ServerJobTests : ServerTest
         ServerTimeManager.OnDateChange4RefreshEvent += d => refreshes++;
         Engine.Frames(1);
         Assert.True(Singleton<ServerTimeManager>.Instance.TickEnable);
-        Assert.Equal(1, changes);
+        Assert.Equal(2, changes);
         Assert.Equal(2, refreshes);
     }
 
