@@ -156,10 +156,10 @@ public class UILogic : MonoBehaviour
             _tween.ResetToBeginning();
             _tween.PlayForward();
         }
-        // The hero panel shows its previewed hero's state, suits and prices every time it shows.
+        // Entering the hero panel runs its main entry: the hero, model, suits, prices and currencies.
         if (_panel == PANEL_NAME.CHARACTER_PANEL)
         {
-            CharacterPanelLogic.m_pIns.ShowUnlockPanel(CharacterPanelLogic.m_pIns.PreSeeRoleType);
+            CharacterPanelLogic.m_pIns.Init();
         }
     }
 
@@ -168,6 +168,11 @@ public class UILogic : MonoBehaviour
     /// </summary>
     public void PushPanel(PANEL_NAME _panel)
     {
+        // The panel already on top is not kept twice, so one back leaves it.
+        if (panelHistory.Count > 0 && panelHistory[panelHistory.Count - 1] == _panel)
+        {
+            return;
+        }
         panelHistory.Add(_panel);
     }
 

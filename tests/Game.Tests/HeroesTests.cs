@@ -53,6 +53,9 @@ public class HeroesTests : GameTest
         Restart();
         Assert.Equal(HeroType.Panada, GameRunningData.m_pIns.CurHeroType);
         Assert.Equal(HERO_STATE.ACTIVE, GameRunningData.m_pIns.LoadedHeroInfoMap[HeroType.Panada].RoleRunningInfoObj.HeroState);
+        // Entered from the menu, the panel shows the hero the run uses and the currencies.
+        Assert.Contains("CharacterPanel/TotalGemsTxt label: 100\n", Play("call InitPanelLogic.Invoke_EnterEndlessMode\nframes 5\nshow"));
+        Assert.Equal(HeroType.Panada, CharacterPanelLogic.m_pIns.PreSeeRoleType);
     }
 
     [Fact]

@@ -94,7 +94,7 @@ public class ResultsTests : ServerTest
         int gold = run.Gold, score = run.Score, distance = run.Length;
         CurrencyTypeValuePair coins = GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD];
         int before = coins.CurrencyValue;
-        string results = Play("call MainPanelLogic.Invoke_ResurrectNo\nframes 60\nshow");
+        string results = Play("call MainPanelLogic.Invoke_ResurrectNo\nframes 70\nshow");
         Assert.True(gold > 0);
         Assert.Contains("FinishPanel/CoinNumText label: " + gold * 2 + "\n", results);
         Assert.Contains("FinishPanel/CoinAddition_lab label: X2\n", results);
@@ -103,7 +103,7 @@ public class ResultsTests : ServerTest
         Assert.Contains("FinishPanel/DistanceText label: " + distance + "\n", results);
         Assert.Equal(before + gold * 2, coins.CurrencyValue);
 
-        // Again: a shorter run keeps the best score; then back to the hero panel.
+        // Again: a shorter run keeps the best score; then back to the hero panel and one more to the menu.
         Play("call FinishPanelLogic.Invoke_RestartGame\nframes 60");
         Assert.Equal(PANEL_NAME.MAIN_PANEL, UILogic.m_pIns.CurPanelName);
         Play("call TouchScreenInput.OnSwipeLeft");
@@ -113,6 +113,8 @@ public class ResultsTests : ServerTest
         Assert.Contains("text_highRecord label: 历史最高分" + score + "\n", Play("call MainPanelLogic.Invoke_ResurrectNo\nframes 60\nshow"));
         Play("call FinishPanelLogic.Invoke_Return");
         Assert.Equal(PANEL_NAME.CHARACTER_PANEL, UILogic.m_pIns.CurPanelName);
+        Play("call CharacterPanelLogic.Invoke_Return");
+        Assert.Equal(PANEL_NAME.INIT_PANEL, UILogic.m_pIns.CurPanelName);
 
         Restart();
         string record = Play("call InitPanelLogic.Invoke_OptionsPanel\nshow");
