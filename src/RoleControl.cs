@@ -130,13 +130,16 @@ public class RoleControl : MonoBehaviour
 
     #region start, reset, revive
     /// <summary>
-    /// A run is being set up: the current hero's model is shown under the hero.
+    /// A run is being set up: the current hero's model is shown under the hero, in the outfit its
+    /// player chose.
     /// </summary>
     public void Init()
     {
         bInRun = true;
         ModelLogic model = RoleRunLogic.m_pIns.ModelLogicObj;
         model.InitRoleModel(HeroType.GetNameByType(GameRunningData.m_pIns.CurHeroType));
+        model.CurrentModel.GetComponent<HeroSuitManager>().ChangeSuit(Singleton<SuitManager>.Instance.NowDressSuit(GameRunningData.m_pIns.CurHeroType), false, true);
+        model.SetHeroRender();
         model.GameStart();
     }
 

@@ -35,7 +35,7 @@ public class RoleRunLogic : MonoBehaviour
     public ModelLogic modelLogicObj;
     /// <summary>
     /// The hero's model: the ModelLogic on the hero (RoleControl's object, tag Player), whose
-    /// transform is the model's root; the current hero's model from the first use.
+    /// transform is the model's root; always the current hero's model.
     /// </summary>
     public ModelLogic ModelLogicObj
     {
@@ -49,10 +49,11 @@ public class RoleRunLogic : MonoBehaviour
                     modelLogicObj = RoleControl.m_pIns.gameObject.AddComponent<ModelLogic>();
                 }
             }
-            // The menus already dress the current hero's model.
-            if (null == modelLogicObj.CurrentModel)
+            // The current hero's model, swapped in when the hero changed.
+            string _hero = HeroType.GetNameByType(GameRunningData.m_pIns.CurHeroType);
+            if (null == modelLogicObj.CurrentModel || !modelLogicObj.CurrentModel.name.StartsWith(_hero))
             {
-                modelLogicObj.InitRoleModel(HeroType.GetNameByType(GameRunningData.m_pIns.CurHeroType));
+                modelLogicObj.InitRoleModel(_hero);
             }
             return modelLogicObj;
         }

@@ -425,10 +425,10 @@ public class SuitCharacterPanel : MonoBehaviour
             Singleton<CollectManager>.Instance.OnUseItem("棒棒糖", clothInfo.PriceValue.ToString(), _curRoleAndSuitName, 1 + "");
             Singleton<CollectManager>.Instance.SuitBuySuccess(RoleNameMap[role], Singleton<ClothInfo>.Instance.GetClothInfo(role, suit).ClothName);
             // UI and model updates are skipped in the rank detail panel. The model is re-dressed
-            // only for roles that are not locked.
+            // only when the role is the hero the run uses.
             if (UILogic.m_pIns.CurPanelName != PANEL_NAME.RANKDETAIL_PANEL)
             {
-                if (GameRunningData.m_pIns.LoadedHeroInfoMap[role].RoleRunningInfoObj.HeroState != GameLogicNew.RoleLogicNew.HERO_STATE.LOCKED)
+                if (role == GameRunningData.m_pIns.CurHeroType)
                 {
                     RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel.GetComponent<HeroSuitManager>().ChangeSuit(suit, false, true);
                     RoleRunLogic.m_pIns.ModelLogicObj.SetHeroRender();

@@ -59,6 +59,25 @@ public class HeroesTests : GameTest
     }
 
     [Fact]
+    public void TheRunsHeroWearsTheOutfitItsPlayerChoseAndABuyDressesOnlyThatHerosModel()
+    {
+        EnterHeroPanel(20000, 60);
+        GameRunningData.m_pIns.UnlockAllHero();
+        GameObject son = RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel;
+        // Bought for a hero that is not the one run (as the rank details offer it), then for the hero run.
+        Play("call SuitCharacterPanel.ShowBuyNewSuitPop 8 SECOND\ncall BuyNewSuitTip.Invoke_BuyNewSuitBtn\ncall CharacterPanelLogic.Invoke_NextPresentShowRole\n"
+            + "call SuitCharacterPanel.ShowBuyNewSuitPop 8 THIRD\ncall BuyNewSuitTip.Invoke_BuyNewSuitBtn");
+        Assert.Equal(HeroType.Panada, GameRunningData.m_pIns.CurHeroType);
+        Assert.Equal(CLOTH_INDEX_TYPE.FIRST, son.GetComponent<HeroSuitManager>().CurClothIndexType);
+        Play("call CharacterPanelLogic.Invoke_StartGame\nframes 5\ncall ItemBeginPanelLogic.Invoke_StartGame\nframes 60");
+        Assert.Equal(CLOTH_INDEX_TYPE.THIRD, RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel.GetComponent<PandaSuitManager>().CurClothIndexType);
+
+        Restart();
+        StartEndlessRun();
+        Assert.Equal(CLOTH_INDEX_TYPE.THIRD, RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel.GetComponent<PandaSuitManager>().CurClothIndexType);
+    }
+
+    [Fact]
     public void AnOutfitTriedOnAndBoughtStaysOwnedAndWornAfterARestart()
     {
         EnterHeroPanel(25000, 0);
