@@ -53,6 +53,28 @@ public class HeroesTests : GameTest
         Restart();
         Assert.Equal(HeroType.Panada, GameRunningData.m_pIns.CurHeroType);
         Assert.Equal(HERO_STATE.ACTIVE, GameRunningData.m_pIns.LoadedHeroInfoMap[HeroType.Panada].RoleRunningInfoObj.HeroState);
+        // Entered from the menu, the panel shows the hero the run uses and the currencies.
+        Assert.Contains("CharacterPanel/TotalGemsTxt label: 100\n", Play("call InitPanelLogic.Invoke_EnterEndlessMode\nframes 5\nshow"));
+        Assert.Equal(HeroType.Panada, CharacterPanelLogic.m_pIns.PreSeeRoleType);
+    }
+
+    [Fact]
+    public void TheRunsHeroWearsTheOutfitItsPlayerChoseAndABuyDressesOnlyThatHerosModel()
+    {
+        EnterHeroPanel(20000, 60);
+        GameRunningData.m_pIns.UnlockAllHero();
+        GameObject son = RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel;
+        // Bought for a hero that is not the one run (as the rank details offer it), then for the hero run.
+        Play("call SuitCharacterPanel.ShowBuyNewSuitPop 8 SECOND\ncall BuyNewSuitTip.Invoke_BuyNewSuitBtn\ncall CharacterPanelLogic.Invoke_NextPresentShowRole\n"
+            + "call SuitCharacterPanel.ShowBuyNewSuitPop 8 THIRD\ncall BuyNewSuitTip.Invoke_BuyNewSuitBtn");
+        Assert.Equal(HeroType.Panada, GameRunningData.m_pIns.CurHeroType);
+        Assert.Equal(CLOTH_INDEX_TYPE.FIRST, son.GetComponent<HeroSuitManager>().CurClothIndexType);
+        Play("call CharacterPanelLogic.Invoke_StartGame\nframes 5\ncall ItemBeginPanelLogic.Invoke_StartGame\nframes 60");
+        Assert.Equal(CLOTH_INDEX_TYPE.THIRD, RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel.GetComponent<PandaSuitManager>().CurClothIndexType);
+
+        Restart();
+        StartEndlessRun();
+        Assert.Equal(CLOTH_INDEX_TYPE.THIRD, RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel.GetComponent<PandaSuitManager>().CurClothIndexType);
     }
 
     [Fact]
