@@ -157,6 +157,7 @@ public static class Scene
         (typeof(TimeLimitView), w => Panel(PANEL_NAME.INIT_PANEL)),
         (typeof(LevelStatistic), w => Panel(PANEL_NAME.MAIN_PANEL)),
         (typeof(CountDownLogic), w => Panel(PANEL_NAME.MAIN_PANEL)),
+        (typeof(NPCViewLogic), w => Panel(PANEL_NAME.MAIN_PANEL)),
     };
 
     static GameObject Panel(PANEL_NAME panel) =>
