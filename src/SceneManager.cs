@@ -79,7 +79,12 @@ public class SceneManager : MonoBehaviour
     /// </summary>
     public GameObject CreateRoad(RoadShapeType _type, float _startZ, float _length)
     {
-        GameObject road = PoolManager.Instance.Spawn(GetRoadPath(_type));
+        return layRoad(GetRoadPath(_type), _startZ, _length);
+    }
+
+    private GameObject layRoad(string _path, float _startZ, float _length)
+    {
+        GameObject road = PoolManager.Instance.Spawn(_path);
         road.tag = CommonStr.Instance.RoadStr;
         road.transform.position = new Vector3(0, 0, _startZ);
         BoxCollider box = getBox(road);
@@ -94,13 +99,7 @@ public class SceneManager : MonoBehaviour
     /// </summary>
     public GameObject CreateBendRoad(string _name, float _startZ)
     {
-        GameObject bend = PoolManager.Instance.Spawn(GetBendRoadPath(_name));
-        bend.tag = CommonStr.Instance.RoadStr;
-        bend.transform.position = new Vector3(0, 0, _startZ);
-        BoxCollider box = getBox(bend);
-        box.isTrigger = false;
-        box.center = new Vector3(0, ROAD_TOP - 0.5f, BEND_ROAD_LENGTH / 2);
-        box.size = new Vector3(ROAD_WIDTH, 1f, BEND_ROAD_LENGTH);
+        GameObject bend = layRoad(GetBendRoadPath(_name), _startZ, BEND_ROAD_LENGTH);
         Transform point = bend.transform.Find("FollowPoint");
         if (point == null)
         {
