@@ -138,6 +138,23 @@ public static class Scene
         ("Tip/CheckPayBoxTip", new[] { typeof(CheckPayBoxTip), typeof(CheckPayBoxItemStrategy) }),
     };
 
+    // Tips with no text of their own (the network tip, the gift packs): a blank backdrop shows on the
+    // screen which one is open.
+    public static readonly (string path, Type script)[] BackdropTips =
+    {
+        ("Tip/RequestFailTip", typeof(RequestFailTip)),
+        ("Tip/SpecialOffer_Package", typeof(SpecialOfferPackageTip)),
+        ("Tip/GoddesPackageTip", typeof(GoddesPackageTip)),
+        ("Tip/MrRightPackageTip", typeof(MrRightPackageTip)),
+        ("Tip/IronFacePackageTip", typeof(IronFacePackageTip)),
+        ("Tip/PandaPackageTip", typeof(PandaPackageTip)),
+        ("Tip/FreePackageTip", typeof(FreePackageTip)),
+        ("Tip/OverValuePackageTip", typeof(OverValuePackageTip)),
+        ("Tip/AllHeroPackageTip", typeof(AllHeroPackageTip)),
+        ("Tip/AllHeroPackageSuccessTip", typeof(AllHeroPackageSuccessTip)),
+        ("Tip/DisMonthPackageTip", typeof(DisMonthPackageTip)),
+    };
+
     // Tips whose full-screen collider takes every tap on what lies under them (the update notice has no
     // close).
     public static readonly Type[] ScreenCovers = { typeof(NewVersionTip) };
@@ -394,8 +411,8 @@ public static class Scene
         Engine.RegisterPrefab(UILogic.QZLotteryPanelPath, QZLotteryScripts);
         foreach ((string path, Type[] scripts) in TipScripts)
             Engine.RegisterPrefab(path, scripts);
-        // The network tip has no text of its own: its blank backdrop shows it on the screen.
-        Engine.RegisterPrefab("Tip/RequestFailTip", typeof(RequestFailTip), typeof(UISprite));
+        foreach ((string path, Type script) in BackdropTips)
+            Engine.RegisterPrefab(path, script, typeof(UISprite));
         foreach ((string type, Type script) in ObstacleScripts)
             Engine.RegisterPrefab(SceneManager.GetObstaclePath(type), g => Obstacle(g, script));
         foreach ((BaoZhenType type, Type script) in PlushScripts)

@@ -87,7 +87,7 @@ public class BossLogicManager : MonoBehaviour
 
     public void Init()
     {
-        LevelBossManager.Instance.EndGame();
+        EndFight();
         int hp = ENDLESS_BOSS_HP;
         appearZ = RoleControl.m_pIns.transform.position.z + ENDLESS_BOSS_DISTANCE;
         if (LevelHaveBoss && Singleton<GameModeControl>.Instance.IsInLevelMode())
@@ -97,6 +97,15 @@ public class BossLogicManager : MonoBehaviour
             appearZ = RoleControl.m_pIns.transform.position.z;
         }
         CurBossLogic = new BossLogic(hp);
+    }
+
+    /// <summary>
+    /// No boss fight: a boss left from an earlier run goes, with what it threw.
+    /// </summary>
+    public void EndFight()
+    {
+        LevelBossManager.Instance.EndGame();
+        CurBossLogic = null;
         bShown = false;
         throwTimer = 0;
         clearThrown();
@@ -115,9 +124,7 @@ public class BossLogicManager : MonoBehaviour
             if (bShown)
             {
                 // Taken off the road by the run's end: no boss until the next Init.
-                CurBossLogic = null;
-                clearThrown();
-                BossViewLogic.m_pIns.HideHP();
+                EndFight();
             }
             else if (RoleControl.m_pIns.transform.position.z >= appearZ)
             {

@@ -17,8 +17,12 @@ public class BossViewLogic : MonoBehaviour
         HideHP();
     }
 
+    /// <summary>
+    /// A run without a boss: its icons hide and no boss fight of an earlier run is left.
+    /// </summary>
     public void HideAllBossIcon()
     {
+        BossLogicManager.m_pIns.EndFight();
         foreach (Transform icon in BossIconRoot.transform)
         {
             icon.gameObject.SetActive(false);

@@ -8,6 +8,9 @@ using UnityEngine;
 public class EntityShopPanelLogic : BaseWin
 {
     public UILabel ChipNumTxt;
+    // The season's dates and the time left to its end, or to the next season's start within 7 days.
+    public UILabel DateTxt;
+    public UILabel TimeLeftTxt;
     /// <summary>
     /// A row for each prize of the season, in the server's order (a season has three).
     /// </summary>
@@ -19,6 +22,13 @@ public class EntityShopPanelLogic : BaseWin
     {
         refresh();
         Singleton<ServerLogic>.Instance.GetEntityLst(_reply => refresh(), _err => PopPackageLogic.m_pIns.ShowRequestFailTip());
+    }
+
+    void Update()
+    {
+        EntityInfoManager _season = Singleton<EntityInfoManager>.Instance;
+        DateTxt.SetText(_season.GetEntityDateDesc());
+        TimeLeftTxt.SetText(_season.GetEntityTimeLeftStr(ActivityLogic.m_pIns.CurServerTime));
     }
 
     static int chipNum

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The rival runner's view: its HP bar, and the level NPC it moves on while the run goes.
+/// The rival runner's view: its HP bar, shown only in PK runs, and the level NPC it moves on
+/// while the run goes.
 /// </summary>
 public class NPCViewLogic : MonoBehaviour
 {
@@ -12,6 +13,12 @@ public class NPCViewLogic : MonoBehaviour
     void Awake()
     {
         m_pIns = this;
+        HideHP();
+    }
+
+    public void ShowHP()
+    {
+        HPSlider.gameObject.SetActive(true);
     }
 
     public void HideHP()

@@ -47,7 +47,7 @@ public class PKProgressbar : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A PK race starts over _roadDistance: both runners at the start, the rival's HP shown.
+	/// A PK race starts over _roadDistance: both runners at the start, the rival's HP (and its bar) shown.
 	/// </summary>
 	public void PKInit(float _roadDistance)
 	{
@@ -58,15 +58,17 @@ public class PKProgressbar : MonoBehaviour
 		ExMethod.SetValue(RoleBar, 0);
 		ExMethod.SetValue(NPCBar, 0);
 		CouldShowPKHP = true;
+		NPCViewLogic.m_pIns.ShowHP();
 		UpdateRoleState(PKStatus.Run);
 	}
 
 	/// <summary>
-	/// Not a PK run: the bar goes away.
+	/// Not a PK run: the bar and the rival's HP bar go away.
 	/// </summary>
 	public void NonePKInit()
 	{
 		CouldShowPKHP = false;
+		NPCViewLogic.m_pIns.HideHP();
 		gameObject.SetActive(false);
 	}
 

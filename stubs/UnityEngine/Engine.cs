@@ -57,20 +57,28 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.unscaledTime += FixedStep;
 
-            foreach (var b in LiveBehaviours())
-                if (!b.m_Started && IsRunning(b))
-                {
-                    b.m_Started = true;
-                    if (Call(b, "Start") is IEnumerator e && b is MonoBehaviour mb) StartCoroutine(mb, e, "Start");
-                }
+            RunStarts();
             foreach (var b in LiveBehaviours()) if (b.m_Started && IsRunning(b)) Call(b, "Update");
+            // A script made during Update starts before its first physics contact and its first timer, as in Unity.
+            RunStarts();
             Physics.Step(Time.deltaTime);
+            RunStarts();
             RunInvokes();
             RunCoroutines();
             foreach (var b in LiveBehaviours()) if (b.m_Started && IsRunning(b)) Call(b, "LateUpdate");
             foreach (var d in s_DestroyQueue.ToArray())
                 if (d.due <= Time.time + 1e-5f) { s_DestroyQueue.Remove(d); DestroyNow(d.obj); }
             PlayerPrefs.Flush();
+        }
+
+        static void RunStarts()
+        {
+            foreach (var b in LiveBehaviours())
+                if (!b.m_Started && IsRunning(b))
+                {
+                    b.m_Started = true;
+                    if (Call(b, "Start") is IEnumerator e && b is MonoBehaviour mb) StartCoroutine(mb, e, "Start");
+                }
         }
 
         public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }

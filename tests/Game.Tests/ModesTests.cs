@@ -16,7 +16,8 @@ public class ModesTests : ServerTest
     /// </summary>
     static string runToDeath()
     {
-        Play("call ItemBeginPanelLogic.Invoke_StartGame\nframes 10\ncall TouchScreenInput.OnSwipeLeft");
+        // The rival's HP bar is a PK run's.
+        Assert.DoesNotContain("NPCViewLogic/HPSlider bar", Play("call ItemBeginPanelLogic.Invoke_StartGame\nframes 10\ncall TouchScreenInput.OnSwipeLeft\nshow"));
         PauseAndReviveTests.RunUntilDeath();
         return Play("call MainPanelLogic.Invoke_ResurrectNo\nframes 5\nshow");
     }
@@ -82,6 +83,7 @@ public class ModesTests : ServerTest
         for (int i = 0; i < 3; i++)
             Play("call PKTutorialDialogManager.Invoke_NextAction\nframes 60");
         Assert.True(PKRunningLogic.m_pIns.Rival.Distance > 0);
+        Assert.Contains("NPCViewLogic/HPSlider bar: 1", Play("show"));
         Assert.True(RoleRunLogic.m_pIns.CurStatisticsInfo.Length > 0);
         // Thrown weapons beat the rival's HP down: the match is won and the bracket moves on.
         Assert.Contains("MainPanel/PKGameOverTxt label: 胜利！进入下一轮", Play("call PKControl.BeAttack 100\nframes 2\nshow"));

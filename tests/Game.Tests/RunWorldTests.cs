@@ -141,9 +141,19 @@ public class RunWorldTests : GameTest
     public void TheSeaLookComesWithTheSeaRoadAndGoesWithIt()
     {
         FinishTutorial();
-        SceneBuilder.RoadNumberToChange = 0;
         try
         {
+            // The session's first sea comes after the five wall roads: its water, made in the run, takes the sea's tiles.
+            SceneBuilder.RoadNumberToChange = 5;
+            StartEndlessRun();
+            for (int i = 0; i < 150 && SceneBuilder.m_pIns.CurRoadType != RoadShapeType.ROAD_HIGH; i++)
+                Play("frames 10");
+            Play("frames 2");
+            Assert.Equal(RoadShapeType.ROAD_HIGH, SceneBuilder.m_pIns.CurRoadType);
+            Assert.Equal(SeaTiles(), WaterTiles());
+            Assert.DoesNotContain(Engine.Errors, e => e.Contains("Exception"));
+            Restart();
+            SceneBuilder.RoadNumberToChange = 0;
             // A level that opens on the sea road sets it so.
             Play("call InitPanelLogic.Invoke_EnterEndlessMode\nframes 5\ncall SceneBuilder.set_FirstRoadType ROAD_HIGH\n"
                 + "call CharacterPanelLogic.Invoke_StartGame\nframes 5\ncall ItemBeginPanelLogic.Invoke_StartGame\nframes 60");
@@ -152,9 +162,7 @@ public class RunWorldTests : GameTest
             Assert.True(look.WaterLiquid.activeSelf && look.SeaEffect.All(e => e.activeSelf));
             Assert.Equal(101f, Camera.main.fieldOfView);
             // The water keeps the sea road's tiles (the second nine) around the camera.
-            WaterBuild water = look.WaterLiquid.GetComponent<WaterBuild>();
-            Assert.Equal(water.m_GridObjSerilizationArray.Skip(9), (GameObject[])typeof(WaterBuild)
-                .GetField("m_GridArray", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(water));
+            Assert.Equal(SeaTiles(), WaterTiles());
             Play("frames 90");
             Assert.Equal(RoadShapeType.ROAD_LOW, SceneBuilder.m_pIns.CurRoadType);
             Assert.False(look.WaterLiquid.activeSelf || look.SeaEffect.Any(e => e.activeSelf));
@@ -167,11 +175,23 @@ public class RunWorldTests : GameTest
         }
     }
 
+    static WaterBuild Water => ConditionController.m_pIns.WaterLiquid.GetComponent<WaterBuild>();
+    static GameObject[] SeaTiles() => Water.m_GridObjSerilizationArray.Skip(9).ToArray();
+    static GameObject[] WaterTiles() => (GameObject[])typeof(WaterBuild)
+        .GetField("m_GridArray", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Water);
+
     [Fact]
-    public void ALevelOnTheSnowRoadStartsInTheSnow()
+    public void ALevelOnTheSnowRoadStartsInTheSnowWithNoBossOfAnEarlierRun()
     {
+        // An endless run sets up its boss and ends before it comes.
+        FinishTutorial();
+        StartEndlessRun();
+        Play("call TouchScreenInput.OnSwipeLeft");
+        PauseAndReviveTests.RunUntilDeath();
+        Play("call MainPanelLogic.Invoke_ResurrectNo\nframes 5\ncall FinishPanelLogic.Invoke_Return\nframes 5\ncall CharacterPanelLogic.Invoke_Return\nframes 5");
         StartLevelOnEmptyRoad(6);
         Assert.True(ConditionController.m_pIns.transform.Find("snowEff").gameObject.activeSelf);
         Assert.Equal(Color.white, RenderSettings.fogColor);
+        Assert.Null(BossLogicManager.m_pIns.CurBossLogic);
     }
 }

@@ -196,6 +196,10 @@ public class ServerJobTests : ServerTest
         string screen = Play("call CharacterPanelLogic.Invoke_EnterEntityShop\nframes 3\ncall EntityShopPanelLogic.Invoke_Exchange 0\nshow");
         Assert.Contains("PrizeTxts0 label: PS4 剩余5/5 需要50\n", screen);
         Assert.Contains("PrizeTxts2 label: 积木 剩余100/100 需要10", screen);
+        // The season's dates and the time left to its end, from the server's clock.
+        DateTime month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1), next = month.AddMonths(1);
+        Assert.Contains($"DateTxt label: 本期活动时间：{month.Year}年{month.Month}月20日-{next.Year}年{next.Month}月1日\n", screen);
+        Assert.Contains($"TimeLeftTxt label: {DateTime.DaysInMonth(month.Year, month.Month) - 21}天11小时", screen);
         Assert.Contains("CommonTip(Clone)/contentTxt label: 灯笼不足，还差50个才能兑换！", screen);
 
         GameRunningData.m_pIns.AcceptReward(ChipType.Lantern, 60);

@@ -194,5 +194,7 @@ public class StoryLevelTests : GameTest
         playLevel(true);
         Assert.Equal("300/300", LevelStatistic.m_pIns.GoalLabel.text);
         Assert.Equal(6, Singleton<LevelFinishLogic>.Instance.OpenedLevel);
+        // A throw knocked down in the frame it was thrown has its HP bar already.
+        Assert.DoesNotContain(Engine.Errors, e => e.Contains("Exception"));
     }
 }
