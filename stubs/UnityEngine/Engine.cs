@@ -59,7 +59,7 @@ namespace UnityEngine
 
             RunStarts();
             foreach (var b in LiveBehaviours()) if (b.m_Started && IsRunning(b)) Call(b, "Update");
-            // A script made during Update starts before its first physics contact and its first timer, as in Unity.
+            // A script made during Update or the physics step starts before its first contact and its first timer, as in Unity.
             RunStarts();
             Physics.Step(Time.deltaTime);
             RunStarts();
