@@ -143,6 +143,7 @@ public static class Scene
     public static readonly (string path, Type script)[] BackdropTips =
     {
         ("Tip/RequestFailTip", typeof(RequestFailTip)),
+        ("Tip/FailurePayTip", typeof(FailurePayTip)),
         ("Tip/SpecialOffer_Package", typeof(SpecialOfferPackageTip)),
         ("Tip/GoddesPackageTip", typeof(GoddesPackageTip)),
         ("Tip/MrRightPackageTip", typeof(MrRightPackageTip)),
@@ -535,11 +536,13 @@ public static class Scene
         // The hero carries no model until the game loads one.
         if (c is ModelLogic model)
             model.CurrentModel = null;
-        // The character panel: the full-level sprite is its button, and the outfit slots (the fifth is
-        // the iron face man's own button, hidden for the others).
+        // The character panel: the full-level sprite is its button, the hero packs' buttons are blank
+        // sprites, and the outfit slots (the fifth is the iron face man's own button, hidden for the others).
         if (c is CharacterPanelLogic heroes)
         {
             heroes.FullTxt.gameObject.AddComponent<NGUIButton>();
+            foreach (string pack in new[] { "mrRightPackageObj", "goddesPackageObj", "ironFackPackageObj" })
+                ((GameObject)Field(heroes, pack)).AddComponent<UISprite>();
             foreach (CLOTH_INDEX_TYPE suit in new[] { CLOTH_INDEX_TYPE.SECOND, CLOTH_INDEX_TYPE.THIRD, CLOTH_INDEX_TYPE.FOURTH })
                 ((SuitButtonItem)Child(c, "Suit" + suit, typeof(SuitButtonItem))).SuitIndex = suit;
             heroes.ExChangeBtn5.AddComponent<SuitButtonItem>().SuitIndex = CLOTH_INDEX_TYPE.FIFTH;

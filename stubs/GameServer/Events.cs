@@ -133,12 +133,15 @@ namespace GameServer
                 {
                     ["START_TIME"] = Server.Time(m), ["FINISH_TIME"] = Server.Time(m.AddDays(3).AddSeconds(-1)), ["ACTIVITY_CONTENT"] = "COIN:3;GEM:3",
                 }).ToList(),
-                // The two gifts below are on all Friday and Saturday (ACTIVITY_ID names the gift).
-                ["RolesGiftsTime"] = new[] { 5, 6 }.SelectMany(d => new[] { 0, 1 }.Select(g => new Json { ["WEEKDAY_ID"] = d, ["ACTIVITY_ID"] = g, ["START_TIME"] = 0, ["FINISH_TIME"] = 1440 })).ToList(),
+                // The gifts below are on all Friday and Saturday (ACTIVITY_ID names the gift).
+                ["RolesGiftsTime"] = new[] { 5, 6 }.SelectMany(d => new[] { 0, 1, 2, 3, 4 }.Select(g => new Json { ["WEEKDAY_ID"] = d, ["ACTIVITY_ID"] = g, ["START_TIME"] = 0, ["FINISH_TIME"] = 1440 })).ToList(),
                 ["RolesGiftsState"] = new[]
                 {
                     new Json { ["giftid"] = 0, ["state"] = "A", ["finger"] = 1 },
                     new Json { ["giftid"] = 1, ["state"] = "B", ["finger"] = 0 },
+                    new Json { ["giftid"] = 2, ["state"] = "A", ["finger"] = 0 },
+                    new Json { ["giftid"] = 3, ["state"] = "A", ["finger"] = 0 },
+                    new Json { ["giftid"] = 4, ["state"] = "A", ["finger"] = 0 },
                 },
                 ["EntityInfo"] = new[] { monthStart, next }.Select(m => new Json
                 {

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using GameLogicNew.RoleLogicNew;
 using UnityEngine;
 using Xunit;
 
@@ -42,5 +43,21 @@ public class OfferLayoutTests : ServerTest
         Play("call CharacterPanelLogic.HandUnlockHero\nframes 1");
         view = HeroTipView();
         Assert.Equal((true, false, false, false), (Shown(view, "strategyA"), Shown(view, "strategyB"), Shown(view, "strategyC"), Shown(view, "fingerAnim")));
+    }
+
+    [Fact]
+    public void OnFridayEveningTheHeroButtonOffersAHeroPackThatTheStoreLeavesUnpaid()
+    {
+        StartAt(DayOfWeek.Friday, 20);
+        (string tip, string buy, int hero)[] packs =
+        {
+            ("MrRightPackageTip", "Invoke_BuyMrRightPackage", HeroType.BHFather),
+            ("GoddesPackageTip", "Invoke_BuyGoddesPackage", HeroType.BHMother),
+            ("IronFacePackageTip", "Invoke_BuyIronFacePackage", HeroType.IronFaceMan),
+        };
+        string screen = Play("show");
+        (string tip, string buy, int hero) = packs.Single(p => screen.Contains("PopPackageRootTrans/" + p.tip + "(Clone)"));
+        Assert.Contains("PopPackageRootTrans/FailurePayTip(Clone)", Play("call " + tip + "." + buy + "\nframes 1\nshow"));
+        Assert.Equal(HERO_STATE.NONE, GameRunningData.m_pIns.LoadedHeroInfoMap[hero].RoleRunningInfoObj.HeroState);
     }
 }
