@@ -19,6 +19,6 @@ public class CheckPayBoxItemStrategy : MonoBehaviour
     void checkRMBSize()
     {
         textDescRmbNumber.fontSize = Singleton<GameRunningInfo>.Instance.EnableMM ? 23 : 20;
-        buyBtn.transform.localScale = Singleton<GameRunningInfo>.Instance.EnableMM ? new Vector3(0.8f,0.8f) : Vector3.one;
+        buyBtn.transform.localScale = Singleton<GameRunningInfo>.Instance.EnableMM ? new Vector3(0.8f,0.8f,0.8f) : Vector3.one;
     }
 }

@@ -58,8 +58,8 @@ public struct Content
     public Content(TutroailDialogContnet _content, Action _action = null, float _posY = 322)
     {
         RoleType = _content.DialogRoleType;
-        // Direction copies IsRight as is, with no conversion.
-        Direction = _content.IsRight;
+        // Direction is true for the left side, so a right-side line gives false.
+        Direction = !_content.IsRight;
         TalkStr = _content.DialogContent;
         PosY = _posY;
         NextAction = _action;

@@ -469,7 +469,7 @@ public class FinishPanelLogic : BaseWin {
 
     /// <summary>
     /// Each value is pushed once at once, then the handler is added or removed. This is called with
-    /// true in OnEnable and false in OnDisable. The calls must stay paired, or score, gold,
+    /// true in OnEnable and false in OnDisable. The calls must stay paired, or score, gold, gem,
     /// distance and kill handlers fire more than once.
     /// </summary>
     private void bindCurStatisticsInfoShow(CurStatistics _curStatisticsInfo, bool _flag) {
@@ -480,10 +480,12 @@ public class FinishPanelLogic : BaseWin {
             _curStatisticsInfo.OnGoldChangeEvent -= onGoldChangeEventHandler;
         }
 
-        JewelNumText.SetText(_curStatisticsInfo.Gem);
-        _curStatisticsInfo.OnGemChangeEvent += (int obj) => {
-            JewelNumText.SetText(obj);
-        };
+        onGemChangeEventHandler(_curStatisticsInfo.Gem);
+        if (_flag) {
+            _curStatisticsInfo.OnGemChangeEvent += onGemChangeEventHandler;
+        } else {
+            _curStatisticsInfo.OnGemChangeEvent -= onGemChangeEventHandler;
+        }
 
         onScoreChangeEventHandler(_curStatisticsInfo.Score);
         if (_flag) {
@@ -509,6 +511,10 @@ public class FinishPanelLogic : BaseWin {
 
     private void onGoldChangeEventHandler(int obj) {
         CoinNumText.SetText(obj);
+    }
+
+    private void onGemChangeEventHandler(int obj) {
+        JewelNumText.SetText(obj);
     }
 
     /// <summary>

@@ -182,8 +182,12 @@ public class InitPanelLogic : BaseWin
         {
            return;
         }
-        // The cast throws InvalidCastException if payInfo is not PayThreeNet; this applies to
-        // every exit and more-games call.
+        // Only the carriers' SDK has its own exit dialog; other builds show the game's exit tip.
+        if (Singleton<ProjectDataManager>.Instance.PayChannel != PAY_CHANNEL.PC_THREENET)
+        {
+            DefaultExit();
+            return;
+        }
         PayThreeNet payNet = (PayThreeNet)PGIAPManager.sharedInstance.payInfo;
         payNet.Exit();
     }
@@ -196,8 +200,15 @@ public class InitPanelLogic : BaseWin
 	public void Invoke_ExitGameTipYes()
 	{
 		SoundController.m_pIns.PlaySoundByName("Button");
-		PayThreeNet payNet = (PayThreeNet)PGIAPManager.sharedInstance.payInfo;
-		payNet.YDExit();
+		if (Singleton<ProjectDataManager>.Instance.PayChannel == PAY_CHANNEL.PC_THREENET)
+		{
+			PayThreeNet payNet = (PayThreeNet)PGIAPManager.sharedInstance.payInfo;
+			payNet.YDExit();
+		}
+		else
+		{
+			Application.Quit();
+		}
 		gameExitTipObj.Show(false);
 	}
 

@@ -100,6 +100,14 @@ public class ItemClassManager : MonoBehaviour
     }
 
     /// <summary>
+    /// True when the stock is at the item's MaxCount, so no more can be bought.
+    /// </summary>
+    public bool IsMaxCount(int _itemType)
+    {
+        return GetItemSurplusNumber(_itemType) >= getCurLevelInfo(_itemType).MaxCount;
+    }
+
+    /// <summary>
     /// Adds _count items to the stock (a negative count takes them out). False, and nothing changes,
     /// when the stock would go below 0 or, unless _ignoreMax, above the item's MaxCount.
     /// </summary>

@@ -24,7 +24,8 @@ public class ItemInMainPanelShop : ItemInShopBase
 	// 二次购买。
 	public virtual int Invoke_BuyBeginItem()
 	{
-		if(couldBuyIPItem(CurItemType))
+		// A full stock is checked before the purchase charges anything.
+		if(!ItemClassManager.m_pIns.IsMaxCount(CurItemType) && couldBuyIPItem(CurItemType))
 		{
 			// buy
 			if(!ItemClassManager.m_pIns.GetItem(CurItemType, 1, false))

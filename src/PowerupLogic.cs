@@ -67,8 +67,7 @@ public class PowerupLogic
 		dictionary.Add(ItemType.ICPPlane, new ItemInfo(ItemType.ICPPlane, "纸飞机", ATLAS_TYPE.ITEM_ATLAS, "ICON_Paper Plane"));
 		dictionary.Add(ItemType.IBDash, new ItemInfo(ItemType.IBDash, "极限冲刺", ATLAS_TYPE.ITEM_ATLAS, "ICON_Pusher"));
 		dictionary.Add(ItemType.ICPBoxFever, new ItemInfo(ItemType.ICPBoxFever, "百宝箱", ATLAS_TYPE.ITEM_ATLAS, "ICON_Mysterious Chest"));
-		// Keyed by ICPLottery but built with ICPBoxFever, so this entry carries that type.
-		dictionary.Add(ItemType.ICPLottery, new ItemInfo(ItemType.ICPBoxFever, "四叶幸运草", ATLAS_TYPE.OTHER_ATLAS, "ICON_Clover"));
+		dictionary.Add(ItemType.ICPLottery, new ItemInfo(ItemType.ICPLottery, "四叶幸运草", ATLAS_TYPE.OTHER_ATLAS, "ICON_Clover"));
 		ItemInfoMap = dictionary;
 		// Set through the property so listeners attached later are not affected; none exist yet
 		// here.

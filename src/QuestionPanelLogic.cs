@@ -694,6 +694,7 @@ public class QuestionPanelLogic : BaseWin
 
 		if(rightNumber > 0)
 		{
+			FinishTitle.SetActive(true);
 			for(int i=0;i<RightNumberObj.Length;i++)
 			{
 				if(i == rightNumber-1)
@@ -710,6 +711,10 @@ public class QuestionPanelLogic : BaseWin
 		else
 		{
 			FinishTitle.SetActive(false);
+			for(int i=0;i<RightNumberObj.Length;i++)
+			{
+				RightNumberObj[i].SetActive(false);
+			}
 			ExMethod.SetText(FinishIntroduce, "很遗憾，再接再厉！");
 		}
 

@@ -93,7 +93,7 @@ public class RankItem : Item
 
         // A missing pre_score sets both last-season fields to -1, which the detail panel treats as
         // no previous season. pre_rank is only read when pre_score exists.
-        if (_json[@"pre_score"] == null || _json[@"pre_score"].Equals(string.Empty))
+        if (!ExMethod.ContainsKey(_json, @"pre_score") || _json[@"pre_score"] == null || _json[@"pre_score"].Equals(string.Empty))
         {
             LastSeasonScore = LastSeasonRank = -1;
         }

@@ -33,11 +33,11 @@ public class TitanLogicClient
     public void OnTitanStateChangeHandler(bool _beInTitanState)
     {
         titanRunningData.BeInTitanState = _beInTitanState;
-        // The state flag is already stored; the transition is skipped and scale and run speed snap
-        // back at once.
+        // The state flag is already stored; the transition and its slow motion stop and scale and
+        // run speed snap back at once.
         if (RoleRunLogic.m_pIns.IsResetTitan)
         {
-            ShakeFactor = minShakeFactor;
+            Reset();
             ResetTitan();
             return;
         }

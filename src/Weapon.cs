@@ -33,8 +33,10 @@ public class Weapon : MonoBehaviour
         {
             RoleMoveFollowPoint move = RoleControl.m_pIns.RoleMove as RoleMoveFollowPoint;
             Vector3 dir = move.RotatePos - RoleControl.m_pIns.transform.transform.position;
-            float cosValue = Vector3.Dot(RoleControl.m_pIns.transform.eulerAngles, dir) / RoleControl.m_pIns.transform.eulerAngles.magnitude / dir.magnitude;
-            angle = (RoleControl.m_pIns.transform.eulerAngles.y + Mathf.Sign(cosValue) * Mathf.Acos(cosValue)) * Mathf.Deg2Rad;
+            // The angle from the facing direction to dir, in degrees, turned to dir's side.
+            Vector3 forward = RoleControl.m_pIns.transform.forward;
+            float cosValue = Mathf.Clamp(Vector3.Dot(forward, dir) / forward.magnitude / dir.magnitude, -1f, 1f);
+            angle = (RoleControl.m_pIns.transform.eulerAngles.y + Mathf.Sign(Vector3.Cross(forward, dir).y) * Mathf.Acos(cosValue) * Mathf.Rad2Deg) * Mathf.Deg2Rad;
         }
 
 		// Unit heading scaled by 10 on the XZ plane. For example, a yaw of 90 degrees gives (10,

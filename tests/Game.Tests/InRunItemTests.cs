@@ -27,5 +27,11 @@ public class InRunItemTests : ServerTest
         Assert.True(dash.BInCD);
         Assert.Equal(0, GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue);
         Assert.Equal(0, ItemClassManager.m_pIns.GetItemSurplusNumber(ItemType.ICPDash));
+
+        // With a full stock (99) a buy charges nothing.
+        ItemClassManager.m_pIns.GetItem(ItemType.ICPDash, 99, false);
+        Play("call GameRunningData.UpdateGem 2");
+        dash.Invoke_BuyBeginItem();
+        Assert.Equal(2, GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue);
     }
 }

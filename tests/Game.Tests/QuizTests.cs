@@ -42,6 +42,20 @@ public class QuizTests : ServerTest
         Assert.Contains("QuestionPanel/FinishIntroduce label: 恭喜您答对2题", screen);
         Assert.Contains("QuestionPanel/TotalCoinTxt label: 40", screen);
         Assert.Equal(coins + 40, Coins);
+
+        // A round with none right hides the title and the count; the next, one right, shows both.
+        QuestionPanelLogic quiz = QuestionPanelLogic.m_pIns;
+        for (int round = 0; round < 2; round++)
+        {
+            Play("call QuestionPanelLogic.Invoke_StartAnswerBtn\nframes 16");
+            for (int i = 0; i < 5; i++)
+            {
+                Answer(round == 1 && i == 0);
+                Engine.Frames(24);
+            }
+            Assert.Equal(round == 1, quiz.FinishTitle.activeSelf);
+            Assert.Equal(round == 1 ? 1 : 0, quiz.RightNumberObj.Count(o => o.activeSelf));
+        }
     }
 
     [Fact]

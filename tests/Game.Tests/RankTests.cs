@@ -71,6 +71,10 @@ public class RankTests : ServerTest
         Assert.Contains("RankDetailPanel/userNameTxt label: 对手", shown);
         Assert.Contains("RankDetailPanel/highestScoreTxt label: " + (score + 1000), shown);
         Assert.Contains("RankDetailPanel/roleLevelTxt label: LV.2", shown);
+        // A detail that leaves pre_score out: no previous season.
+        RankItem detail = new RankItem();
+        detail.FillValue(JsonMapper.ToObject("{\"role\": 3, \"lv\": 2, \"equip\": \"1\"}"));
+        Assert.Equal(-1, detail.LastSeasonRank);
 
         shown = Play("call RankDetailPanel.Invoke_Return\ncall RankPanel.Invoke_RankRule\nframes 2\nshow");
         Assert.Contains("CurRankRulePanel/SeasonNameTxt label: " + season, shown);

@@ -135,6 +135,25 @@ public class RunWorldTests : GameTest
         Assert.False(RoleControl.m_pIns.IsDead);
         Assert.Equal(1f, hero.localScale.x, 2);
         Assert.False(CameraFocus.m_pIns.TitanFollow);
+
+        // A revive while it still grows ends the growth and its slow motion.
+        Play("call RoleControl.SetTitanState true\nframes 3\ncall DeathControl.EnterDeath OBSTACLE\nframes 30\ncall RoleControl.Revive 1 false\nframes 70");
+        Assert.Equal(1f, hero.localScale.x, 2);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void OnABendATapThrowsTheWeaponAtTheBendsFollowPoint()
+    {
+        StartOnEmptyRoad();
+        Transform hero = RoleControl.m_pIns.transform;
+        GameObject point = new GameObject("FollowPoint");
+        point.transform.position = hero.position + new Vector3(20, 0, 40);
+        Singleton<RoadFollowPointManager>.Instance.SetFollowPoint(point.transform);
+        Play("call TouchScreenInput.OnSwipeLeft\nframes 30\ncall TouchScreenInput.OnTap");
+        Vector3 dir = ((RoleMoveFollowPoint)RoleControl.m_pIns.RoleMove).RotatePos - hero.position;
+        Vector3 force = Engine.SceneObjects.Select(g => g.GetComponent<Weapon>()).First(w => w != null && w.gameObject.activeSelf && w.transform.parent == null).ForceDirect;
+        Assert.Equal(Mathf.Atan2(dir.x, dir.z) * Mathf.Rad2Deg, Mathf.Atan2(force.x, force.z) * Mathf.Rad2Deg, 1);
     }
 
     [Fact]
