@@ -681,9 +681,9 @@ public class GameUIController : MonoBehaviour
 
     private void OnGetServerControlSuccess(ServerInfo info)
     {
-        // The success path resets only the in-memory flag. The persisted "AllowPlayGame" value is
-        // written only when an update is required, through the property below.
-        _allowPlayGame = true;
+        // The success path stores the flag as allowed; it is stored as blocked again below when an
+        // update is required.
+        allowPlayGame = true;
         OpenNewVersionTip = false;
         url = info.downloadURL;
         // enableUpdate must be exactly "1", and the version check must also pass.

@@ -44,6 +44,24 @@ public class LaunchTests : ServerTest
     }
 
     [Fact]
+    public void ALaunchTheServerAllowsAfterABlockedOneLetsALaterLaunchWithoutTheServerPlay()
+    {
+        FinishTutorial();
+        Server.Events.Switches["VERSION_CODE"] = 21;
+        Restart();
+        Play("frames 5");
+        Assert.StartsWith("refused", Play("call InitPanelLogic.Invoke_EnterEndlessMode"));
+        Server.Events.Switches["VERSION_CODE"] = 20;
+        Restart();
+        Play("frames 5");
+
+        ServerDown();
+        Restart();
+        Play("frames 5\ncall InitPanelLogic.Invoke_EnterEndlessMode\nframes 5");
+        Assert.Equal(PANEL_NAME.CHARACTER_PANEL, UILogic.m_pIns.CurPanelName);
+    }
+
+    [Fact]
     public void AnEqualVersionPlays()
     {
         FinishTutorial();
