@@ -140,7 +140,7 @@ public class ServerTimeManager
                 }
                 if (OnDateChange4RefreshEvent != null)
                 {
-                    OnDateChange4RefreshEvent(CurTime);
+                    OnDateChange4RefreshEvent(value);
                 }
             }
             curTime = value;
