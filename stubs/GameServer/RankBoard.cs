@@ -1,6 +1,6 @@
 // Stand-in for the game's server, not the real one: the championship ladder (rank_system2.1.php)
-// and the funny ladder (funnyrank_system.php). Seasons follow the calendar; lists come from the
-// scores players submit; an ended season mails its awards.
+// and the funny ladder (funnyrank_system.php). Seasons follow the calendar from a first one; lists
+// come from the scores players submit; an ended season mails its awards.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +18,7 @@ namespace GameServer
     {
         // Opcodes of ServerLogic.OPC: championship 400-404, funny 600-604.
         const int LST = 0, UPDATE = 1, GET_INFO = 2, GET_NEXT = 3, GET_DETAIL = 4;
-        // Seasons are counted from this Monday.
+        // Seasons are counted from this Monday (season 0, which has no previous one).
         static readonly DateTime epoch = new DateTime(2016, 1, 4);
         // Funny themes (FUNNY_RANK_THEME names) in turn, with the game modes each counts in.
         static readonly string[][] themes = { new[] { "KICK_MONSTER", "RANK_MODE" }, new[] { "ANSWER_QUESTION", "0" } };
@@ -156,6 +156,8 @@ namespace GameServer
 
         Json seasonJson(int _season, string _uid)
         {
+            // Before season 0 there is none; the player's own entry stays empty.
+            if (_season < 0) return new Json { ["rank_info"] = null, ["u_rank"] = new Json() };
             Json info = new Json
             {
                 ["season_id"] = _season, ["start_time"] = Server.Time(Start(_season)),
