@@ -27,6 +27,9 @@ public class FunnyRankSeasonInfo : RankSeasonInfo
         FunnyRankTheme = ExMethod.Convert2EnumType<FUNNY_RANK_THEME>(_json["theme"].ToString());
         DestGameMode = ExMethod.Convert2EnumType<GAME_MODE_TYPE>(_json["game_mode"].ToString());
     }
+    public FunnyRankSeasonInfo()
+    {
+    }
     public void Clone(FunnyRankSeasonInfo _seasonInfo)
     {
         base.Clone(_seasonInfo);
@@ -330,9 +333,14 @@ public class FunnyRankLogic
     void getNextSeasonInfoSuccess(string _param)
     {
         UnityEngine.Debug.LogError("!!!!!!!!!!!!!!!!!!!!!!getNextSeasonInfoSuccess:\t" + _param);
-        // Rollover copies the ended season and its awards into the existing "last" objects before
-        // the reply overwrites the current ones. Those objects are built only when Init saw a
-        // previous season.
+        // Rollover copies the ended season and its awards into the "last" objects before the reply
+        // overwrites the current ones; they are made here when Init saw no previous season.
+        if (null == LastRankSeasonInfo)
+        {
+            LastRankSeasonInfo = new FunnyRankSeasonInfo();
+            LastRankAwardManager = new RankAwardManager();
+            LastRankManager = new FunnyRankItemManager();
+        }
         LastRankSeasonInfo.Clone(CurRankSeasonInfo);
         LastRankAwardManager.Clone(CurRankAwardManager);
         OwnCurRankInfo.CurRank = -1;

@@ -24,6 +24,16 @@ public class ServerJobTests : ServerTest
         return error;
     }
 
+    /// <summary>
+    /// The game started anew with the server's clock at _t.
+    /// </summary>
+    void startAt(DateTime _t)
+    {
+        Server.ClockOffset = _t - DateTime.Now;
+        Restart();
+        Engine.Frames(2);
+    }
+
     [Fact]
     public void StartupFetchFillsSeasonsPKAndActivitiesAndSurvivesTheServerDown()
     {
@@ -78,6 +88,20 @@ public class ServerJobTests : ServerTest
         Assert.Equal(season, logic.LastRankSeasonInfo.SeasonID);
         Assert.Equal(2, logic.OwnLastRankInfo.CurRank);
         Assert.Equal(-1, logic.OwnCurRankInfo.CurRank);
+        Assert.True(logic.BInActivity);
+    }
+
+    [Fact]
+    public void FunnyRankRollsOverTheFirstSeasonWhichHasNoPreviousOne()
+    {
+        startAt(Server.FunnyRank.End(0) - TimeSpan.FromMinutes(1));
+        FunnyRankLogic logic = Singleton<FunnyRankLogic>.Instance;
+        Assert.Null(logic.LastRankSeasonInfo);
+        Server.ClockOffset += TimeSpan.FromMinutes(2);
+        ServerTime.GetServerTime();
+        Engine.Frames(3);
+        Assert.Equal(1, logic.CurRankSeasonInfo.SeasonID);
+        Assert.Equal(0, logic.LastRankSeasonInfo.SeasonID);
         Assert.True(logic.BInActivity);
     }
 
