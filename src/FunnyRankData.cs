@@ -124,10 +124,11 @@ public class FunnyRankLogic
     /// </summary>
     public void Init(JsonData _json)
     {
-        // With no current season, every current-season field stays null, including OwnCurRankInfo,
-        // which the null check below relies on.
+        // With no current season, every current-season field stays null but the player's own entry,
+        // which registration fills in.
         if (_json["cur_rank"]["rank_info"] == null || _json["cur_rank"]["rank_info"].Equals(string.Empty))
         {
+            OwnCurRankInfo = new FunnyRankItem();
         }
         else
         {

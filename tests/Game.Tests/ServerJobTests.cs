@@ -106,6 +106,18 @@ public class ServerJobTests : ServerTest
     }
 
     [Fact]
+    public void FunnyRankTakesTheNewAccountBeforeAnySeason()
+    {
+        startAt(Server.FunnyRank.Start(0) - TimeSpan.FromDays(1));
+        Assert.Null(register("小王"));
+        FunnyRankLogic logic = Singleton<FunnyRankLogic>.Instance;
+        Assert.Null(logic.CurRankSeasonInfo);
+        logic.RegistSuccess(UserAccount.Instance);
+        Assert.Equal(UserAccount.Instance.UID, logic.OwnCurRankInfo.UID);
+        Assert.Equal(-1, logic.OwnCurRankInfo.CurRank);
+    }
+
+    [Fact]
     public void ServerClockTicksOnAndRaisesDateChangesAlsoWhileClosed()
     {
         Engine.Frames(2);
