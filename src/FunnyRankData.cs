@@ -389,6 +389,8 @@ public class FunnyRankLogic
     void getNextSeasonInfoFail(string _param)
     {
         UnityEngine.Debug.LogError("getNextSeasonInfoFail:\t" + _param);
+        // The season has still ended: the next CallUpdate asks again.
+        BInActivity = true;
     }
     private int localLastRankSeasonID;
     private int localCurRankSeasonID;
