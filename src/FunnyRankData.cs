@@ -27,6 +27,9 @@ public class FunnyRankSeasonInfo : RankSeasonInfo
         FunnyRankTheme = ExMethod.Convert2EnumType<FUNNY_RANK_THEME>(_json["theme"].ToString());
         DestGameMode = ExMethod.Convert2EnumType<GAME_MODE_TYPE>(_json["game_mode"].ToString());
     }
+    public FunnyRankSeasonInfo()
+    {
+    }
     public void Clone(FunnyRankSeasonInfo _seasonInfo)
     {
         base.Clone(_seasonInfo);
@@ -121,10 +124,11 @@ public class FunnyRankLogic
     /// </summary>
     public void Init(JsonData _json)
     {
-        // With no current season, every current-season field stays null, including OwnCurRankInfo,
-        // which the null check below relies on.
+        // With no current season, every current-season field stays null but the player's own entry,
+        // which registration fills in.
         if (_json["cur_rank"]["rank_info"] == null || _json["cur_rank"]["rank_info"].Equals(string.Empty))
         {
+            OwnCurRankInfo = new FunnyRankItem();
         }
         else
         {
@@ -330,9 +334,14 @@ public class FunnyRankLogic
     void getNextSeasonInfoSuccess(string _param)
     {
         UnityEngine.Debug.LogError("!!!!!!!!!!!!!!!!!!!!!!getNextSeasonInfoSuccess:\t" + _param);
-        // Rollover copies the ended season and its awards into the existing "last" objects before
-        // the reply overwrites the current ones. Those objects are built only when Init saw a
-        // previous season.
+        // Rollover copies the ended season and its awards into the "last" objects before the reply
+        // overwrites the current ones; they are made here when Init saw no previous season.
+        if (null == LastRankSeasonInfo)
+        {
+            LastRankSeasonInfo = new FunnyRankSeasonInfo();
+            LastRankAwardManager = new RankAwardManager();
+            LastRankManager = new FunnyRankItemManager();
+        }
         LastRankSeasonInfo.Clone(CurRankSeasonInfo);
         LastRankAwardManager.Clone(CurRankAwardManager);
         OwnCurRankInfo.CurRank = -1;
@@ -380,6 +389,8 @@ public class FunnyRankLogic
     void getNextSeasonInfoFail(string _param)
     {
         UnityEngine.Debug.LogError("getNextSeasonInfoFail:\t" + _param);
+        // The season has still ended: the next CallUpdate asks again.
+        BInActivity = true;
     }
     private int localLastRankSeasonID;
     private int localCurRankSeasonID;
