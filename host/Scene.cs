@@ -530,7 +530,7 @@ public static class Scene
             suits.RoleType = Enumerable.Range(HeroType.BHSon, HeroType.Panada)
                 .FirstOrDefault(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));
             // A root for each accessory the outfits name.
-            foreach (string pendent in Resources.Load<TextAsset>("CSV/ClothPendentInfo").text.Split(',', '\n').Select(s => s.Trim()).Where(s => s.StartsWith("Pendent_")).Distinct())
+            foreach (string pendent in Resources.Load<TextAsset>("CSV/ClothPendentInfo").text.Split(',', '\n').Select(s => s.Trim()).Where(s => s.StartsWith("Pendent_") || s.StartsWith("Mom_")).Distinct())
                 suits.HeroSuitRoot.Add((GameObject)Child(c, pendent, typeof(GameObject)));
         }
         // The hero carries no model until the game loads one.

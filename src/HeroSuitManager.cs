@@ -174,12 +174,12 @@ public class HeroSuitManager : MonoBehaviour, IHeroAnim
                 //如果是妈妈，并且不是第二套极限，查看是否有武器
                 if (RoleType == HeroType.BHMother && _index != CLOTH_INDEX_TYPE.SECOND)
                 {
-                    // A weapon already parked at a run slot is shown instead. The return also
-                    // skips the remaining accessories and setEffScale.
+                    // A weapon already parked at a run slot is shown instead; the remaining
+                    // accessories and setEffScale still follow.
                     if (motherRunWeaponPos[(_index == CLOTH_INDEX_TYPE.FOURTH) ? 0 : 1].transform.childCount != 0)
                     {
                         motherRunWeaponPos[(_index == CLOTH_INDEX_TYPE.FOURTH) ? 0 : 1].transform.GetChild(0).gameObject.SetActive(true);
-                        return;
+                        continue;
                     }
                 }
                 GameObject _obj = Resources.Load<GameObject>("Prefabs/Suits/" + _clothInfoLst[i].Trim());

@@ -1,3 +1,4 @@
+using GameLogicNew.RoleLogicNew;
 using Xunit;
 
 public class HeroSuitTests : GameTest
@@ -21,5 +22,20 @@ public class HeroSuitTests : GameTest
         Assert.Equal(CLOTH_INDEX_TYPE.FIRST, suit.NowDressSuit());
         suit.UnlockOneSuit(CLOTH_INDEX_TYPE.SECOND);
         Assert.Equal(CLOTH_INDEX_TYPE.FIRST | CLOTH_INDEX_TYPE.SECOND, suit.NowDressSuit());
+    }
+
+    [Fact]
+    public void TheMothersWeaponParkedAtItsRunSlotLeavesHerOtherAccessoriesOn()
+    {
+        FinishTutorial();
+        new HeroSuit(HeroType.BHMother).UnlockOneSuit(CLOTH_INDEX_TYPE.FOURTH).DressOneSuit(CLOTH_INDEX_TYPE.FOURTH);
+        GameRunningData.m_pIns.UnlockAllHero();
+        GameRunningData.m_pIns.ActiveHero(HeroType.BHMother);
+        StartEndlessRun();
+        HeroSuitManager mother = RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel.GetComponent<HeroSuitManager>();
+        // The run parks her weapon at its slot, then a new run dresses her again.
+        mother.SetMotherWeaponPos(true, true);
+        RoleControl.m_pIns.Init();
+        Assert.True(mother.HeroSuitRoot.Find(r => r.name == "Pendent_Crown").transform.GetChild(0).gameObject.activeSelf);
     }
 }
