@@ -360,7 +360,7 @@ public static class Scene
     static object Field(object o, string name) =>
         o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
 
-    // A hero's model (Prefabs/Hero/<hero name>, as the run and the menus load it).
+    // A hero's model (Prefabs/Hero/<HERO NAME>, named in capitals as the run and the menus load it).
     // The panda's suits also retexture its bamboo.
     public static readonly Type[] HeroScripts = { typeof(RoleAnimEvent), typeof(RoleTexture), typeof(HeroSuitManager), typeof(Hero), typeof(ExpressionLogic) };
     public static readonly Type[] PandaScripts = HeroScripts.Select(t => t == typeof(HeroSuitManager) ? typeof(PandaSuitManager) : t).ToArray();
@@ -386,7 +386,7 @@ public static class Scene
             Child(g.transform, "RoleIcon", typeof(UISprite));
         });
         for (int hero = HeroType.BHSon; hero <= HeroType.Panada; hero++)
-            Engine.RegisterPrefab("Prefabs/Hero/" + HeroType.GetNameByType(hero), hero == HeroType.Panada ? PandaScripts : HeroScripts);
+            Engine.RegisterPrefab("Prefabs/Hero/" + HeroType.GetNameByType(hero).ToUpper(), hero == HeroType.Panada ? PandaScripts : HeroScripts);
         Engine.RegisterPrefab(PKRunningLogic.RIVAL_PATH, g =>
         {
             foreach (Type script in RivalScripts)

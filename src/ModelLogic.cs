@@ -39,9 +39,8 @@ public class ModelLogic : MonoBehaviour
     public void InitRoleModel(string _roleID)
     {
         ModelRoot.localScale = Vector3.one;
-        // Compared before the upper-casing below, so a lower-case ID does not match and the model
-        // is swapped anyway.
-        if (CurrentModel != null && CurrentModel.name.StartsWith(_roleID))
+        // Compared upper-cased, as the models are named, so the shown hero is not loaded again.
+        if (CurrentModel != null && CurrentModel.name.StartsWith(_roleID.ToUpper()))
         {
             return;
         }

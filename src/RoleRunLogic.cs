@@ -50,7 +50,7 @@ public class RoleRunLogic : MonoBehaviour
                 }
             }
             // The current hero's model, swapped in when the hero changed.
-            string _hero = HeroType.GetNameByType(GameRunningData.m_pIns.CurHeroType);
+            string _hero = HeroType.GetNameByType(GameRunningData.m_pIns.CurHeroType).ToUpper();
             if (null == modelLogicObj.CurrentModel || !modelLogicObj.CurrentModel.name.StartsWith(_hero))
             {
                 modelLogicObj.InitRoleModel(_hero);

@@ -78,6 +78,19 @@ public class HeroesTests : GameTest
     }
 
     [Fact]
+    public void TheShownHerosModelAskedForInLowerCaseIsKeptAndTheHeroesSwitch()
+    {
+        EnterHeroPanel(0, 0);
+        GameRunningData.m_pIns.UnlockAllHero();
+        GameObject son = RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel;
+        RoleRunLogic.m_pIns.ModelLogicObj.InitRoleModel("bhson");
+        Play("call CharacterPanelLogic.Invoke_NextPresentShowRole\ncall CharacterPanelLogic.Invoke_ActiveCharacter");
+        Assert.StartsWith("PANADA", RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel.name);
+        Play("call CharacterPanelLogic.Invoke_LastPresentShowRole\ncall CharacterPanelLogic.Invoke_ActiveCharacter");
+        Assert.Same(son, RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel);
+    }
+
+    [Fact]
     public void AnOutfitTriedOnAndBoughtStaysOwnedAndWornAfterARestart()
     {
         EnterHeroPanel(25000, 0);
