@@ -49,15 +49,16 @@ public class SuitManager
         return (GetHeroSuitInfo(_role).AllClothInfo & _type) == _type;
     }
     /// <summary>
-    /// While the success tip is already up, the unlock and dress are applied now and the tip is
-    /// queued by callback. Analytics still fire on both paths. With _isDress set, the outfit worn
-    /// before is put back on after unlocking.
+    /// While the success tip is already up, the unlock (and the dress, unless _isDress) is applied
+    /// now and the call is queued by callback, to run again when the tip closes. Analytics still
+    /// fire on both paths. With _isDress set, the outfit worn before is put back on after unlocking.
     /// </summary>
     public void UnlockOneSuit(int _role, CLOTH_INDEX_TYPE _type, bool _isDress = false)
     {
         if (exchangeClothSuccessTipObj.IsInited)
         {
-            GetHeroSuitInfo(_role).UnlockOneSuit(_type).DressOneSuit(_type);
+            CLOTH_INDEX_TYPE _curDress = GetHeroSuitInfo(_role).NowDressSuit();
+            GetHeroSuitInfo(_role).UnlockOneSuit(_type).DressOneSuit(_isDress ? _curDress : _type);
             exchangeClothSuccessTipObj.RegistCallback(_role, _type, _isDress, UnlockOneSuit);
             return;
         }
