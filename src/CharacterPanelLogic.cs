@@ -232,6 +232,7 @@ public class CharacterPanelLogic : BaseWin {
                 if (i == GameLogicNew.RoleLogicNew.HeroType.IronFaceMan && !Singleton<SuitManager>.Instance.SuitIsUnlock(i, CLOTH_INDEX_TYPE.FIFTH)) {
                     ii += roleProMap[i];
                     list.Add(i);
+                    continue;
                 }
                 if (Singleton<SuitManager>.Instance.SuitIsUnlock(i, CLOTH_INDEX_TYPE.FOURTH) && Singleton<SuitManager>.Instance.SuitIsUnlock(i, CLOTH_INDEX_TYPE.THIRD)) {
                     continue;
@@ -282,7 +283,7 @@ public class CharacterPanelLogic : BaseWin {
                     index = CLOTH_INDEX_TYPE.FOURTH;
                 }
                 else if (!Singleton<SuitManager>.Instance.SuitIsUnlock(PreSeeRoleType, CLOTH_INDEX_TYPE.THIRD)) {
-                    index = CLOTH_INDEX_TYPE.FOURTH;
+                    index = CLOTH_INDEX_TYPE.THIRD;
                 }
                 else {
                     index = CLOTH_INDEX_TYPE.FIFTH;
