@@ -360,7 +360,7 @@ public static class Scene
     static object Field(object o, string name) =>
         o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
 
-    // A hero's model (Prefabs/Hero/<hero name>, as the run and the menus load it).
+    // A hero's model (Prefabs/Hero/<HERO NAME>, named in capitals as the run and the menus load it).
     // The panda's suits also retexture its bamboo.
     public static readonly Type[] HeroScripts = { typeof(RoleAnimEvent), typeof(RoleTexture), typeof(HeroSuitManager), typeof(Hero), typeof(ExpressionLogic) };
     public static readonly Type[] PandaScripts = HeroScripts.Select(t => t == typeof(HeroSuitManager) ? typeof(PandaSuitManager) : t).ToArray();
@@ -386,7 +386,7 @@ public static class Scene
             Child(g.transform, "RoleIcon", typeof(UISprite));
         });
         for (int hero = HeroType.BHSon; hero <= HeroType.Panada; hero++)
-            Engine.RegisterPrefab("Prefabs/Hero/" + HeroType.GetNameByType(hero), hero == HeroType.Panada ? PandaScripts : HeroScripts);
+            Engine.RegisterPrefab("Prefabs/Hero/" + HeroType.GetNameByType(hero).ToUpper(), hero == HeroType.Panada ? PandaScripts : HeroScripts);
         Engine.RegisterPrefab(PKRunningLogic.RIVAL_PATH, g =>
         {
             foreach (Type script in RivalScripts)
@@ -530,7 +530,7 @@ public static class Scene
             suits.RoleType = Enumerable.Range(HeroType.BHSon, HeroType.Panada)
                 .FirstOrDefault(hero => string.Equals(HeroType.GetNameByType(hero), c.gameObject.name, StringComparison.OrdinalIgnoreCase));
             // A root for each accessory the outfits name.
-            foreach (string pendent in Resources.Load<TextAsset>("CSV/ClothPendentInfo").text.Split(',', '\n').Select(s => s.Trim()).Where(s => s.StartsWith("Pendent_")).Distinct())
+            foreach (string pendent in Resources.Load<TextAsset>("CSV/ClothPendentInfo").text.Split(',', '\n').Select(s => s.Trim()).Where(s => s.StartsWith("Pendent_") || s.StartsWith("Mom_")).Distinct())
                 suits.HeroSuitRoot.Add((GameObject)Child(c, pendent, typeof(GameObject)));
         }
         // The hero carries no model until the game loads one.
