@@ -1467,7 +1467,7 @@ public class PopPackageLogic : MonoBehaviour
             //如果当前是熊猫逗
             if (UILogic.m_pIns.CurPanelName != PANEL_NAME.MAIN_PANEL && GameRunningData.m_pIns.CurHeroType == HeroType.Panada)
             {
-                RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel.GetComponent<HeroSuitManager>().ChangeSuit(CLOTH_INDEX_TYPE.SECOND, false, true);
+                RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel.GetComponent<HeroSuitManager>().ChangeSuit(CLOTH_INDEX_TYPE.FOURTH, false, true);
                 RoleRunLogic.m_pIns.ModelLogicObj.SetHeroRender();
             }
         }
