@@ -330,7 +330,7 @@ public static class Scene
         g.AddComponent<TweenPosition>();
         foreach (BeginItemInShop row in g.GetComponentsInChildren<BeginItemInShop>(true))
         {
-            ((UISprite)Field(row, "bgSprite")).gameObject.AddComponent<NGUIButton>();
+            ((UISprite)Field(row, "bgSprite")).gameObject.AddComponent<UIButton>();
             row.SurplusNumber.transform.SetParent(((GameObject)Child(row, "Badge", typeof(GameObject))).transform, false);
         }
     }
@@ -344,7 +344,7 @@ public static class Scene
         foreach (GameObject tab in shop.OptionItems)
             tab.AddComponent<UIScrollView>().verticalScrollBar = (UIProgressBar)Child(tab.transform, "ScrollBar", typeof(UIProgressBar));
         foreach (UISprite card in shop.OptionCards)
-            card.gameObject.AddComponent<NGUIButton>();
+            card.gameObject.AddComponent<UIButton>();
         var rows = (System.Collections.Generic.List<UpgradeItemInShop>)Field(shop, "itemInShopLst");
         int row = 0;
         foreach (int item in Singleton<PowerupLogic>.Instance.ItemInfoMap.Keys)
@@ -382,7 +382,7 @@ public static class Scene
             g.AddComponent<TweenPosition>();
             g.AddComponent<UISprite>();
             Child(g.transform, "Content", typeof(UILabel));
-            Child(g.transform, "Mask", typeof(NGUIButton));
+            Child(g.transform, "Mask", typeof(UIButton));
             Child(g.transform, "RoleIcon", typeof(UISprite));
         });
         for (int hero = HeroType.BHSon; hero <= HeroType.Panada; hero++)
@@ -441,7 +441,7 @@ public static class Scene
         Engine.RegisterPrefab(CanBeAttacked.HP_BAR_PATH, g =>
         {
             g.AddComponent<ShowSlider>();
-            Child(g.transform, "Slider", typeof(NGUISlider));
+            Child(g.transform, "Slider", typeof(UISlider));
         });
         foreach (Type script in RootScripts)
             new GameObject(script.Name).AddComponent(script);
@@ -505,7 +505,7 @@ public static class Scene
             quiz.QuestionOption = quiz.OptionsObj.Select(o =>
             {
                 o.AddComponent<UISprite>();
-                o.AddComponent<NGUIButton>();
+                o.AddComponent<UIButton>();
                 return o.AddComponent<QuesOptionsLogic>();
             }).ToArray();
         // The lantern shop's rows, one a table entry in the table's order: gifts on one page, outfits on the other.
@@ -540,7 +540,7 @@ public static class Scene
         // sprites, and the outfit slots (the fifth is the iron face man's own button, hidden for the others).
         if (c is CharacterPanelLogic heroes)
         {
-            heroes.FullTxt.gameObject.AddComponent<NGUIButton>();
+            heroes.FullTxt.gameObject.AddComponent<UIButton>();
             foreach (string pack in new[] { "mrRightPackageObj", "goddesPackageObj", "ironFackPackageObj" })
                 ((GameObject)Field(heroes, pack)).AddComponent<UISprite>();
             foreach (CLOTH_INDEX_TYPE suit in new[] { CLOTH_INDEX_TYPE.SECOND, CLOTH_INDEX_TYPE.THIRD, CLOTH_INDEX_TYPE.FOURTH })

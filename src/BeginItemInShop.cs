@@ -11,14 +11,14 @@ public class BeginItemInShop : ItemInShopBase
 	[SerializeField] private UISprite bgSprite;
 	[SerializeField] private UISprite addSprite;
 	
-	private NGUIButton _bgBtn;
-	private NGUIButton bgBtn
+	private UIButton _bgBtn;
+	private UIButton bgBtn
 	{
 		get
 		{
 			if(null == _bgBtn)
 			{
-				_bgBtn = bgSprite.GetComponent<NGUIButton>();
+				_bgBtn = bgSprite.GetComponent<UIButton>();
 			}
 			return _bgBtn;
 		}

@@ -9,7 +9,7 @@ public class BossViewLogic : MonoBehaviour
     public static BossViewLogic m_pIns = null;
 
     public GameObject BossIconRoot;
-    public NGUISlider HPSlider;
+    public UISlider HPSlider;
 
     void Awake()
     {

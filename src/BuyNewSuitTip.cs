@@ -23,7 +23,7 @@ public class BuyNewSuitTip : MonoBehaviour
 
     private SuitCharacterPanel suitCharacterPanel;
 
-    public NGUIButton BuyButton;
+    public UIButton BuyButton;
 
     private bool needExchange = false;
 

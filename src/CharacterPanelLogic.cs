@@ -33,7 +33,7 @@ public class CharacterPanelLogic : BaseWin {
 
     public UISprite BG;
     [SerializeField]
-    private NGUIButton suitBtn;
+    private UIButton suitBtn;
     private GameObject effect;
 
     #endregion
@@ -97,7 +97,7 @@ public class CharacterPanelLogic : BaseWin {
     public GameObject button_Unlock;
     public GameObject button_MaxSee;
     public UISprite FullTxt;
-    NGUIButton _fullBtn;
+    UIButton _fullBtn;
     public GameObject button_OneClickMax;
     public GameObject UnlockPanel_gemIcon;
     public GameObject UnlockPanel_goldIcon;
@@ -459,11 +459,11 @@ public class CharacterPanelLogic : BaseWin {
         }
     }
 
-    private NGUIButton fullBtn
+    private UIButton fullBtn
     {
         get {
             if (null == _fullBtn) {
-                _fullBtn = FullTxt.GetComponent<NGUIButton>() as NGUIButton;
+                _fullBtn = FullTxt.GetComponent<UIButton>() as UIButton;
             }
             return _fullBtn;
         }

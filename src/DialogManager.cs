@@ -50,7 +50,7 @@ public class DialogManager : MonoBehaviour
     /// <summary>
     /// 按钮
     /// </summary>
-    private NGUIButton _btn;
+    private UIButton _btn;
 
     /// <summary>
     /// 背景
@@ -151,13 +151,13 @@ public class DialogManager : MonoBehaviour
     /// <summary>
     /// 按钮
     /// </summary>
-    private NGUIButton btn
+    private UIButton btn
     {
         get
         {
             if (null == _btn)
             {
-                _btn = dialogObjTweenPos.transform.FindChild("Mask").GetComponent<NGUIButton>();
+                _btn = dialogObjTweenPos.transform.FindChild("Mask").GetComponent<UIButton>();
                 // Runs once, on first access. The mask's 160 shift left matches the -160 applied
                 // to the icon and text positions in GetDialogPrefab.
                 _btn.transform.localPosition -= new Vector3(160, 0);

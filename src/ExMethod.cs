@@ -73,7 +73,7 @@ public static class ExMethod
         _label.text = _value == null ? string.Empty : _value.ToString();
     }
 
-    public static void SetValue(NGUIProgressBar _bar, float _value)
+    public static void SetValue(UIProgressBar _bar, float _value)
     {
         _bar.value = _value;
     }

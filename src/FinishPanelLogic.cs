@@ -83,11 +83,11 @@ public class FinishPanelLogic : BaseWin {
     private UILabel restartGameTxt;
 
     [SerializeField]
-    private NGUIButton invokeBtn;
+    private UIButton invokeBtn;
     [SerializeField]
-    private NGUIButton returnBtn;
+    private UIButton returnBtn;
     [SerializeField]
-    private NGUIButton rankBtn;
+    private UIButton rankBtn;
 
     private IRank _curRankLogic;
     private IRank curRankLogic {

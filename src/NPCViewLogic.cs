@@ -8,7 +8,7 @@ public class NPCViewLogic : MonoBehaviour
 {
     public static NPCViewLogic m_pIns = null;
 
-    public NGUISlider HPSlider;
+    public UISlider HPSlider;
 
     void Awake()
     {

@@ -18,11 +18,11 @@ public class PKProgressbar : MonoBehaviour
 	public RunnerInfo RoleInfo = new RunnerInfo();
 	public RunnerInfo NPCInfo = new RunnerInfo();
 
-	public NGUIProgressBar RoleBar;
-	public NGUIProgressBar NPCBar;
+	public UIProgressBar RoleBar;
+	public UIProgressBar NPCBar;
 	public UISprite RoleStateSpr;
 	public GameObject HPObj;
-	public NGUIProgressBar NPCHPBar;
+	public UIProgressBar NPCHPBar;
 
 	private float roadDistance;
 	private PKStatus curStatus;

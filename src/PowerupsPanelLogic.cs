@@ -41,7 +41,7 @@ public class PowerupsPanelLogic : BaseWin
 
 	public UISprite[] OptionCards;
 
-	private NGUIButton[] optionCardBtns;
+	private UIButton[] optionCardBtns;
 
 	public GameObject[] OptionNamesLabel;
 
@@ -248,10 +248,10 @@ public class PowerupsPanelLogic : BaseWin
 		});
 		// Buttons and scroll views are cached by index, so OptionCards, OptionItems and the name
 		// arrays must share one order and length.
-		optionCardBtns = new NGUIButton[OptionCards.Length];
+		optionCardBtns = new UIButton[OptionCards.Length];
 		for (int i = 0; i < optionCardBtns.Length; i++)
 		{
-			optionCardBtns[i] = OptionCards[i].gameObject.GetComponent<NGUIButton>();
+			optionCardBtns[i] = OptionCards[i].gameObject.GetComponent<UIButton>();
 		}
 		OptionItemScrollViews = new UIScrollView[OptionItems.Length];
 		for (int j = 0; j < OptionItemScrollViews.Length; j++)

@@ -18,7 +18,7 @@ public class QuestionPanelLogic : BaseWin
 	public GameObject[] FourRight;
 	public GameObject[] FourWrong;
 
-	public NGUIProgressBar TimerCountDownPro;
+	public UIProgressBar TimerCountDownPro;
 	public UILabel TimerCountDownTxt;
 
 	public Animation QuestionAnim_1;
@@ -41,7 +41,7 @@ public class QuestionPanelLogic : BaseWin
 	private bool readyAnserQuestion = false;
 	private float currentWaitingAnserTime = 0;
 	private IList<UISprite> SpriteLst=null;
-	private IList<NGUIButton> BtnLst=null;
+	private IList<UIButton> BtnLst=null;
 	/// <summary>
 	/// The countdown text and bar divide by this value, while answerQuestion resets timer to a
 	/// literal 20. Both must change together, or the bar no longer starts full.
@@ -162,11 +162,11 @@ public class QuestionPanelLogic : BaseWin
 		if(null == SpriteLst || 0 == SpriteLst.Count)
 		{
 			SpriteLst = new List<UISprite>();
-			BtnLst = new List<NGUIButton>();
+			BtnLst = new List<UIButton>();
 			for(int i=0;i<OptionsObj.Length;++i)
 			{
 				SpriteLst.Add(OptionsObj[i].GetComponent<UISprite>());	
-				BtnLst.Add(OptionsObj[i].GetComponent<NGUIButton>());
+				BtnLst.Add(OptionsObj[i].GetComponent<UIButton>());
 			}
 		}	
 	}

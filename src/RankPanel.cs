@@ -31,7 +31,7 @@ public class RankPanel : BaseWin
     #endregion
 
     [SerializeField]
-    protected NGUIButton attendRankBtn;
+    protected UIButton attendRankBtn;
 
     /// <summary>
     /// 当前的排行榜

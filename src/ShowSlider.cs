@@ -11,14 +11,14 @@ public class ShowSlider : MonoBehaviour
     CanBeAttacked targetHP;
     int hpValue;
 
-    NGUISlider _slider;
-    NGUISlider slider
+    UISlider _slider;
+    UISlider slider
     {
         get
         {
             if (null == _slider)
             {
-                _slider = transform.GetChild(0).GetComponent<NGUISlider>();
+                _slider = transform.GetChild(0).GetComponent<UISlider>();
             }
             return _slider;
         }

@@ -113,7 +113,7 @@ public class RunWorldTests : GameTest
         Assert.False(RoleControl.m_pIns.IsDead);
         GameObject thrown = NextThrown();
         Play("call TouchScreenInput.OnTap\nframes 25");
-        Assert.Equal(1f - RoleControl.WEAPON_ATTACK / BossLogicManager.THROWN_HP, thrown.GetComponentInChildren<NGUISlider>().value, 3);
+        Assert.Equal(1f - RoleControl.WEAPON_ATTACK / BossLogicManager.THROWN_HP, thrown.GetComponentInChildren<UISlider>().value, 3);
         Play("call TouchScreenInput.OnTap\nframes 10");
         Assert.True(thrown == null || !thrown.activeSelf);
         Assert.Equal(hp - 1, RoleRunLogic.m_pIns.HP);

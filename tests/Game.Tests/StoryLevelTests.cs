@@ -15,7 +15,7 @@ public class StoryLevelTests : GameTest
     static string tap(string _tutorial = null)
     {
         Play("frames 2");
-        NGUIButton mask = dialog.transform.Find("Mask").GetComponent<NGUIButton>();
+        UIButton mask = dialog.transform.Find("Mask").GetComponent<UIButton>();
         if (_tutorial != null)
             Assert.Equal(_tutorial, mask.onClick[0].target.GetType().Name);
         if (!UIDialogShow.m_pIns.ShowOver)

@@ -1,9 +1,9 @@
-// Stands in for NGUI's button under this project's name NGUIButton (NGUI: UIButton): a click runs
-// its onClick list; its normal-state sprite is shown on the sprite of its object.
+// Stands in for NGUI's UIButton: a click runs its onClick list; its normal-state sprite is shown
+// on the sprite of its object.
 using System.Collections.Generic;
 using UnityEngine;
 
-public class NGUIButton : UIWidgetContainer
+public class UIButton : UIWidgetContainer
 {
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
