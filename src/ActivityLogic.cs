@@ -452,13 +452,13 @@ public partial class ActivityLogic : MonoBehaviour
                     if (WeeklyInfoLst[i].StartTime <= curTime && WeeklyInfoLst[i].FinishTime >= curTime)
                     {
                         this.activityStartTime = new DateTime(_curTime.Year, _curTime.Month, _curTime.Day,
-                            (int)(WeeklyInfoLst[i].StartTime / 60), (int)(WeeklyInfoLst[i].StartTime % 60), 0);
+                            WeeklyInfoLst[i].StartTime / 60, WeeklyInfoLst[i].StartTime % 60, 0);
                         if (WeeklyInfoLst[i].FinishTime / 60 > 23)
                             this.activityFinishTime = new DateTime(_curTime.Year, _curTime.Month, _curTime.Day,
                                 23, 59, 59);
                         else
                             this.activityFinishTime = new DateTime(_curTime.Year, _curTime.Month, _curTime.Day,
-                                (int)(WeeklyInfoLst[i].FinishTime / 60), (int)(WeeklyInfoLst[i].FinishTime % 60), 0);
+                                WeeklyInfoLst[i].FinishTime / 60, WeeklyInfoLst[i].FinishTime % 60, 0);
                         return WeeklyInfoLst[i].ActivityContent;
                     }
                 }
@@ -473,13 +473,13 @@ public partial class ActivityLogic : MonoBehaviour
                         if (_flag)
                         {
                             this.activityStartTime = new DateTime(_curTime.Year, _curTime.Month, _curTime.Day,
-                                (int)(WeeklyInfoLst[i].StartTime / 60), (int)(WeeklyInfoLst[i].StartTime % 60), 0);
+                                WeeklyInfoLst[i].StartTime / 60, WeeklyInfoLst[i].StartTime % 60, 0);
                             if (WeeklyInfoLst[i].FinishTime / 60 > 23)
                                 this.activityFinishTime = new DateTime(_curTime.Year, _curTime.Month, _curTime.Day,
                                     23, 59, 59);
                             else
                                 this.activityFinishTime = new DateTime(_curTime.Year, _curTime.Month, _curTime.Day,
-                                    (int)(WeeklyInfoLst[i].FinishTime / 60), (int)(WeeklyInfoLst[i].FinishTime % 60), 0);
+                                    WeeklyInfoLst[i].FinishTime / 60, WeeklyInfoLst[i].FinishTime % 60, 0);
                         }
                         return WeeklyInfoLst[i].ActivityContent;
                     }

@@ -178,19 +178,19 @@ public class BaoZhenManager : MonoBehaviour
             // Any type not matched here, NONE included, falls through to Panda.
             if (_type == BaoZhenType.BaiduBear)
             {
-                retVal = Instantiate(BaiduBearPrefab) as BaoZhen;
+                retVal = Instantiate(BaiduBearPrefab);
             }
             else if (_type == BaoZhenType.Candy)
             {
-                retVal = Instantiate(CandyPrefab) as BaoZhen;
+                retVal = Instantiate(CandyPrefab);
             }
             else if (_type == BaoZhenType.HelloKitty)
             {
-                retVal = Instantiate(HelloKittyPrefab) as BaoZhen;
+                retVal = Instantiate(HelloKittyPrefab);
             }
             else
             {
-                retVal = Instantiate(PandaPrefab) as BaoZhen;
+                retVal = Instantiate(PandaPrefab);
             }
             // Only new instances get this call. Pooled ones rely on Init and Reset instead.
             retVal.SetDestTrans(null, int.MaxValue);

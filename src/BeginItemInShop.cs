@@ -123,7 +123,7 @@ public class BeginItemInShop : ItemInShopBase
 		{
 			if (currencyNeed[i].CurrencyType == CURRENCY_TYPE.GEM)
 			{
-				gemCount = (int)currencyNeed[i].CurrencyValue;
+				gemCount = currencyNeed[i].CurrencyValue;
 				break;
 			}
 		}

@@ -146,7 +146,7 @@ public class BossLogicManager : MonoBehaviour
 
     private void throwAtHero(float _z)
     {
-        GameObject thrown = (GameObject)Instantiate(Resources.Load<GameObject>(THROWN_PATH));
+        GameObject thrown = Instantiate(Resources.Load<GameObject>(THROWN_PATH));
         thrown.tag = CommonStr.Instance.BossWeaponStr;
         thrown.transform.position = new Vector3(RoleControl.m_pIns.CurLane * RoleControl.LANE_WIDTH, RoleControl.WEAPON_HAND.y, _z);
         thrown.AddComponent<BoxCollider>();

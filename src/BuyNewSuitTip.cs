@@ -53,7 +53,7 @@ public class BuyNewSuitTip : MonoBehaviour
         currencyType = _suitInfo.PriceType;
         ExMethod.SetText(CandyNum, "x" + needCandy);
         // needCandy becomes the shortfall; a price of 50 with 30 held gives 20.
-        needCandy -= (int)_currencyInfoMap[currencyType].CurrencyValue;
+        needCandy -= _currencyInfoMap[currencyType].CurrencyValue;
 
         if (ExMethod.IsCurrencyEnoughNoPop(_currencyInfoMap, new CurrencyTypeValuePair(_suitInfo.PriceType, _suitInfo.PriceValue)))
         {

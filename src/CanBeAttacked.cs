@@ -16,7 +16,7 @@ public class CanBeAttacked : MonoBehaviour
 
     void Start()
     {
-        hpBar = ((GameObject)Instantiate(Resources.Load<GameObject>(HP_BAR_PATH))).GetComponent<ShowSlider>();
+        hpBar = Instantiate(Resources.Load<GameObject>(HP_BAR_PATH)).GetComponent<ShowSlider>();
         hpBar.Init(this);
         // The bar goes with it when it is taken off.
         hpBar.transform.parent = transform;

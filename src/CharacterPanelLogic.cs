@@ -463,7 +463,7 @@ public class CharacterPanelLogic : BaseWin {
     {
         get {
             if (null == _fullBtn) {
-                _fullBtn = FullTxt.GetComponent<UIButton>() as UIButton;
+                _fullBtn = FullTxt.GetComponent<UIButton>();
             }
             return _fullBtn;
         }
@@ -591,7 +591,7 @@ public class CharacterPanelLogic : BaseWin {
         if (cCost != null) {
             for (int key = 0; key < cCost.Length; key++) {
                 Panel_cType = cCost[key].CurrencyType;
-                Panel_NeedNum = (int)cCost[key].CurrencyValue;
+                Panel_NeedNum = cCost[key].CurrencyValue;
             }
 
             ExMethod.SetText(text_PanelUnlockCost, Panel_NeedNum);
@@ -611,7 +611,7 @@ public class CharacterPanelLogic : BaseWin {
             NewRoleConfig cfg = RolePropertyManager.m_pIns.GetRoleConfig(_roleType);
             StudyItemType roleChip = cfg.RoleChip;
 
-            CurRoleChipNum = (int)GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[roleChip].ItemCount;
+            CurRoleChipNum = GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[roleChip].ItemCount;
             NeedChipNum = cfg.ChipCountNeed;
 
 
@@ -1006,7 +1006,7 @@ public class CharacterPanelLogic : BaseWin {
     public void RefeshExChangeNum() {
         IList<LanternShop> lanternShopLst = Singleton<LanternShopInfo>.Instance.GetLanternShopLst();
         m_nCanExchangeTypeNum = 0;
-        int haveLanternNum = (int)GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN].ItemCount;
+        int haveLanternNum = GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN].ItemCount;
         for (int i = 0; i < lanternShopLst.Count; ++i) {
             // Counts lantern-shop entries the player can afford and has not yet received. Cloth
             // entries are skipped once their suit is unlocked, and other gifts once Gifts plus

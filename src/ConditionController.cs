@@ -127,7 +127,7 @@ public class ConditionController : MonoBehaviour
         // The water prefab is loaded once and reused; other themes only hide it.
         if (WaterLiquid == null)
         {
-            WaterLiquid = Instantiate(Resources.Load<GameObject>("Prefabs/WaterLiquid")) as GameObject;
+            WaterLiquid = Instantiate(Resources.Load<GameObject>("Prefabs/WaterLiquid"));
         }
         WaterLiquid.SetActive(true);
         // The tiles of the sea road, chosen once the road is laid and the water has started.

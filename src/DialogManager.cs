@@ -91,7 +91,7 @@ public class DialogManager : MonoBehaviour
         {
             // The cast to object makes this a plain reference check. The list is loaded from
             // CSV/DialogConfig once, then cached.
-            if (null == (object)_dialogConfigLst)
+            if (null == _dialogConfigLst)
             {
                 _dialogConfigLst = CSVTools.LoadAndAnalyse<DialogConfig>("CSV/DialogConfig");
             }
@@ -119,7 +119,7 @@ public class DialogManager : MonoBehaviour
             if (null == _dialogObjTweenPos)
             {
                 TweenPosition localDialogObj = Resources.Load<TweenPosition>("Prefabs/Dialog/Dialog");
-                _dialogObjTweenPos = Instantiate(localDialogObj) as TweenPosition;
+                _dialogObjTweenPos = Instantiate(localDialogObj);
                 // _dialogObjTweenPos is already assigned, so reading the property here does not
                 // recurse. bg sits on the same object, so this turns the whole panel off and on
                 // once the slide ends.

@@ -47,7 +47,7 @@ public class EffectFactory : MonoBehaviour
         }
         else
         {
-            effect = (GameObject)GameObject.Instantiate(Resources.Load<GameObject>(GetEffectPath(_type)));
+            effect = GameObject.Instantiate(Resources.Load<GameObject>(GetEffectPath(_type)));
         }
         effect.transform.position = _pos;
         effect.transform.rotation = _rot;

@@ -202,15 +202,15 @@ public class FinishPanelLogic : BaseWin {
                     break;
 
                 case QinZiGameTarget.MOREFRUIT:
-                    _showResult = (int)(Singleton<GameRunningInfo>.Instance.TotalFruit);
+                    _showResult = Singleton<GameRunningInfo>.Instance.TotalFruit;
                     break;
 
                 case QinZiGameTarget.MOREMONSTER:
-                    _showResult = (int)(Singleton<GameRunningInfo>.Instance.TotalMonster);
+                    _showResult = Singleton<GameRunningInfo>.Instance.TotalMonster;
                     break;
 
                 case QinZiGameTarget.MORENUMBER:
-                    _showResult = (int)(Singleton<GameRunningInfo>.Instance.TotalNumber);
+                    _showResult = Singleton<GameRunningInfo>.Instance.TotalNumber;
                     break;
             }
             QinZiLogic.m_pIns.CurrentGameResult = _showResult;
@@ -494,7 +494,7 @@ public class FinishPanelLogic : BaseWin {
             _curStatisticsInfo.OnScoreChangeEvent -= onScoreChangeEventHandler;
         }
 
-        onLengthChangeEventHandler((int)_curStatisticsInfo.Length);
+        onLengthChangeEventHandler(_curStatisticsInfo.Length);
         if (_flag) {
             _curStatisticsInfo.OnLengthChangeEvent += onLengthChangeEventHandler;
         } else {
@@ -611,15 +611,15 @@ public class FinishPanelLogic : BaseWin {
                     break;
 
                 case QinZiGameTarget.MOREFRUIT:
-                    _showResult = (int)(Singleton<GameRunningInfo>.Instance.TotalFruit);
+                    _showResult = Singleton<GameRunningInfo>.Instance.TotalFruit;
                     break;
 
                 case QinZiGameTarget.MOREMONSTER:
-                    _showResult = (int)(Singleton<GameRunningInfo>.Instance.TotalMonster);
+                    _showResult = Singleton<GameRunningInfo>.Instance.TotalMonster;
                     break;
 
                 case QinZiGameTarget.MORENUMBER:
-                    _showResult = (int)(Singleton<GameRunningInfo>.Instance.TotalNumber);
+                    _showResult = Singleton<GameRunningInfo>.Instance.TotalNumber;
                     break;
             }
             QinZiLogic.m_pIns.CurrentGameResult = _showResult;

@@ -191,7 +191,7 @@ public class FunnyRankDetailPanel : RankDetailPanel
     {
         // HeroState 0 is treated as not owned, so the buy button shows. The dictionary indexer
         // throws if RoleType has no loaded entry.
-        if (GameRunningData.m_pIns.LoadedHeroInfoMap[item.RoleType].RoleRunningInfoObj.HeroState == 0)
+        if (GameRunningData.m_pIns.LoadedHeroInfoMap[item.RoleType].RoleRunningInfoObj.HeroState == HERO_STATE.NONE)
         {
             buyRoleBtn.SetActive(true);
             haveRoleObj.SetActive(false);

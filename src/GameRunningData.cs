@@ -149,8 +149,8 @@ public class GameRunningData : MonoBehaviour
     /// </summary>
     public void UpdateCurrencyInfo(CurStatistics _curStatistics)
     {
-        UpdateGold((int)_curStatistics.Gold);
-        UpdateGem((int)_curStatistics.Gem);
+        UpdateGold(_curStatistics.Gold);
+        UpdateGem(_curStatistics.Gem);
     }
 
     /// <summary>
@@ -354,12 +354,12 @@ public class GameRunningData : MonoBehaviour
     /// </summary>
     public void UpdateTotalStatisticsInfo(CurStatistics _curStatistics)
     {
-        TotalStatisticsInfo.Gold += (int)_curStatistics.Gold;
-        TotalStatisticsInfo.Gem += (int)_curStatistics.Gem;
-        TotalStatisticsInfo.Score += (int)_curStatistics.Score;
-        TotalStatisticsInfo.Length += (int)_curStatistics.Length;
-        TotalStatisticsInfo.MonsterKill += (int)_curStatistics.MonsterKill;
-        TotalStatisticsInfo.ReviveCount += (int)_curStatistics.ReviveCount;
+        TotalStatisticsInfo.Gold += _curStatistics.Gold;
+        TotalStatisticsInfo.Gem += _curStatistics.Gem;
+        TotalStatisticsInfo.Score += _curStatistics.Score;
+        TotalStatisticsInfo.Length += _curStatistics.Length;
+        TotalStatisticsInfo.MonsterKill += _curStatistics.MonsterKill;
+        TotalStatisticsInfo.ReviveCount += _curStatistics.ReviveCount;
         TotalStatisticsInfo.GamePlayCount++;
     }
 
@@ -368,12 +368,12 @@ public class GameRunningData : MonoBehaviour
     /// </summary>
     public void UpdateSingleStatisticsInfo(CurStatistics _curStatistics)
     {
-        SingleStatisticsInfo.Gold = Mathf.Max(SingleStatisticsInfo.Gold, (int)_curStatistics.Gold);
-        SingleStatisticsInfo.Gem = Mathf.Max(SingleStatisticsInfo.Gem, (int)_curStatistics.Gem);
-        SingleStatisticsInfo.Score = Mathf.Max(SingleStatisticsInfo.Score, (int)_curStatistics.Score);
-        SingleStatisticsInfo.Length = Mathf.Max(SingleStatisticsInfo.Length, (int)_curStatistics.Length);
-        SingleStatisticsInfo.MonsterKill = Mathf.Max(SingleStatisticsInfo.MonsterKill, (int)_curStatistics.MonsterKill);
-        SingleStatisticsInfo.ReviveCount = Mathf.Max(SingleStatisticsInfo.ReviveCount, (int)_curStatistics.ReviveCount);
+        SingleStatisticsInfo.Gold = Mathf.Max(SingleStatisticsInfo.Gold, _curStatistics.Gold);
+        SingleStatisticsInfo.Gem = Mathf.Max(SingleStatisticsInfo.Gem, _curStatistics.Gem);
+        SingleStatisticsInfo.Score = Mathf.Max(SingleStatisticsInfo.Score, _curStatistics.Score);
+        SingleStatisticsInfo.Length = Mathf.Max(SingleStatisticsInfo.Length, _curStatistics.Length);
+        SingleStatisticsInfo.MonsterKill = Mathf.Max(SingleStatisticsInfo.MonsterKill, _curStatistics.MonsterKill);
+        SingleStatisticsInfo.ReviveCount = Mathf.Max(SingleStatisticsInfo.ReviveCount, _curStatistics.ReviveCount);
     }
 
     public Action<bool> OnForceSeeRankStateChangeEvent;

@@ -125,7 +125,7 @@ public class GameRunningInfo
     /// </summary>
     public int TotalNumber
     {
-        get { return (int)RoleRunLogic.m_pIns.CurStatisticsInfo.Length; }
+        get { return RoleRunLogic.m_pIns.CurStatisticsInfo.Length; }
     }
 
     /// <summary>

@@ -562,7 +562,7 @@ public class GameUIController : MonoBehaviour
 	{
 		// The run length is truncated to whole units. A tip distance of -1 means no milestone was
 		// reached.
-		int distance = (int)RoleRunLogic.m_pIns.CurStatisticsInfo.Length;
+		int distance = RoleRunLogic.m_pIns.CurStatisticsInfo.Length;
         int tipDistance = RoleRunLogic.m_pIns.ProcDistanceTip(distance);
         if (tipDistance != -1)
         {
@@ -783,7 +783,7 @@ public class GameUIController : MonoBehaviour
         // The previous mode is kept before switching to level mode.
         Singleton<GameModeControl>.Instance.LastGameMode = Singleton<GameModeControl>.Instance.CurGameMode;
         Singleton<GameModeControl>.Instance.CurGameMode = GAME_MODE.LEVEL_MODE;
-        Singleton<LanternLogic>.Instance.curRuningLanternNums = (int)GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN].ItemCount;
+        Singleton<LanternLogic>.Instance.curRuningLanternNums = GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN].ItemCount;
 
         LevelConfig curLevelCfg = GameRunningData.m_pIns.LevelConfig;
         if (curLevelCfg != null && ExLevelGoalType.IsNpc(curLevelCfg.MajorGoal))

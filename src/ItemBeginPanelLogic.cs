@@ -39,7 +39,7 @@ public class ItemBeginPanelLogic : BaseWin
 		ServerControl.m_pIns.ReCheckVersion();
 		
 		// Copies the lantern count held at run start into the running lantern logic.
-		Singleton<LanternLogic>.Instance.curRuningLanternNums = (int)GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN].ItemCount;
+		Singleton<LanternLogic>.Instance.curRuningLanternNums = GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN].ItemCount;
 		
 		QinZiLogic.m_pIns.QinZiGameStart();
 		

@@ -73,7 +73,7 @@ public class ItemInMainPanelShop : ItemInShopBase
 		{
 			afterUsingLeftNum = ItemClassManager.m_pIns.GetItemSurplusNumber(CurItemType);
 			
-			int curTypeLevel = (int)ItemClassManager.m_pIns.ItemRunningObj.ItemTypeLevelMap[CurItemType];
+			int curTypeLevel = ItemClassManager.m_pIns.ItemRunningObj.ItemTypeLevelMap[CurItemType];
 			ItemInfoAdvance infoTmp = (ItemInfoAdvance)ItemClassManager.m_pIns.ItemConfigObj.ItemConfigMap[CurItemType][curTypeLevel];
 			
 			// The cooldown applies only in level and rank modes, and rank mode uses CD4Rank. In

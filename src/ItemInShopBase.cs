@@ -76,7 +76,7 @@ public abstract class ItemInShopBase : MonoBehaviour
 		{
 			if (currencyNeed[i].CurrencyType == CURRENCY_TYPE.GEM)
 			{
-				gemCount = (int)currencyNeed[i].CurrencyValue;
+				gemCount = currencyNeed[i].CurrencyValue;
 				break;
 			}
 		}

@@ -34,7 +34,7 @@ public class LanternShopPanelLogic : BaseWin
 
     public void RefreshLanternNum()
     {
-        LanternNumTxt.SetText((int)GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN].ItemCount);
+        LanternNumTxt.SetText(GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN].ItemCount);
     }
 
     /// <summary>

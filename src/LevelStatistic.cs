@@ -49,7 +49,7 @@ public class LevelStatistic : MonoBehaviour
             }
             switch (levelConfig.MajorGoal)
             {
-                case ExLevelGoalType.DISTANCE: return (int)statistics.Length;
+                case ExLevelGoalType.DISTANCE: return statistics.Length;
                 case ExLevelGoalType.COIN: return statistics.Gold;
                 case ExLevelGoalType.SCORE: return statistics.Score;
                 case ExLevelGoalType.NPC: return npcLead();

@@ -100,7 +100,7 @@ public class MainPanelLogic : BaseWin
 			SumDeltaScore = _info.Score;
 		}
 		ScoreTxt.SetText(SumDeltaScore);
-		DistanceTxt.SetText((int)_info.Length);
+		DistanceTxt.SetText(_info.Length);
 		CoinTxt.SetText(_info.Gold);
 
 		IPDashInShop.CallUpdate();

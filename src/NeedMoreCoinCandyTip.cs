@@ -31,7 +31,7 @@ public class NeedMoreCoinCandyTip : MonoBehaviour
     public void ShowNeedMoreCoinCandy(CURRENCY_TYPE _type, int _curCost, int _needGems, int _coinNum)
     {
         curType = _type;
-        int _haveGems = (int)GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue;
+        int _haveGems = GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue;
         int _shortGems;
         if (_type == CURRENCY_TYPE.GOLD)
         {

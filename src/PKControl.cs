@@ -52,7 +52,7 @@ public class PKControl : MonoBehaviour
 		}
 
 		Distance += SpeedManager.m_pIns.speed * speedRate * Time.deltaTime;
-		float _roleDistance = (float)RoleRunLogic.m_pIns.CurStatisticsInfo.Length;
+		float _roleDistance = RoleRunLogic.m_pIns.CurStatisticsInfo.Length;
 		// Along the road from the hero's start line, on the side across from the hero's PK lane.
 		Transform _start = RoleControl.m_pIns.InitSceneStart;
 		transform.position = _start.position + _start.forward * Distance + _start.right * SideOffset;

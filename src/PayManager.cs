@@ -341,13 +341,13 @@ public class PayManager : MonoBehaviour {
         CharacterPanelLogic.m_pIns.ShowCouldUpdateNumber();
         if (_tType == ChipType.Coin)
         {
-            var _tIndex = (_payType == PayType.Item22) ? 3 : (int)(_payType - PayType.Item6);
+            var _tIndex = (_payType == PayType.Item22) ? 3 : _payType - PayType.Item6;
 
             PopPackageLogic.m_pIns.ShowSuccessBuy(CURRENCY_TYPE.GOLD, ShopItemMap[_payType].Value, _tIndex);
         }
         else if (_tType == ChipType.Gem)
         {
-            var _tIndex = (_payType == PayType.Item23) ? 3 : (int)(_payType - PayType.Item9);
+            var _tIndex = (_payType == PayType.Item23) ? 3 : _payType - PayType.Item9;
 
             PopPackageLogic.m_pIns.ShowSuccessBuy(CURRENCY_TYPE.GEM, ShopItemMap[_payType].Value, _tIndex);
         }

@@ -112,7 +112,7 @@ public class PoolManager : MonoBehaviour
 
     private GameObject create(string _path)
     {
-        GameObject obj = (GameObject)GameObject.Instantiate(Resources.Load<GameObject>(_path));
+        GameObject obj = GameObject.Instantiate(Resources.Load<GameObject>(_path));
         obj.name = _path.Substring(_path.LastIndexOf('/') + 1);
         pathMap[obj] = _path;
         return obj;

@@ -156,7 +156,7 @@ public class PopPackageLogic : MonoBehaviour
 	public T RegistTip<T>(string _tipName) where T : MonoBehaviour
     {
 		T TipObjScr=Resources.Load<T>("Tip/"+_tipName);
-		T _tipObj = Instantiate(TipObjScr) as T;
+		T _tipObj = Instantiate(TipObjScr);
 		TipObjScr =null;
 		_tipObj.transform.parent =UILogic.m_pIns.PopPackageRootTrans;
 		_tipObj.transform.localPosition =Vector3.zero;
@@ -176,7 +176,7 @@ public class PopPackageLogic : MonoBehaviour
     public T LoadTip<T>(string _tipName) where T : MonoBehaviour
     {
         T TipObjScr = Resources.Load<T>("Tip/" + _tipName);
-        T _tipObj = Instantiate(TipObjScr) as T;
+        T _tipObj = Instantiate(TipObjScr);
         TipObjScr = null;
         _tipObj.transform.parent = UILogic.m_pIns.PopPackageRootTrans;
         _tipObj.transform.localPosition = Vector3.zero;
@@ -1776,10 +1776,10 @@ public class PopPackageLogic : MonoBehaviour
     {
         IDictionary<int, CurrencyTypeValuePair[]> _map = Singleton<GameRunningInfo>.Instance.GemsMap;
         GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].UseCurrency
-            ((int)_map[_index][0].CurrencyValue);
+            (_map[_index][0].CurrencyValue);
         GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].AddCurrency
-            ((int)_map[_index][1].CurrencyValue);
-        ExchangeCoinSuccessTipObj.ExchangeSuccess(_index,(int)_map[_index][1].CurrencyValue);
+            (_map[_index][1].CurrencyValue);
+        ExchangeCoinSuccessTipObj.ExchangeSuccess(_index, _map[_index][1].CurrencyValue);
         SoundController.m_pIns.PlaySoundByName("LevelUp");
         NeedExchangeCoin = false;
         Singleton<CollectManager>.Instance.OnUseItem("棒棒糖", _map[_index][0].CurrencyValue.ToString(),"宝石兑换金币", _map[_index][1].CurrencyValue.ToString());

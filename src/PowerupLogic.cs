@@ -105,7 +105,7 @@ public class PowerupLogic
 		}
 		GameRunningData.m_pIns.CurrencyInfoMap.UseCurrency(currencyNeed4Upgrade);
 		// Only the first required currency is logged, and it is labelled as gold.
-		int currencyValue = (int)currencyNeed4Upgrade[0].CurrencyValue;
+		int currencyValue = currencyNeed4Upgrade[0].CurrencyValue;
 		// The logged level is the current level plus one, read after currency is spent but before
 		// any level change here.
 		Singleton<CollectManager>.Instance.OnUseItem("金币", currencyValue.ToString(), "升级" + ItemInfoMap[_itemType].ItemName, ItemClassManager.m_pIns.GetCurLevel(_itemType) + 1 + string.Empty);

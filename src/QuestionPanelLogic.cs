@@ -264,7 +264,7 @@ public class QuestionPanelLogic : BaseWin
 			BuyQuesChance = false;
 
 			//读取宝石的个数
-			int tGemNum = (int)(GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue);
+			int tGemNum = GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue;
 
 			moreAnswerChanceTipObj.Show(tGemNum);
 
@@ -902,7 +902,7 @@ public class QuestionPanelLogic : BaseWin
 		for (int i=0; i<needCurreyArr.Length; ++i)
 		{
 			// With the single entry, this ends as the 1 gem charged.
-			tNeedCurrency = (int)needCurreyArr[i].CurrencyValue;
+			tNeedCurrency = needCurreyArr[i].CurrencyValue;
 		} 
 
 		Singleton<CollectManager>.Instance.OnUseItem("棒棒糖", tNeedCurrency.ToString(), "答题次数", 1 + string.Empty);

@@ -283,7 +283,7 @@ public class RankDetailPanel : BaseWin
     {
         // A HeroState of 0 counts as not owned and shows the buy button. The role must be present
         // in LoadedHeroInfoMap, or the indexer throws.
-        if ((int)GameRunningData.m_pIns.LoadedHeroInfoMap[item.RoleType].RoleRunningInfoObj.HeroState == 0)
+        if (GameRunningData.m_pIns.LoadedHeroInfoMap[item.RoleType].RoleRunningInfoObj.HeroState == HERO_STATE.NONE)
         {
             buyRoleBtn.SetActive(true);
             haveRoleObj.SetActive(false);

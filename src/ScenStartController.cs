@@ -35,7 +35,7 @@ public class ScenStartController
         GameObject obj;
         if (!sceneStartObjMap.TryGetValue(_type, out obj))
         {
-            obj = (GameObject)GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/SceneStart/" + _type.ToString()));
+            obj = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/SceneStart/" + _type.ToString()));
             sceneStartObjMap[_type] = obj;
         }
         obj.transform.position = _startTrans.position;

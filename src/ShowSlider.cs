@@ -62,7 +62,7 @@ public class ShowSlider : MonoBehaviour
     void Update()
     {
         // Example: 30 HP left of 120 captured at Start gives a slider value of 0.25.
-        slider.value = (float)targetHP.HPValue / (float)hpValue;	
+        slider.value = targetHP.HPValue / (float)hpValue;	
         transform.position = target.transform.position + new Vector3(0, 2f, 0);
         transform.rotation = CameraController.m_pIns.MainCamera.transform.rotation;
 

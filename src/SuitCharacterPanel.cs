@@ -167,11 +167,11 @@ public class SuitCharacterPanel : MonoBehaviour
             {
                 curNeedCoin4Two = _currency;
             }
-            int _needGem = PopPackageLogic.m_pIns.GetNeedGems((int)_currency);
-            int _exChangeCoins = PopPackageLogic.m_pIns.GetExchangeCoins((int)_currency);
+            int _needGem = PopPackageLogic.m_pIns.GetNeedGems(_currency);
+            int _exChangeCoins = PopPackageLogic.m_pIns.GetExchangeCoins(_currency);
             // Candy still missing after using what the player holds. Zero or below means an
             // exchange alone is enough.
-            int _curNeedIap = (int)_needGem - (int)GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue;
+            int _curNeedIap = _needGem - GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue;
             if (_curNeedIap <= 0)
             {
                 if (_isBuyRole)
@@ -229,19 +229,19 @@ public class SuitCharacterPanel : MonoBehaviour
         int _iapIndex = -1;
         if (_needCoins <= 10000)
         {
-            _iapIndex = (int)0;
+            _iapIndex = 0;
         }
         else if (_needCoins > 10000 && _needCoins <= 25000)
         {
-            _iapIndex = (int)1;
+            _iapIndex = 1;
         }
         else if (_needCoins > 25000 && _needCoins <= 55000)
         {
-            _iapIndex = (int)2;
+            _iapIndex = 2;
         }
         else 
         {
-            _iapIndex = (int)3;
+            _iapIndex = 3;
         }
         return _iapIndex;
     }
@@ -293,7 +293,7 @@ public class SuitCharacterPanel : MonoBehaviour
         {
             if (buyTwoCurrency[i].CurrencyType == CURRENCY_TYPE.GEM)
             {
-                _useCountCandy = (int)buyTwoCurrency[i].CurrencyValue;
+                _useCountCandy = buyTwoCurrency[i].CurrencyValue;
                 break;
             }
         }
@@ -329,12 +329,12 @@ public class SuitCharacterPanel : MonoBehaviour
         {
             if (_pairArr[i].CurrencyType == CURRENCY_TYPE.GEM)
             {
-                _useCountCandy = (int)_pairArr[i].CurrencyValue;
+                _useCountCandy = _pairArr[i].CurrencyValue;
             }
         }
         NewRoleConfig _curConfig = RolePropertyManager.m_pIns.GetRoleConfig(role);
-        int _buyChipNumber = (int)_curConfig.ChipCountNeed - (int)GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[_curConfig.RoleChip].ItemCount;
-        if ((int)GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[_curConfig.RoleChip].ItemCount != 0)
+        int _buyChipNumber = _curConfig.ChipCountNeed - GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[_curConfig.RoleChip].ItemCount;
+        if (GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[_curConfig.RoleChip].ItemCount != 0)
         {
             Singleton<CollectManager>.Instance.OnUseItem("棒棒糖", _useCountCandy.ToString(), RoleNameMap[role] + "购买碎片数_" + _buyChipNumber, 1 + "");
             

@@ -38,7 +38,7 @@ public class SuitItemInLanternShop : MonoBehaviour
     {
         // Lanterns are spent only when the stored count covers the price; otherwise the exchange
         // panel is shown instead.
-        if ((int)GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN].ItemCount >= lanternItem.LanternNum)
+        if (GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN].ItemCount >= lanternItem.LanternNum)
         {
             GameRunningData.m_pIns.LanternExchange(StudyItemType.LANTERN, lanternItem.LanternNum);
             // Lanterns are deducted and the label refreshed before the suit unlocks and the
@@ -46,7 +46,7 @@ public class SuitItemInLanternShop : MonoBehaviour
             lanternShopPanelLogic.RefreshLanternNum();
             Singleton<SuitManager>.Instance.UnlockRoleOneSuit(lanternItem.GiftContent1, false);
             lanternShopPanelLogic.ClothesExchangeStateInit();
-            int _role = (int)Singleton<SuitManager>.Instance.GetRoleTypeBySuitType(lanternItem.GiftContent1);
+            int _role = Singleton<SuitManager>.Instance.GetRoleTypeBySuitType(lanternItem.GiftContent1);
             string _suitName = (SuitCharacterPanel.m_pInstance.RoleNameMap[_role] + "的" + Singleton<ClothInfo>.Instance.GetClothInfo(lanternItem.GiftContent1).ClothName);
             Singleton<CollectManager>.Instance.CommonEvent(CollectType.BuyNewClotheEvent, new[] { _suitName, "LanternExchange" });
             Singleton<CollectManager>.Instance.OnSelfItem("15", _suitName);

@@ -54,13 +54,13 @@ public class UnlockNewRoleTip : MonoBehaviour
         CURRENCY_TYPE currencyType = CURRENCY_TYPE.GEM;
         for (int i = 0; i < needBuy.Length; i++)
         {
-            needCount = (int)needBuy[i].CurrencyValue;
+            needCount = needBuy[i].CurrencyValue;
             currencyType = needBuy[i].CurrencyType;
         }
         ExMethod.SetText(this.RoleNeedBuyCandyTxt, "x" + needCount);
         // Shortfall against the current balance, e.g. needing 500 with 320 held gives 180. The
         // currency type must be a key in CurrencyInfoMap.
-        int needCount2 = (int)(needCount - GameRunningData.m_pIns.CurrencyInfoMap[currencyType].CurrencyValue);
+        int needCount2 = needCount - GameRunningData.m_pIns.CurrencyInfoMap[currencyType].CurrencyValue;
         bool currencyEnough = ExMethod.IsCurrencyEnoughForDT(GameRunningData.m_pIns.CurrencyInfoMap, needBuy);
         if (!currencyEnough)
         {

@@ -31,7 +31,7 @@ public class Weapon : MonoBehaviour
         // instead of using the plain yaw.
         if (Singleton<RoadFollowPointManager>.Instance.CurFollowPoint4Role != null)
         {
-            RoleMoveFollowPoint move = RoleControl.m_pIns.RoleMove as RoleMoveFollowPoint;
+            RoleMoveFollowPoint move = RoleControl.m_pIns.RoleMove;
             Vector3 dir = move.RotatePos - RoleControl.m_pIns.transform.transform.position;
             // The angle from the facing direction to dir, in degrees, turned to dir's side.
             Vector3 forward = RoleControl.m_pIns.transform.forward;

@@ -90,8 +90,8 @@ namespace GameServer
                         Json j = new Json
                         {
                             ["role"] = e.Role, ["lv"] = e.Lv, ["equip"] = e.Equip,
-                            ["pre_score"] = preRank > 0 ? entries(season - 1)[uid].Score : (object)null,
-                            ["pre_rank"] = preRank > 0 ? preRank : (object)null,
+                            ["pre_score"] = preRank > 0 ? entries(season - 1)[uid].Score : null,
+                            ["pre_rank"] = preRank > 0 ? preRank : null,
                         };
                         if (funny)
                         {

@@ -151,7 +151,7 @@ public class RunWorldTests : GameTest
         point.transform.position = hero.position + new Vector3(20, 0, 40);
         Singleton<RoadFollowPointManager>.Instance.SetFollowPoint(point.transform);
         Play("call TouchScreenInput.OnSwipeLeft\nframes 30\ncall TouchScreenInput.OnTap");
-        Vector3 dir = ((RoleMoveFollowPoint)RoleControl.m_pIns.RoleMove).RotatePos - hero.position;
+        Vector3 dir = RoleControl.m_pIns.RoleMove.RotatePos - hero.position;
         Vector3 force = Engine.SceneObjects.Select(g => g.GetComponent<Weapon>()).First(w => w != null && w.gameObject.activeSelf && w.transform.parent == null).ForceDirect;
         Assert.Equal(Mathf.Atan2(dir.x, dir.z) * Mathf.Rad2Deg, Mathf.Atan2(force.x, force.z) * Mathf.Rad2Deg, 1);
     }
