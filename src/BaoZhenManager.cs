@@ -140,13 +140,13 @@ public class BaoZhenManager : MonoBehaviour
     {
         init();
         int randomIndex = UnityEngine.Random.Range(0, baoZhenLst.Count);
-        BaoZhen retVal = GetFromPool(baoZhenLst[randomIndex]);
+        BaoZhen first = GetFromPool(baoZhenLst[randomIndex]);
         baoZhenLst.RemoveAt(randomIndex);
         // The first pick has been removed, so the two results are always of different types. This
         // needs at least two types.
         randomIndex = UnityEngine.Random.Range(0, baoZhenLst.Count);
-        BaoZhen retVal1 = GetFromPool(baoZhenLst[randomIndex]);
-        return new KeyValuePair<BaoZhen, BaoZhen>(retVal, retVal1);
+        BaoZhen second = GetFromPool(baoZhenLst[randomIndex]);
+        return new KeyValuePair<BaoZhen, BaoZhen>(first, second);
     }
 
     /// <summary>
