@@ -226,11 +226,11 @@ public class CharacterPanelLogic : BaseWin {
     /// </summary>
     private int randomOne() {
         if (UnityEngine.Random.Range(0f, 1f) <= 0.7f) {
-            int ii = 0;
+            int totalWeight = 0;
             List<int> list = new List<int>();
             for (int i = 1; i <= 8; ++i) {
                 if (i == GameLogicNew.RoleLogicNew.HeroType.IronFaceMan && !Singleton<SuitManager>.Instance.SuitIsUnlock(i, CLOTH_INDEX_TYPE.FIFTH)) {
-                    ii += roleProMap[i];
+                    totalWeight += roleProMap[i];
                     list.Add(i);
                     continue;
                 }
@@ -238,17 +238,17 @@ public class CharacterPanelLogic : BaseWin {
                     continue;
                 }
 
-                ii += roleProMap[i];
+                totalWeight += roleProMap[i];
                 list.Add(i);
             }
-            // With int arguments Range excludes the upper bound, so the roll runs from 0 to ii-1,
-            // matching the cumulative sums below. If nothing is eligible, ii is 0, the roll is 0,
+            // With int arguments Range excludes the upper bound, so the roll runs from 0 to totalWeight-1,
+            // matching the cumulative sums below. If nothing is eligible, totalWeight is 0, the roll is 0,
             // the loop finds nothing and -1 comes back.
-            int random = UnityEngine.Random.Range(0, ii);
-            int s = 0;
+            int random = UnityEngine.Random.Range(0, totalWeight);
+            int weightSum = 0;
             for (int i = 0; i < list.Count; ++i) {
-                s += roleProMap[list[i]];
-                if (random < s) {
+                weightSum += roleProMap[list[i]];
+                if (random < weightSum) {
                     return list[i];
                 }
             }
