@@ -567,10 +567,10 @@ public class CharacterPanelLogic : BaseWin {
         if (_roleType == GameLogicNew.RoleLogicNew.HeroType.IronFaceMan) {
             unlockPanel.SetActive(false);
 
-            // With the preview suit index at 2 or above, the buy hint is hidden. Otherwise it
+            // With the preview suit at SECOND or above, the buy hint is hidden. Otherwise it
             // follows IconFaceHasBuy, reread here because BuyIconFaceSuccess can set it after
             // Start.
-            if ((int)Singleton<SuitManager>.Instance.PreviewSuit(RoleLogicNew.HeroType.IronFaceMan) >= 2) {
+            if (Singleton<SuitManager>.Instance.PreviewSuit(RoleLogicNew.HeroType.IronFaceMan) >= CLOTH_INDEX_TYPE.SECOND) {
                 unlock_IconFace.SetActive(false);
             } else {
                 IconFaceBuy = LocalInfoLogic.m_pIns.GetInt("IconFaceHasBuy", 0);
