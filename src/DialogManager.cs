@@ -89,8 +89,7 @@ public class DialogManager : MonoBehaviour
     {
         get
         {
-            // The cast to object makes this a plain reference check. The list is loaded from
-            // CSV/DialogConfig once, then cached.
+            // The list is loaded from CSV/DialogConfig once, then cached.
             if (null == _dialogConfigLst)
             {
                 _dialogConfigLst = CSVTools.LoadAndAnalyse<DialogConfig>("CSV/DialogConfig");
