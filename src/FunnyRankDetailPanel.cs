@@ -189,7 +189,7 @@ public class FunnyRankDetailPanel : RankDetailPanel
     #endregion
     public void RefreshBtnShow()
     {
-        // HeroState 0 is treated as not owned, so the buy button shows. The dictionary indexer
+        // HeroState NONE is treated as not owned, so the buy button shows. The dictionary indexer
         // throws if RoleType has no loaded entry.
         if (GameRunningData.m_pIns.LoadedHeroInfoMap[item.RoleType].RoleRunningInfoObj.HeroState == HERO_STATE.NONE)
         {
