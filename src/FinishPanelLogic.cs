@@ -472,37 +472,37 @@ public class FinishPanelLogic : BaseWin {
     /// true in OnEnable and false in OnDisable. The calls must stay paired, or score, gold, gem,
     /// distance and kill handlers fire more than once.
     /// </summary>
-    private void bindCurStatisticsInfoShow(CurStatistics _curStatisticsInfo, bool _flag) {
+    private void bindCurStatisticsInfoShow(CurStatistics _curStatisticsInfo, bool _bind) {
         onGoldChangeEventHandler(_curStatisticsInfo.Gold);
-        if (_flag) {
+        if (_bind) {
             _curStatisticsInfo.OnGoldChangeEvent += onGoldChangeEventHandler;
         } else {
             _curStatisticsInfo.OnGoldChangeEvent -= onGoldChangeEventHandler;
         }
 
         onGemChangeEventHandler(_curStatisticsInfo.Gem);
-        if (_flag) {
+        if (_bind) {
             _curStatisticsInfo.OnGemChangeEvent += onGemChangeEventHandler;
         } else {
             _curStatisticsInfo.OnGemChangeEvent -= onGemChangeEventHandler;
         }
 
         onScoreChangeEventHandler(_curStatisticsInfo.Score);
-        if (_flag) {
+        if (_bind) {
             _curStatisticsInfo.OnScoreChangeEvent += onScoreChangeEventHandler;
         } else {
             _curStatisticsInfo.OnScoreChangeEvent -= onScoreChangeEventHandler;
         }
 
         onLengthChangeEventHandler(_curStatisticsInfo.Length);
-        if (_flag) {
+        if (_bind) {
             _curStatisticsInfo.OnLengthChangeEvent += onLengthChangeEventHandler;
         } else {
             _curStatisticsInfo.OnLengthChangeEvent -= onLengthChangeEventHandler;
         }
 
         onMonsterKillChangeEventHandler(_curStatisticsInfo.MonsterKill);
-        if (_flag) {
+        if (_bind) {
             _curStatisticsInfo.OnMonsterKillChangeEvent += onMonsterKillChangeEventHandler;
         } else {
             _curStatisticsInfo.OnMonsterKillChangeEvent -= onMonsterKillChangeEventHandler;
