@@ -208,15 +208,15 @@ public class GameUIController : MonoBehaviour
 
             // ChestMonsterStrs holds ';'-separated ids. Empty pieces are skipped, so "3;5;" yields
             // 3 and 5. A non-numeric piece makes int.Parse throw.
-            string[] s = _levelRoad.ChestMonsterStrs.Split(';');
-            for (int i = 0; i < s.Length; i++)
+            string[] chestMonsterIds = _levelRoad.ChestMonsterStrs.Split(';');
+            for (int i = 0; i < chestMonsterIds.Length; i++)
             {
-                if (s[i] == string.Empty || string.IsNullOrEmpty(s[i]))
+                if (chestMonsterIds[i] == string.Empty || string.IsNullOrEmpty(chestMonsterIds[i]))
                 {
                     continue;
                 }
 
-                excludeMonsterIdLst.Add(int.Parse(s[i]));
+                excludeMonsterIdLst.Add(int.Parse(chestMonsterIds[i]));
             }
         }
         else
