@@ -282,11 +282,11 @@ public class InitPanelLogic : BaseWin
 	public void InitRedeemBtn()
 	{
 		// During the tutorial the back and settings buttons are hidden and the finger is shown.
-		bool flag = Singleton<TutorialControl>.Instance.IsTutorialEnable;
-		BackBtn.SetActive(!flag);
-        SetBtn.SetActive(!flag);
-		ShowTutorHidQinZi(!flag);
-		complainBtn.SetActive(!flag && Singleton<RoleGiftManager>.Instance.EnableComplain == true);
+		bool tutorialEnable = Singleton<TutorialControl>.Instance.IsTutorialEnable;
+		BackBtn.SetActive(!tutorialEnable);
+        SetBtn.SetActive(!tutorialEnable);
+		ShowTutorHidQinZi(!tutorialEnable);
+		complainBtn.SetActive(!tutorialEnable && Singleton<RoleGiftManager>.Instance.EnableComplain == true);
 	}
 
 
