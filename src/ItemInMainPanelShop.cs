@@ -35,8 +35,7 @@ public class ItemInMainPanelShop : ItemInShopBase
 		}
 		
 		// Returns the remaining count whether or not the purchase went through.
-		int surplusNumber = ItemClassManager.m_pIns.GetItemSurplusNumber(CurItemType);
-		return surplusNumber;
+		return ItemClassManager.m_pIns.GetItemSurplusNumber(CurItemType);
 	}
 	
 	protected override bool couldBuyIPItem(int _itemType, int _itemNum = 1)
