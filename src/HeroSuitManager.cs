@@ -151,25 +151,25 @@ public class HeroSuitManager : MonoBehaviour, IHeroAnim
         _clothInfoLst = Singleton<ClothPendentInfoManager>.Instance.GetClothPendentSprList(RoleType, _index);
         for (int i = 0; i < _clothInfoLst.Count; ++i)
         {
-            int _index2 = -1;
+            int _rootIndex = -1;
             for (int j = 0; j < HeroSuitRoot.Count; ++j)
             {
                 // Accessory names in the table must equal a root's GameObject name once trimmed;
                 // unmatched names are logged and skipped.
                 if (HeroSuitRoot[j].name == _clothInfoLst[i].Trim())
                 {
-                    _index2 = j;
+                    _rootIndex = j;
                     break;
                 }
             }
-            if (_index2 == -1)
+            if (_rootIndex == -1)
             {
                 Debug.LogError("could not found pendent: " + _clothInfoLst[i].Trim() + ", but the CSV has it !!!!!");
                 continue;
             }
             // Each root holds at most one accessory, at child 0. It is instantiated on first use
             // and reused on later changes.
-            if (HeroSuitRoot[_index2].transform.childCount == 0)
+            if (HeroSuitRoot[_rootIndex].transform.childCount == 0)
             {
                 //如果是妈妈，并且不是第二套极限，查看是否有武器
                 if (RoleType == HeroType.BHMother && _index != CLOTH_INDEX_TYPE.SECOND)
@@ -182,18 +182,18 @@ public class HeroSuitManager : MonoBehaviour, IHeroAnim
                         continue;
                     }
                 }
-                GameObject _obj = Resources.Load<GameObject>("Prefabs/Suits/" + _clothInfoLst[i].Trim());
-                GameObject _obj2 = (GameObject)Instantiate(_obj, Vector3.zero, _obj.transform.localRotation);
+                GameObject _prefab = Resources.Load<GameObject>("Prefabs/Suits/" + _clothInfoLst[i].Trim());
+                GameObject _pendent = (GameObject)Instantiate(_prefab, Vector3.zero, _prefab.transform.localRotation);
                 // Its local transform is reset after parenting, so the prefab sits at the root's
                 // origin.
-                _obj2.transform.parent = HeroSuitRoot[_index2].transform;
-                _obj2.transform.localPosition = Vector3.zero;
-                _obj2.transform.localEulerAngles = Vector3.zero;
-                _obj2.transform.localScale = Vector3.one;
+                _pendent.transform.parent = HeroSuitRoot[_rootIndex].transform;
+                _pendent.transform.localPosition = Vector3.zero;
+                _pendent.transform.localEulerAngles = Vector3.zero;
+                _pendent.transform.localScale = Vector3.one;
             }
             else
             {
-                HeroSuitRoot[_index2].transform.GetChild(0).gameObject.SetActive(true);
+                HeroSuitRoot[_rootIndex].transform.GetChild(0).gameObject.SetActive(true);
             }
         }
         setEffScale(_inGame);
