@@ -341,14 +341,14 @@ public class HeroSuitManager : MonoBehaviour, IHeroAnim
 	/// </summary>
 	static readonly IDictionary<int, scaleInfo> scaleMap = new Dictionary<int, scaleInfo>()
 	{
-		{ 1, new scaleInfo(0.55f, 0.55f, 1)},
-		{ 2, new scaleInfo(0.5f, 0.55f, 1)},
-		{ 3, new scaleInfo(0.55f, 0.55f, 1)},
-		{ 4, new scaleInfo(0.55f, 0.55f, 1)},
-		{ 5, new scaleInfo(0.6f, 0.55f, 1)},
-		{ 6, new scaleInfo(0.51f, 0.55f, 1)},
-		{ 7, new scaleInfo(0.55f, 0.55f, 1)},
-		{ 8, new scaleInfo(0.72f, 0.55f, 1)},
+		{ HeroType.BHSon, new scaleInfo(0.55f, 0.55f, 1)},
+		{ HeroType.BHFather, new scaleInfo(0.5f, 0.55f, 1)},
+		{ HeroType.BHMother, new scaleInfo(0.55f, 0.55f, 1)},
+		{ HeroType.Sugar, new scaleInfo(0.55f, 0.55f, 1)},
+		{ HeroType.XiaoMing, new scaleInfo(0.6f, 0.55f, 1)},
+		{ HeroType.MeiXian, new scaleInfo(0.51f, 0.55f, 1)},
+		{ HeroType.IronFaceMan, new scaleInfo(0.55f, 0.55f, 1)},
+		{ HeroType.Panada, new scaleInfo(0.72f, 0.55f, 1)},
 	};
 
     private void setEffScale(bool _inGame, bool _inUpgrade = false)
