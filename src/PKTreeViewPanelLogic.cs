@@ -87,34 +87,34 @@ public class PKTreeViewPanelLogic : BaseWin
 				ChangeRoleBtn.SetActive(true);
 			}
 		}
-		// Rounds run from the last slot down to 1; slot num sits at PlayerInfo[num - 1], so both
+		// Rounds run from the last slot down to 1; slot turn sits at PlayerInfo[turn - 1], so both
 		// arrays need at least PlayerInfo.Length entries.
-		for (int num = PlayerInfo.Length; num >= 1; num--)
+		for (int turn = PlayerInfo.Length; turn >= 1; turn--)
 		{
 			// A round with no history entry shows default icons instead of throwing on the
 			// dictionary lookup.
-			if (!PKLogic.m_pIns.PKHistoryInfo.HistoryMap.ContainsKey(num))
+			if (!PKLogic.m_pIns.PKHistoryInfo.HistoryMap.ContainsKey(turn))
 			{
-				PlayerInfo[num - 1].SetIcon(0, num);
-				NPCInfo[num - 1].SetIcon(PKNPCType.Role1, num);
+				PlayerInfo[turn - 1].SetIcon(0, turn);
+				NPCInfo[turn - 1].SetIcon(PKNPCType.Role1, turn);
 				continue;
 			}
 			int playerRoleType = 0;
-			PKNPCType nPCType = PKNPCType.Role1;
+			PKNPCType npcType = PKNPCType.Role1;
 			// The player's role is only read for rounds after the current turn; the current and
 			// earlier rounds keep role 0.
-			if (num > turnID)
+			if (turn > turnID)
 			{
-				playerRoleType = PKLogic.m_pIns.PKHistoryInfo.HistoryMap[num].RoleType;
+				playerRoleType = PKLogic.m_pIns.PKHistoryInfo.HistoryMap[turn].RoleType;
 			}
 			// The opponent is read for the current round too, so the next opponent is visible
 			// before the match starts.
-			if (num >= turnID)
+			if (turn >= turnID)
 			{
-				nPCType = PKLogic.m_pIns.PKHistoryInfo.HistoryMap[num].NPCType;
+				npcType = PKLogic.m_pIns.PKHistoryInfo.HistoryMap[turn].NPCType;
 			}
-			PlayerInfo[num - 1].SetIcon(playerRoleType, num, num == turnID, num > turnID);
-			NPCInfo[num - 1].SetIcon(nPCType, num, num > turnID, num >= turnID, num == turnID);
+			PlayerInfo[turn - 1].SetIcon(playerRoleType, turn, turn == turnID, turn > turnID);
+			NPCInfo[turn - 1].SetIcon(npcType, turn, turn > turnID, turn >= turnID, turn == turnID);
 		}
 		if (_isChampion)
 		{
@@ -164,17 +164,17 @@ public class PKTreeViewPanelLogic : BaseWin
 				ChampionAwardTxt[i].gameObject.SetActive(true);
 				// Each award is "chipType:amount"; a missing amount makes int.Parse or the index
 				// throw.
-				string[] array = award[i].Split(':');
-				MailAwardIconTools.m_pIns.SetSprite(ref ChampionAwardIcon[i], array[0].Convert2EnumType<ChipType>());
-				ChipType chipType = array[0].Convert2EnumType<ChipType>();
-				int num = int.Parse(array[1]);
+				string[] awardParts = award[i].Split(':');
+				MailAwardIconTools.m_pIns.SetSprite(ref ChampionAwardIcon[i], awardParts[0].Convert2EnumType<ChipType>());
+				ChipType chipType = awardParts[0].Convert2EnumType<ChipType>();
+				int amount = int.Parse(awardParts[1]);
 				// With the ExTicket skill, Ag, Au and Cu rewards show the skill's bonus added,
 				// e.g. "Au:10" with SkillEV 5 shows "x15".
 				if (RoleRunLogic.m_pIns.IsContainSkillType(SkillType.ExTicket) && (chipType == ChipType.Ag || chipType == ChipType.Au || chipType == ChipType.Cu))
 				{
-					num += (int)((ExTicket)RoleRunLogic.m_pIns.GetRoleSkill(SkillType.ExTicket)).SkillEV;
+					amount += (int)((ExTicket)RoleRunLogic.m_pIns.GetRoleSkill(SkillType.ExTicket)).SkillEV;
 				}
-				ChampionAwardTxt[i].SetText("x" + num);
+				ChampionAwardTxt[i].SetText("x" + amount);
 			}
 			else if (i < ChampionAwardIcon.Length)
 			{
