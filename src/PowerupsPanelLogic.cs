@@ -327,21 +327,21 @@ public class PowerupsPanelLogic : BaseWin
 		}
 		// The OptionItem value is used as the array index; index 0 is the prop tab and 2 the gem
 		// tab.
-		int num = (int)option;
-		OptionItems[num].SetActive(true);
-		OptionNamesPic[num].SetActive(true);
-		OptionNamesLabel[num].SetActive(false);
-		OptionCards[num].spriteName = "UI_Down";
-		optionCardBtns[num].normalSprite = "UI_Down";
-		OptionItemScrollViews[num].verticalScrollBar.value = 0f;
+		int index = (int)option;
+		OptionItems[index].SetActive(true);
+		OptionNamesPic[index].SetActive(true);
+		OptionNamesLabel[index].SetActive(false);
+		OptionCards[index].spriteName = "UI_Down";
+		optionCardBtns[index].normalSprite = "UI_Down";
+		OptionItemScrollViews[index].verticalScrollBar.value = 0f;
 		SoundController.m_pIns.PlaySoundByName("Button");
 		// Opening the gem tab while the first purchase is pending pops the double-gem tip.
-		if (Singleton<PowerupLogic>.Instance.IsFirstBuyGem && num == 2)
+		if (Singleton<PowerupLogic>.Instance.IsFirstBuyGem && option == OptionItem.Candy)
 		{
 			firstBuyGemDoubleTipObj.Show(true);
 		}
 		refreshFirstBuyGem(Singleton<PowerupLogic>.Instance.IsFirstBuyGem);
-		if (num == 0)
+		if (option == OptionItem.Prop)
 		{
 			PopPackageLogic.m_pIns.ShowCurVipTipInfo(VipBuffType.PropExTime);
 		}
@@ -354,7 +354,7 @@ public class PowerupsPanelLogic : BaseWin
 		ShopBg_Pic.height = 665;
 		ShopBg_Pic.transform.localPosition = new Vector3(-1f, -18f, 0f);
 		VerticalScrollBarObj.SetActive(false);
-		if (num == 0)
+		if (option == OptionItem.Prop)
 		{
 			ShopBg_Pic.height = 566;
 			ShopBg_Pic.transform.localPosition = new Vector3(-1f, 29.8f, 0f);
@@ -393,8 +393,7 @@ public class PowerupsPanelLogic : BaseWin
 	public void Invoke_CoinsExchange(GameObject Obj)
 	{
 		// IndexOf returns -1 if the object is not one of ExchangeBtns.
-		int num = Array.IndexOf(ExchangeBtns, Obj);
-		PopPackageLogic.m_pIns.GemExchangeCoin(num);
+		PopPackageLogic.m_pIns.GemExchangeCoin(Array.IndexOf(ExchangeBtns, Obj));
 		SoundController.m_pIns.PlaySoundByName("Button");
 	}
 
