@@ -434,13 +434,13 @@ public class PowerupsPanelLogic : BaseWin
 
 	public void UpdatePackageShow()
 	{
-		int num = 0;
-		// A gift pack shows only when its hero is unlocked and the gift is enabled; num counts
+		int packCount = 0;
+		// A gift pack shows only when its hero is unlocked and the gift is enabled; packCount counts
 		// visible packs.
 		if (GameRunningData.m_pIns.LoadedHeroInfoMap[HeroType.IronFaceMan].RoleRunningInfoObj.HeroState == HeroState.Unlocked && Singleton<RoleGiftManager>.Instance.EnableIronFaceGift != 0)
 		{
 			IronFacePackageObj.SetActive(true);
-			num++;
+			packCount++;
 		}
 		else
 		{
@@ -449,7 +449,7 @@ public class PowerupsPanelLogic : BaseWin
 		if (GameRunningData.m_pIns.LoadedHeroInfoMap[HeroType.BHMother].RoleRunningInfoObj.HeroState == HeroState.Unlocked && Singleton<RoleGiftManager>.Instance.EnableGodnessGift != 0)
 		{
 			GoddesPackageObj.SetActive(true);
-			num++;
+			packCount++;
 		}
 		else
 		{
@@ -458,7 +458,7 @@ public class PowerupsPanelLogic : BaseWin
 		if (GameRunningData.m_pIns.LoadedHeroInfoMap[HeroType.BHFather].RoleRunningInfoObj.HeroState == HeroState.Unlocked && Singleton<RoleGiftManager>.Instance.EnableGodGift != 0)
 		{
 			MrRightPackageObj.SetActive(true);
-			num++;
+			packCount++;
 		}
 		else
 		{
@@ -468,7 +468,7 @@ public class PowerupsPanelLogic : BaseWin
 		// Grid is re-laid out because packs were shown or hidden above.
 		Grid_Obj.repositionNow = true;
 		// The placeholder shows only when no hero pack is visible.
-		moreObj.SetActive(num == 0);
+		moreObj.SetActive(packCount == 0);
 	}
 
 	public void Invoke_BuyMrRightPackage()
