@@ -437,7 +437,7 @@ public class PowerupsPanelLogic : BaseWin
 		int packCount = 0;
 		// A gift pack shows only when its hero is unlocked and the gift is enabled; packCount counts
 		// visible packs.
-		if (GameRunningData.m_pIns.LoadedHeroInfoMap[HeroType.IronFaceMan].RoleRunningInfoObj.HeroState == HeroState.Unlocked && Singleton<RoleGiftManager>.Instance.EnableIronFaceGift != 0)
+		if (GameRunningData.m_pIns.LoadedHeroInfoMap[HeroType.IronFaceMan].RoleRunningInfoObj.HeroState == HeroState.Unlocked && Singleton<RoleGiftManager>.Instance.EnableIronFaceGift != EnableRoleGiftType.NONE)
 		{
 			IronFacePackageObj.SetActive(true);
 			packCount++;
@@ -446,7 +446,7 @@ public class PowerupsPanelLogic : BaseWin
 		{
 			IronFacePackageObj.SetActive(false);
 		}
-		if (GameRunningData.m_pIns.LoadedHeroInfoMap[HeroType.BHMother].RoleRunningInfoObj.HeroState == HeroState.Unlocked && Singleton<RoleGiftManager>.Instance.EnableGodnessGift != 0)
+		if (GameRunningData.m_pIns.LoadedHeroInfoMap[HeroType.BHMother].RoleRunningInfoObj.HeroState == HeroState.Unlocked && Singleton<RoleGiftManager>.Instance.EnableGodnessGift != EnableRoleGiftType.NONE)
 		{
 			GoddesPackageObj.SetActive(true);
 			packCount++;
@@ -455,7 +455,7 @@ public class PowerupsPanelLogic : BaseWin
 		{
 			GoddesPackageObj.SetActive(false);
 		}
-		if (GameRunningData.m_pIns.LoadedHeroInfoMap[HeroType.BHFather].RoleRunningInfoObj.HeroState == HeroState.Unlocked && Singleton<RoleGiftManager>.Instance.EnableGodGift != 0)
+		if (GameRunningData.m_pIns.LoadedHeroInfoMap[HeroType.BHFather].RoleRunningInfoObj.HeroState == HeroState.Unlocked && Singleton<RoleGiftManager>.Instance.EnableGodGift != EnableRoleGiftType.NONE)
 		{
 			MrRightPackageObj.SetActive(true);
 			packCount++;
