@@ -252,16 +252,16 @@ public class QinZiResultPanelLogic : BaseWin
 			curFireworkEffect.ShowEffect(!_childWin);
         }
 
-        bool type = QinZiLogic.m_pIns.ChildInfo.RoleType == QinZiLogic.m_pIns.ParentInfo.RoleType;
+        bool sameRole = QinZiLogic.m_pIns.ChildInfo.RoleType == QinZiLogic.m_pIns.ParentInfo.RoleType;
         if (_childWin)
         {
-            PlaySound(_childInfo.IsChild, _childInfo.RoleType - 1, type,false);
-            FailPlayAnim(_childInfo.IsChild,_parentInfo.RoleType - 1, type,false);
+            PlaySound(_childInfo.IsChild, _childInfo.RoleType - 1, sameRole,false);
+            FailPlayAnim(_childInfo.IsChild,_parentInfo.RoleType - 1, sameRole,false);
         }
         else
         {
-            PlaySound(!_childInfo.IsChild, _parentInfo.RoleType - 1, type,false);
-            FailPlayAnim(!_childInfo.IsChild,_childInfo.RoleType - 1, type,false);
+            PlaySound(!_childInfo.IsChild, _parentInfo.RoleType - 1, sameRole,false);
+            FailPlayAnim(!_childInfo.IsChild,_childInfo.RoleType - 1, sameRole,false);
         }
     }
 
