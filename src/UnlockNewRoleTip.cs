@@ -60,14 +60,14 @@ public class UnlockNewRoleTip : MonoBehaviour
         ExMethod.SetText(this.RoleNeedBuyCandyTxt, "x" + needCount);
         // Shortfall against the current balance, e.g. needing 500 with 320 held gives 180. The
         // currency type must be a key in CurrencyInfoMap.
-        int needCount2 = needCount - GameRunningData.m_pIns.CurrencyInfoMap[currencyType].CurrencyValue;
+        int shortfall = needCount - GameRunningData.m_pIns.CurrencyInfoMap[currencyType].CurrencyValue;
         bool currencyEnough = ExMethod.IsCurrencyEnoughForDT(GameRunningData.m_pIns.CurrencyInfoMap, needBuy);
         if (!currencyEnough)
         {
             this.RoleCandyNotEnoughObj.SetActive(true);
             this.RoleCandyEnoughObj.SetActive(false);
 
-            string notEnought = this.suitCharacterPanel.GetCurrencyNotEnoughtStr(currencyType, needCount2, true);
+            string notEnought = this.suitCharacterPanel.GetCurrencyNotEnoughtStr(currencyType, shortfall, true);
             // The string must contain a ';'. The part before it and the part after it fill each of
             // the three label pairs.
             string[] notEnoughts = notEnought.Split(';');
@@ -80,7 +80,7 @@ public class UnlockNewRoleTip : MonoBehaviour
             this.PigADObj.SetActive(false);
             // The pig-ad offer depends on the shortfall. When shown, it pushes both buttons
             // further down.
-            if (GameRunningInfo.Instance.ShouldPigGift(needCount2))
+            if (GameRunningInfo.Instance.ShouldPigGift(shortfall))
             {
                 this.PigADObj.SetActive(true);
                 BuyButtonObj.localPosition = new Vector3(97, -275, 0);

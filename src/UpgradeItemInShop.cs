@@ -67,11 +67,11 @@ public class UpgradeItemInShop : ItemInShopBase
 	
 	private void showUpgradeEff()
 	{
-		GameObject swapTmp = EffectFactory.m_pInstance.CreateEffect(EFFECT_TYPE.EFFECT_POWERUP, false);
-		swapTmp.transform.parent = ItemName.gameObject.transform;
-		swapTmp.transform.localPosition = new Vector3(-120f, -24f, 0);
+		GameObject effect = EffectFactory.m_pInstance.CreateEffect(EFFECT_TYPE.EFFECT_POWERUP, false);
+		effect.transform.parent = ItemName.gameObject.transform;
+		effect.transform.localPosition = new Vector3(-120f, -24f, 0);
 		// The upgrade effect removes itself after 0.7 seconds.
-		GameObject.Destroy(swapTmp, 0.7f);
+		GameObject.Destroy(effect, 0.7f);
 		
 		
 	}
