@@ -57,8 +57,7 @@ public class WaterBuild : MonoBehaviour {
 
     void ProcessWaterMove()
     {
-        float x1 = Time.time * scrollSpeed;
-        m_WaterMat.mainTextureOffset = new Vector2(x1, 0);
+        m_WaterMat.mainTextureOffset = new Vector2(Time.time * scrollSpeed, 0);
     }
 
 	// Update is called once per frame

@@ -53,8 +53,7 @@ class WeaponManager : MonoBehaviour
 
         if (weapon == null)
         {
-            GameObject gameObject = Instantiate(prefab, Vector3.zero, prefab.transform.localRotation) as GameObject;
-            weapon = gameObject.GetComponent<Weapon>();
+            weapon = (Instantiate(prefab, Vector3.zero, prefab.transform.localRotation) as GameObject).GetComponent<Weapon>();
         }
 
         return weapon;
