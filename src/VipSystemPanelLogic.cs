@@ -68,8 +68,8 @@ public class VipSystemPanelLogic : BaseWin
 
         if (curVipLevel == 0)
         {
-            // The gold VIP tip shows only while suit 8's fourth cloth is still locked.
-            if (!Singleton<SuitManager>.Instance.SuitIsUnlock(8, CLOTH_INDEX_TYPE.FOURTH))
+            // The gold VIP tip shows only while the panda's fourth cloth is still locked.
+            if (!Singleton<SuitManager>.Instance.SuitIsUnlock(GameLogicNew.RoleLogicNew.HeroType.Panada, CLOTH_INDEX_TYPE.FOURTH))
             {
                 GoldVipTipObj.SetActive(true);
             }
