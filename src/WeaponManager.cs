@@ -31,7 +31,7 @@ class WeaponManager : MonoBehaviour
     /// </summary>
     public int GetAdditionalWeapon(int _herotype)
     {
-        if (_herotype == 8)
+        if (_herotype == GameLogicNew.RoleLogicNew.HeroType.Panada)
             return 1;
         return 0;
     }
@@ -53,8 +53,7 @@ class WeaponManager : MonoBehaviour
 
         if (weapon == null)
         {
-            GameObject gameObject = Instantiate(prefab, Vector3.zero, prefab.transform.localRotation) as GameObject;
-            weapon = gameObject.GetComponent<Weapon>();
+            weapon = (Instantiate(prefab, Vector3.zero, prefab.transform.localRotation) as GameObject).GetComponent<Weapon>();
         }
 
         return weapon;
