@@ -24,7 +24,7 @@ public class ExchangeClothSuccessTip : MonoBehaviour
     {
         Cloth _cloth = Singleton<ClothInfo>.Instance.GetClothInfo(_role, _type);
         // Heroes from 6 on have their outfit pictures in the second atlas, as on the buy tip.
-        clothIcon.SetAtlas(Singleton<SuitManager>.Instance.GetRoleTypeBySuitType(_cloth.ClothType) >= 6 ? ATLAS_TYPE.SUIT_BIG_ICON2 : ATLAS_TYPE.SUIT_BIG_ICON1);
+        clothIcon.SetAtlas(Singleton<SuitManager>.Instance.GetRoleTypeBySuitType(_cloth.ClothType) >= HeroType.MeiXian ? ATLAS_TYPE.SUIT_BIG_ICON2 : ATLAS_TYPE.SUIT_BIG_ICON1);
         clothIcon.spriteName = "Big_" + _cloth.ClothType;
         clothNameTxt.SetText(RolePropertyManager.m_pIns.GetRoleName(_role) + "的" + _cloth.ClothName);
         IsInited = true;
