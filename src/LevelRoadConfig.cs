@@ -20,12 +20,12 @@ public class LevelRoadConfig
             if (null == _roadIdLst)
             {
                 _roadIdLst = new List<int>();
-                string[] s = RoadIds.Split(';');
-                for (int i = 0; i < s.Length; i++)
+                string[] _ids = RoadIds.Split(';');
+                for (int i = 0; i < _ids.Length; i++)
                 {
-                    if (s[i].Trim().Length > 0)
+                    if (_ids[i].Trim().Length > 0)
                     {
-                        _roadIdLst.Add(int.Parse(s[i].Trim()));
+                        _roadIdLst.Add(int.Parse(_ids[i].Trim()));
                     }
                 }
             }
