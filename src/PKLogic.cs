@@ -158,10 +158,10 @@ public class PKLogic
 		for (int i = 0; i < _awards.Length; i++)
 		{
 			_result[i] = _awards[i];
-			string[] _strs = _awards[i].Split(':');
-			if (_ex != 0 && _strs.Length == 2 && isTicket(_strs[0].Convert2EnumType<ChipType>()))
+			string[] _pair = _awards[i].Split(':');
+			if (_ex != 0 && _pair.Length == 2 && isTicket(_pair[0].Convert2EnumType<ChipType>()))
 			{
-				_result[i] = _strs[0] + ":" + (int.Parse(_strs[1]) + _ex);
+				_result[i] = _pair[0] + ":" + (int.Parse(_pair[1]) + _ex);
 			}
 		}
 		return _result;
@@ -251,10 +251,10 @@ public class PKLogic
 
 	private void acceptAward(string[] _awards)
 	{
-		string[] _strs = CorrectAward(_awards);
-		for (int i = 0; i < _strs.Length; i++)
+		string[] _corrected = CorrectAward(_awards);
+		for (int i = 0; i < _corrected.Length; i++)
 		{
-			string[] _pair = _strs[i].Split(':');
+			string[] _pair = _corrected[i].Split(':');
 			if (_pair.Length == 2)
 			{
 				GameRunningData.m_pIns.AcceptReward(_pair[0].Convert2EnumType<ChipType>(), int.Parse(_pair[1]));
