@@ -55,14 +55,14 @@ public class RoadInfo
                 _obstacleLst = new List<Obstacle>();
                 foreach (string entry in split(Obstacles))
                 {
-                    string[] v = entry.Split(':');
-                    Obstacle o = new Obstacle();
-                    o.Type = v[0].Trim();
-                    o.Tag = v[1].Trim();
-                    o.Pos = new Vector3(toFloat(v[2]), v.Length > 8 ? toFloat(v[8]) : 0, toFloat(v[3]));
-                    o.Size = new Vector3(toFloat(v[4]), toFloat(v[5]), toFloat(v[6]));
-                    o.Life = int.Parse(v[7].Trim());
-                    _obstacleLst.Add(o);
+                    string[] fields = entry.Split(':');
+                    Obstacle obstacle = new Obstacle();
+                    obstacle.Type = fields[0].Trim();
+                    obstacle.Tag = fields[1].Trim();
+                    obstacle.Pos = new Vector3(toFloat(fields[2]), fields.Length > 8 ? toFloat(fields[8]) : 0, toFloat(fields[3]));
+                    obstacle.Size = new Vector3(toFloat(fields[4]), toFloat(fields[5]), toFloat(fields[6]));
+                    obstacle.Life = int.Parse(fields[7].Trim());
+                    _obstacleLst.Add(obstacle);
                 }
             }
             return _obstacleLst;
@@ -82,10 +82,10 @@ public class RoadInfo
                 _coinPosLst = new List<Vector3>();
                 foreach (string entry in split(Coins))
                 {
-                    string[] v = entry.Split(':');
-                    float x = toFloat(v[0]);
-                    float z = toFloat(v[1]);
-                    int count = int.Parse(v[2].Trim());
+                    string[] fields = entry.Split(':');
+                    float x = toFloat(fields[0]);
+                    float z = toFloat(fields[1]);
+                    int count = int.Parse(fields[2].Trim());
                     for (int i = 0; i < count; i++)
                     {
                         _coinPosLst.Add(new Vector3(x, 1f, z + i * COIN_SPACE));
@@ -100,19 +100,19 @@ public class RoadInfo
     private static IList<string> split(string _cell)
     {
         IList<string> lst = new List<string>();
-        string[] s = _cell.Split(';');
-        for (int i = 0; i < s.Length; i++)
+        string[] pieces = _cell.Split(';');
+        for (int i = 0; i < pieces.Length; i++)
         {
-            if (s[i].Trim().Length > 0)
+            if (pieces[i].Trim().Length > 0)
             {
-                lst.Add(s[i].Trim());
+                lst.Add(pieces[i].Trim());
             }
         }
         return lst;
     }
 
-    private static float toFloat(string _s)
+    private static float toFloat(string _value)
     {
-        return float.Parse(_s.Trim(), CultureInfo.InvariantCulture);
+        return float.Parse(_value.Trim(), CultureInfo.InvariantCulture);
     }
 }
