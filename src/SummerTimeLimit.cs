@@ -86,16 +86,16 @@ public class SummerTimeLimit : MonoBehaviour
     /// </summary>
     private void refreshPackageNum()
     {
-        int _num = PACKAGE_NUM_PER_DAY;
+        int _packageNum = PACKAGE_NUM_PER_DAY;
         if (Singleton<ServerTimeManager>.Instance.TickEnable)
         {
             int _minutes = (int)Singleton<ServerTimeManager>.Instance.CurTime.TimeOfDay.TotalMinutes;
-            _num = Mathf.Max(PACKAGE_NUM_MIN, PACKAGE_NUM_PER_DAY - _minutes / MINUTES_PER_PACKAGE);
+            _packageNum = Mathf.Max(PACKAGE_NUM_MIN, PACKAGE_NUM_PER_DAY - _minutes / MINUTES_PER_PACKAGE);
         }
-        if (_num != shownPackageNum)
+        if (_packageNum != shownPackageNum)
         {
-            shownPackageNum = _num;
-            PopPackageLogic.m_pIns.UpdatePackageNumber(_num.ToString());
+            shownPackageNum = _packageNum;
+            PopPackageLogic.m_pIns.UpdatePackageNumber(_packageNum.ToString());
         }
     }
 }
