@@ -167,7 +167,7 @@ namespace UnityEngine
                 var list = Subtree(g);
                 foreach (var x in list) if (IsLive(x)) Deactivate(x);
                 foreach (var x in list)
-                    foreach (var c in x.m_Components.ToArray()) if (c.m_Awoken && !c.m_Destroyed && IsLive2(x)) Call(c, "OnDestroy");
+                    foreach (var c in x.m_Components.ToArray()) if (c.m_Awoken && !c.m_Destroyed && InScene(x)) Call(c, "OnDestroy");
                 g.transform.m_Parent?.m_Children.Remove(g.transform);
                 g.transform.m_Parent = null;
                 foreach (var x in list)
@@ -188,7 +188,7 @@ namespace UnityEngine
             }
             else o.m_Destroyed = true;
         }
-        static bool IsLive2(GameObject g) => !Root(g).m_IsPrefab;
+        static bool InScene(GameObject g) => !Root(g).m_IsPrefab;
 
         static void Forget(Component c)
         {
