@@ -427,7 +427,7 @@ public partial class ActivityLogic : MonoBehaviour
     /// 1.先查询当日的日常活动
     /// 2.再查询后续的活动
     /// </summary>
-    public string this[DateTime _curTime, bool _flag = false]
+    public string this[DateTime _curTime, bool _setNextTimes = false]
     {
         get
         {
@@ -470,7 +470,7 @@ public partial class ActivityLogic : MonoBehaviour
                 {
                     if (WeeklyInfoLst[i].StartTime >= curTime)
                     {
-                        if (_flag)
+                        if (_setNextTimes)
                         {
                             this.activityStartTime = new DateTime(_curTime.Year, _curTime.Month, _curTime.Day,
                                 WeeklyInfoLst[i].StartTime / 60, WeeklyInfoLst[i].StartTime % 60, 0);

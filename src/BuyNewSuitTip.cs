@@ -46,7 +46,7 @@ public class BuyNewSuitTip : MonoBehaviour
         CURRENCY_TYPE currencyType = CURRENCY_TYPE.GEM;
 
         ExMethod.SetText(SuitTxt, _suitInfo.ClothName);
-        ExMethod.SetAtlas(SuitIcon, Singleton<SuitManager>.Instance.GetRoleTypeBySuitType(_suitInfo.ClothType) >= 6 ? ATLAS_TYPE.SUIT_BIG_ICON2 : ATLAS_TYPE.SUIT_BIG_ICON1);
+        ExMethod.SetAtlas(SuitIcon, Singleton<SuitManager>.Instance.GetRoleTypeBySuitType(_suitInfo.ClothType) >= HeroType.MeiXian ? ATLAS_TYPE.SUIT_BIG_ICON2 : ATLAS_TYPE.SUIT_BIG_ICON1);
         SuitIcon.spriteName = "Big_" + _suitInfo.ClothType;
         ExMethod.SetText(SuitSpecialEff, _suitInfo.ClothDesc + "!");
         needCandy = _suitInfo.PriceValue;

@@ -186,7 +186,7 @@ public class GameRunningData : MonoBehaviour
         // An empty gift slot gives nothing.
         if (_type == StudyItemType.WHEEL_CONTI_NATION)
             return;
-        AcceptReward((ChipType)(int)_type, _count);
+        AcceptReward((ChipType)_type, _count);
     }
 
     /// <summary>

@@ -29,8 +29,8 @@ public class GiftInLanternShop : MonoBehaviour
 		needLantern.SetText(("X" + lanternItem.LanternNum.ToString()).ToString());
 		giftName.SetText(lanternItem.GiftName);
         string str = string.Empty;
-		// WHEEL_CONTI_NATION marks an empty gift slot. If slot 1 is empty the text starts with a
-		// comma, e.g. ",B*2".
+		// WHEEL_CONTI_NATION (ChipType.None in slot 1) marks an empty gift slot. If slot 1 is empty
+		// the text starts with a comma, e.g. ",B*2".
 		if (lanternItem.GiftContent1 != ChipType.None)
 		{
 			str += EnumTool.GetDesc(lanternItem.GiftContent1) + "*" + lanternItem.ContentNum1;

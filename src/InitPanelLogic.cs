@@ -12,7 +12,7 @@ public class InitPanelLogic : BaseWin
 	public GameObject Finger;
 	public UIPlayTween[] InitPanelCloseTween;
 	public GameObject ActivityBtn;
-	private bool set;
+	private bool tutorHidShown;
 	public GameObject MoreGameObj;
 	public Animation startAnim;
 	private bool havePlay;
@@ -98,22 +98,22 @@ public class InitPanelLogic : BaseWin
     }
 
 
-    public void ShowTutorHidQinZi(bool _set)
+    public void ShowTutorHidQinZi(bool _show)
 	{
 		// Cached so InitActivityCenter can reuse the last value. Finger is always the opposite of
 		// the tutorial-hidden objects.
-		set = _set;
+		tutorHidShown = _show;
 
 		for ( int i = 0; i < TutorHidQinZi.Length; i++)
 		{
-			TutorHidQinZi[i].SetActive(_set);
+			TutorHidQinZi[i].SetActive(_show);
 		}
 	
 		for (int i = 0; i < InitPanelCloseTween.Length; i++)
 		{
-			InitPanelCloseTween[i].enabled = _set;
+			InitPanelCloseTween[i].enabled = _show;
 		}
-		Finger.SetActive(!_set);
+		Finger.SetActive(!_show);
 	}
 
 
@@ -122,7 +122,7 @@ public class InitPanelLogic : BaseWin
 	/// </summary>
 	public void InitActivityCenter()
 	{
-		ActivityBtn.SetActive(set);
+		ActivityBtn.SetActive(tutorHidShown);
 	}
 
 

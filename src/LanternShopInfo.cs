@@ -47,8 +47,8 @@ public class LanternShopInfo
         LanternShop _item = GetLanternShopInfo(_index);
         IDictionary<ChipType, int> _map = new Dictionary<ChipType, int>();
         addContent(_map, _item.GiftContent1, _item.ContentNum1);
-        addContent(_map, (ChipType)(int)_item.GiftContent2, _item.ContentNum2);
-        addContent(_map, (ChipType)(int)_item.GiftContent3, _item.ContentNum3);
+        addContent(_map, (ChipType)_item.GiftContent2, _item.ContentNum2);
+        addContent(_map, (ChipType)_item.GiftContent3, _item.ContentNum3);
         return _map;
     }
 

@@ -87,7 +87,7 @@ public class PKTreeViewPanelLogic : BaseWin
 				ChangeRoleBtn.SetActive(true);
 			}
 		}
-		// Rounds run from the last slot down to 1; slot turn sits at PlayerInfo[turn - 1], so both
+		// Rounds run from the last slot down to 1; round turn sits at PlayerInfo[turn - 1], so both
 		// arrays need at least PlayerInfo.Length entries.
 		for (int turn = PlayerInfo.Length; turn >= 1; turn--)
 		{

@@ -58,17 +58,17 @@ public class PowerupLogic
 	{
 		// Default is true; the stored value read at the end of the constructor replaces it.
 		isFirstBuyGem = true;
-		Dictionary<int, ItemInfo> dictionary = new Dictionary<int, ItemInfo>();
-		dictionary.Add(ItemType.ICPMagnet, new ItemInfo(ItemType.ICPMagnet, "金币磁铁", ATLAS_TYPE.ITEM_ATLAS, "ICON_Magnet"));
-		dictionary.Add(ItemType.ICPDash, new ItemInfo(ItemType.ICPDash, "火箭推进器", ATLAS_TYPE.ITEM_ATLAS, "ICON_Jet rocket"));
-		dictionary.Add(ItemType.ICPJump, new ItemInfo(ItemType.ICPJump, "跳高鞋", ATLAS_TYPE.ITEM_ATLAS, "ICON_Power shoes"));
-		dictionary.Add(ItemType.IBPlane, new ItemInfo(ItemType.IBPlane, "梦想起航", ATLAS_TYPE.ITEM_ATLAS, "ICON_Start running"));
-		dictionary.Add(ItemType.ICPHealHP, new ItemInfo(ItemType.ICPHealHP, "恢复糖浆", ATLAS_TYPE.ITEM_ATLAS, "ICON_Bottle"));
-		dictionary.Add(ItemType.ICPPlane, new ItemInfo(ItemType.ICPPlane, "纸飞机", ATLAS_TYPE.ITEM_ATLAS, "ICON_Paper Plane"));
-		dictionary.Add(ItemType.IBDash, new ItemInfo(ItemType.IBDash, "极限冲刺", ATLAS_TYPE.ITEM_ATLAS, "ICON_Pusher"));
-		dictionary.Add(ItemType.ICPBoxFever, new ItemInfo(ItemType.ICPBoxFever, "百宝箱", ATLAS_TYPE.ITEM_ATLAS, "ICON_Mysterious Chest"));
-		dictionary.Add(ItemType.ICPLottery, new ItemInfo(ItemType.ICPLottery, "四叶幸运草", ATLAS_TYPE.OTHER_ATLAS, "ICON_Clover"));
-		ItemInfoMap = dictionary;
+		Dictionary<int, ItemInfo> itemInfoMap = new Dictionary<int, ItemInfo>();
+		itemInfoMap.Add(ItemType.ICPMagnet, new ItemInfo(ItemType.ICPMagnet, "金币磁铁", ATLAS_TYPE.ITEM_ATLAS, "ICON_Magnet"));
+		itemInfoMap.Add(ItemType.ICPDash, new ItemInfo(ItemType.ICPDash, "火箭推进器", ATLAS_TYPE.ITEM_ATLAS, "ICON_Jet rocket"));
+		itemInfoMap.Add(ItemType.ICPJump, new ItemInfo(ItemType.ICPJump, "跳高鞋", ATLAS_TYPE.ITEM_ATLAS, "ICON_Power shoes"));
+		itemInfoMap.Add(ItemType.IBPlane, new ItemInfo(ItemType.IBPlane, "梦想起航", ATLAS_TYPE.ITEM_ATLAS, "ICON_Start running"));
+		itemInfoMap.Add(ItemType.ICPHealHP, new ItemInfo(ItemType.ICPHealHP, "恢复糖浆", ATLAS_TYPE.ITEM_ATLAS, "ICON_Bottle"));
+		itemInfoMap.Add(ItemType.ICPPlane, new ItemInfo(ItemType.ICPPlane, "纸飞机", ATLAS_TYPE.ITEM_ATLAS, "ICON_Paper Plane"));
+		itemInfoMap.Add(ItemType.IBDash, new ItemInfo(ItemType.IBDash, "极限冲刺", ATLAS_TYPE.ITEM_ATLAS, "ICON_Pusher"));
+		itemInfoMap.Add(ItemType.ICPBoxFever, new ItemInfo(ItemType.ICPBoxFever, "百宝箱", ATLAS_TYPE.ITEM_ATLAS, "ICON_Mysterious Chest"));
+		itemInfoMap.Add(ItemType.ICPLottery, new ItemInfo(ItemType.ICPLottery, "四叶幸运草", ATLAS_TYPE.OTHER_ATLAS, "ICON_Clover"));
+		ItemInfoMap = itemInfoMap;
 		// Set through the property so listeners attached later are not affected; none exist yet
 		// here.
 		CouldUpgradeItemNumbers = 0;

@@ -43,8 +43,8 @@ public class QuestionPanelLogic : BaseWin
 	private IList<UISprite> SpriteLst=null;
 	private IList<UIButton> BtnLst=null;
 	/// <summary>
-	/// The countdown text and bar divide by this value, while answerQuestion resets timer to a
-	/// literal 20. Both must change together, or the bar no longer starts full.
+	/// The countdown's length: answerQuestion resets timer to it, and the countdown text and bar
+	/// divide by it.
 	/// </summary>
 	private  static int TIMECOUNT = 20;
 
@@ -102,7 +102,7 @@ public class QuestionPanelLogic : BaseWin
 	public static readonly int AllCorrectGemCount = 10;
 
 	private bool startCountDown = false;
-	private float timer = 20;
+	private float timer = TIMECOUNT;
 	private static float timeOut=0;
 	private float soundTimer=0.48f;
 	
@@ -384,7 +384,7 @@ public class QuestionPanelLogic : BaseWin
 		changeAnswerStateShow(AnswerState.START);
 		
 		resetOptions();
-		timer = 20;
+		timer = TIMECOUNT;
 		// Starts above the 0.48 s tick interval, so the first tick sound plays on the first
 		// counting frame.
 		soundTimer = 0.48f * 3 + 0.05f;

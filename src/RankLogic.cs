@@ -14,7 +14,7 @@ public class RankLogic : MonoBehaviour
     /// <summary>
     /// Rows of the ladder are this far apart on the panel.
     /// </summary>
-    private const float ROW_SPACE = 90f;
+    private const float ROW_SPACE = RankItemInfo.ROW_SPACE;
 
     void Awake()
     {

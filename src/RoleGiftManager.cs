@@ -117,7 +117,7 @@ public class RoleGiftManager
     /// </summary>
     public RoleGiftEnableGodGiftType EnableGodGift
     {
-        get { return (RoleGiftEnableGodGiftType)(int)getGiftState(ROLEGIFT_TYPE.MR_RIGHT); }
+        get { return (RoleGiftEnableGodGiftType)getGiftState(ROLEGIFT_TYPE.MR_RIGHT); }
     }
 
     /// <summary>
@@ -125,7 +125,7 @@ public class RoleGiftManager
     /// </summary>
     public RoleGiftEnableGodnessGiftType EnableGodnessGift
     {
-        get { return (RoleGiftEnableGodnessGiftType)(int)getGiftState(ROLEGIFT_TYPE.GODDESS); }
+        get { return (RoleGiftEnableGodnessGiftType)getGiftState(ROLEGIFT_TYPE.GODDESS); }
     }
 
     /// <summary>

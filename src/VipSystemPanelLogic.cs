@@ -69,7 +69,7 @@ public class VipSystemPanelLogic : BaseWin
         if (curVipLevel == 0)
         {
             // The gold VIP tip shows only while the panda's fourth cloth is still locked.
-            if (!Singleton<SuitManager>.Instance.SuitIsUnlock(GameLogicNew.RoleLogicNew.HeroType.Panada, CLOTH_INDEX_TYPE.FOURTH))
+            if (!Singleton<SuitManager>.Instance.SuitIsUnlock(HeroType.Panada, CLOTH_INDEX_TYPE.FOURTH))
             {
                 GoldVipTipObj.SetActive(true);
             }

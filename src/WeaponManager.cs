@@ -31,7 +31,7 @@ class WeaponManager : MonoBehaviour
     /// </summary>
     public int GetAdditionalWeapon(int _herotype)
     {
-        if (_herotype == GameLogicNew.RoleLogicNew.HeroType.Panada)
+        if (_herotype == HeroType.Panada)
             return 1;
         return 0;
     }
