@@ -11,11 +11,6 @@ public class RankLogic : MonoBehaviour
 {
     public static RankLogic m_pIns = null;
 
-    /// <summary>
-    /// Rows of the ladder are this far apart on the panel.
-    /// </summary>
-    private const float ROW_SPACE = RankItemInfo.ROW_SPACE;
-
     void Awake()
     {
         m_pIns = this;
@@ -54,7 +49,7 @@ public class RankLogic : MonoBehaviour
         {
             RankItemInfo _row = Instantiate(_item);
             _row.transform.parent = _root;
-            _row.transform.localPosition = new Vector3(0, -i * ROW_SPACE, 0);
+            _row.transform.localPosition = new Vector3(0, -i * RankItemInfo.ROW_SPACE, 0);
             _row.gameObject.SetActive(true);
             if (i == LastRank - 1)
             {
